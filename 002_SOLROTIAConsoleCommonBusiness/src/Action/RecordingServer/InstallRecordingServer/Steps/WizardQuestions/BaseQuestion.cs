@@ -1,0 +1,98 @@
+using System;
+using System.Security;
+using Daldevel.RemoteDesktopManager.Business;
+using Daldevel.Utils;
+using Daldevel.Cli.ApiWrapper.Exception;
+
+namespace SOLROTIA.Console.Common.Business.Action.RecordingServer.InstallRecordingServer.Steps.WizardQuestions
+{
+    /// <summary>
+    /// Template for one wizard question: EnsureHaveAnswer asks only when the answer is missing, and
+    /// ValidateAnswer decides whether the wizard moves on.
+    /// </summary>
+    abstract class BaseQuestion<T> where T : IActionConfiguration
+    {
+        /// <summary>
+        /// Initializes a new instance of the <see cref="BaseQuestion{T}" /> class.
+        /// </summary>
+        /// <param name="configuration">The configuration.</param>
+        protected BaseQuestion(T configuration)
+        {
+            Configuration = configuration;
+        }
+
+        protected T Configuration { get; }
+
+        /// <summary>
+        /// Gets a value indicating whether this <see cref="BaseQuestion{T}" /> is required.
+        /// </summary>
+        /// <value>
+        ///   <c>true</c> if required; otherwise, <c>false</c>.
+        /// </value>
+        protected bool Required { get; }
+
+        /// <summary>
+        /// Ensures the have answer.
+        /// </summary>
+        public void EnsureHaveAnswer()
+        {
+            // Answers given on the command line are never asked for again; they are only
+            // validated.
+            if (!HaveAnswer())
+            {
+                AskQuestion();
+            }
+        }
+
+        /// <summary>
+        /// Validates the answer.
+        /// </summary>
+        /// <returns></returns>
+        public virtual bool ValidateAnswer()
+        {
+            // Default accepts any answer; override this to reject one and clear it so it is asked
+            // again.
+            return true;
+        }
+
+        /// <summary>
+        /// Asks the question.
+        /// </summary>
+        protected abstract void AskQuestion();
+
+        /// <summary>
+        /// Haves the answer.
+        /// </summary>
+        /// <returns></returns>
+        protected abstract bool HaveAnswer();
+
+        /// <summary>
+        /// Queries the user.
+        /// </summary>
+        /// <param name="query">The query.</param>
+        /// <returns></returns>
+        protected string QueryUser(string query)
+        {
+            System.Console.WriteLine(query);
+            return System.Console.ReadLine();
+        }
+
+        /// <summary>
+        /// Get secure string from user input.
+        /// </summary>
+        /// <param name="query"></param>
+        /// <returns></returns>
+        protected SecureString SensitiveQueryUser(string query)
+        {
+            System.Console.WriteLine(query);
+            // Input is echoed as plain text while typing; only the stored value becomes a
+            // SecureString.
+            return System.Console.ReadLine().ToSecureString();
+        }
+
+        protected void ShowMessage(string message)
+        {
+            System.Console.WriteLine(message);
+        }
+    }
+}

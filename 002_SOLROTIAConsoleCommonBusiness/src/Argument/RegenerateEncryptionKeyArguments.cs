@@ -1,0 +1,37 @@
+using System;
+using System.ComponentModel;
+using SOLROTIA.Console.Common.Attributes;
+using Newtonsoft.Json;
+
+namespace SOLROTIA.Console.Common.Business.Argument
+{
+    /// <summary>
+    /// Arguments to regenerate the SOLROTIA encryption keys
+    /// </summary>
+    public class RegenerateEncryptionKeyArguments : SOLROTIACommandArguments
+    {
+        /// <summary>
+        /// Get or set the key file path
+        /// </summary>
+        [Argument("file", "f")]
+        [Description("Encryption keys file path")]
+        [JsonProperty(PropertyName = "file")]
+        public string FilePath { get; set; }
+
+        /// <summary>
+        /// Get or set password associated to key file
+        /// </summary>
+        [Argument("password", "pw")]
+        [Description("Password for your encryption keys file")]
+        [JsonProperty(PropertyName = "password")]
+        public string Password { get; set; }
+
+        /// <summary>
+        /// Gets or sets a value indicating whether [quiet] (All confirmation will be bypassed)
+        /// </summary>
+        [ArgumentNonValue("quiet", "q")]
+        [Description("Suppress all confirmation message")]
+        [JsonProperty(PropertyName = "quiet")]
+        public bool Quiet { get; set; }
+    }
+}

@@ -1,0 +1,29 @@
+using SOLROTIA.Console.Common.Business.Response.interfaces;
+using Newtonsoft.Json;
+
+namespace SOLROTIA.Console.Common.Business.Response
+{
+    /// <summary>
+    /// Service-account parameters plus the zip source. The constructor fixes Command to "scheduler
+    /// install".
+    /// </summary>
+    public class RecordingServerInstall : SOLROTIACommand, IServiceAccountParameters
+    {
+        public RecordingServerInstall()
+        {
+            this.Command = @"scheduler install";
+        }
+
+        [JsonProperty(PropertyName = "serviceAccount")]
+        public string ServiceAccountString { get; set; }
+
+        [JsonProperty(PropertyName = "servicePassword")]
+        public string ServicePassword { get; set; }
+
+        [JsonProperty(PropertyName = "serviceUser")]
+        public string ServiceUserName { get; set; }
+
+        [JsonProperty(PropertyName = "zipPath")]
+        public string InstallationSourceFromZip { get; set; }
+    }
+}

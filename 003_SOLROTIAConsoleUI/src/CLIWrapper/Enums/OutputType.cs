@@ -1,0 +1,11 @@
+namespace SOLROTIA.Console.UI.CLIWrapper.Enums
+{
+    /// <summary>
+    /// Kind of a CLI output line.
+    /// </summary>
+    public enum OutputType
+    {
+        Information,
+        Error
+    }
+}

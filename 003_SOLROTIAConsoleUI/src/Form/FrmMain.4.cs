@@ -1,0 +1,58 @@
+using DevExpress.XtraBars;
+using DevExpress.XtraBars.Docking;
+using DevExpress.XtraGrid;
+using DevExpress.XtraGrid.Columns;
+using DevExpress.XtraGrid.Views.Base;
+using DevExpress.XtraGrid.Views.Card;
+using DevExpress.XtraGrid.Views.Grid;
+using DevExpress.XtraGrid.Views.Grid.ViewInfo;
+using DevExpress.XtraLayout;
+using DevExpress.XtraLayout.Customization.Controls;
+using DevExpress.XtraRichEdit.Fields.Expression;
+using SOLROTIA.Common.Utils;
+using SOLROTIA.Console.Common.Business.Response.Interfaces;
+using SOLROTIA.Console.Common.Resources;
+using SOLROTIA.Console.UI.Form;
+using SOLROTIA.Console.UI.Form.Base;
+using SOLROTIA.Console.UI.Form.Data.Source;
+using SOLROTIA.Console.UI.Model;
+using SOLROTIA.Console.UI.UserControl.Base;
+using SOLROTIA.Console.Windows.Business.Response.Navigators;
+using Newtonsoft.Json;
+using RemoteDesktopManager.Business;
+using RemoteDesktopManager.Business.Settings;
+using System;
+using System.Configuration.Assemblies;
+using System.Drawing;
+using System.Transactions;
+using System.Windows.Forms;
+
+namespace SOLROTIA.Console.UI.Form
+{
+    public partial class FrmMain : FrmBaseRibbon
+    {
+        /// <summary>
+        /// Environment.ExpandEnvironmentVariables resolves %ProgramData% when the form is
+        /// constructed, so the path points at the machine's actual ProgramData folder rather than
+        /// the literal token.
+        /// </summary>
+        private readonly string sideBysideGatewayInstallationPath = Environment.ExpandEnvironmentVariables(@"%ProgramData%\Daldevel\Gateway");
+        /// <summary>
+        /// Starts true on construction, so the form treats itself as being in its first load until
+        /// this is reset.
+        /// </summary>
+        private bool isInitialLoading = true;
+        public FrmMain() : base()
+        {
+        }
+        
+        /// <summary>
+        /// Static, so the icon is created once and shared by every FrmMain instance rather than
+        /// loaded per window.
+        /// </summary>
+        private static readonly Image NeedUpdateImage = Daldevel.RemoteDesktopManager.Managers.ImageResources.GetSvgSmallImage(
+            "UpArrow",
+            Daldevel.Images.ImagePaletteType.Colorful);
+        
+    }
+}

@@ -1,0 +1,13 @@
+using System;
+
+
+namespace Daldevel.Utils
+{
+    internal static class ArrayUtils
+    {
+        public static bool IsNullOrEmpty(Array array)
+        {
+            return (array == null) || array.Length == 0;
+        }
+    }
+}

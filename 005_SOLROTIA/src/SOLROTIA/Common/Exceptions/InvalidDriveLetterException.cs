@@ -1,0 +1,13 @@
+using System;
+namespace SOLROTIA.Common.Exceptions
+{
+    /// <summary>
+    /// Not serializable and has no message or inner exception.
+    /// </summary>
+    public class InvalidDriveLetterException : Exception
+    {
+        public InvalidDriveLetterException()
+        {
+        }
+    }
+}
