@@ -55,19 +55,19 @@ public static class ComboHelper
     }
 
     // KeyValuePairs are not shown in XtraEditors
-    public static void FillCombo<T>(ComboBoxEdit combo, params (T, string)[] values)
+    public static void FillCombo<T>(this ComboBoxEdit combo, params (T, string)[] values)
     {
         FillCombo(combo, (IEnumerable<(T, string)>)values);
     }
 
-    public static void FillCombo<T>(ComboBoxEdit combo, IEnumerable<(T, string)> values)
+    public static void FillCombo<T>(this ComboBoxEdit combo, IEnumerable<(T, string)> values)
     {
         combo.Properties.Items.AddRange(
             values.Select(v => new ComboKeyValuePair<T>(v.Item2, v.Item1)).ToArray()
             );
     }
 
-    public static void FillEnumCombo<T>(ComboBoxEdit combo, T defaultValue = default, T[] excludedValues = null) where T : Enum
+    public static void FillEnumCombo<T>(this ComboBoxEdit combo, T defaultValue = default, params T[] excludedValues) where T : Enum
     {
         T[] values = FilterValues(excludedValues);
 
@@ -83,7 +83,7 @@ public static class ComboHelper
         combo.Properties.Items.Insert(0, new AllValue(allValue));
     }
 
-    public static T GetValue<T>(ComboBoxEdit combo)
+    public static T GetValue<T>(this ComboBoxEdit combo)
     {
         // Returns default when nothing is selected, when "All" is selected, or when the item holds
         // a different type.
@@ -95,7 +95,7 @@ public static class ComboHelper
         return default;
     }
 
-    public static void SetValue<T>(ComboBoxEdit combo, T value)
+    public static void SetValue<T>(this ComboBoxEdit combo, T value)
     {
         for (var i = 0; i < combo.Properties.Items.Count; i++)
         {

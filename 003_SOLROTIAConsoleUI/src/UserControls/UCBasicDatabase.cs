@@ -1,3 +1,4 @@
+using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
 using SOLROTIA.Console.Common.Business;
 using SOLROTIA.Console.Common.Business.Database;
