@@ -1,4 +1,5 @@
 // Stand-in for IIS's Microsoft.Web.Administration application pools; start, stop and recycle write the pool's state to the store at once.
+using System.Globalization;
 using System.Xml.Linq;
 
 namespace Microsoft.Web.Administration
@@ -65,6 +66,8 @@ namespace Microsoft.Web.Administration
         {
         }
 
+        public bool Enable32BitAppOnWin64 => bool.Parse(Get("enable32BitAppOnWin64", bool.FalseString));
+
         public ManagedPipelineMode ManagedPipelineMode
         {
             get => (ManagedPipelineMode)Enum.Parse(typeof(ManagedPipelineMode), Get("managedPipelineMode", nameof(ManagedPipelineMode.Integrated)));
@@ -80,6 +83,10 @@ namespace Microsoft.Web.Administration
         public string Name => Get("name");
 
         public ApplicationPoolProcessModel ProcessModel => new ApplicationPoolProcessModel(ServerManager.Child(Element, "processModel"));
+
+        public ApplicationPoolRecycling Recycling => new ApplicationPoolRecycling(ServerManager.Child(Element, "recycling"));
+
+        public StartMode StartMode => (StartMode)Enum.Parse(typeof(StartMode), Get("startMode", nameof(StartMode.OnDemand)));
 
         public ObjectState State => (ObjectState)Enum.Parse(typeof(ObjectState), Get("state", nameof(ObjectState.Stopped)));
 
@@ -148,6 +155,16 @@ namespace Microsoft.Web.Administration
         }
 
         /// <summary>
+        /// Unset, an idle worker process shuts down after 20 minutes, as in IIS's schema.
+        /// </summary>
+        public TimeSpan IdleTimeout => TimeSpan.Parse(Get("idleTimeout", "00:20:00"), CultureInfo.InvariantCulture);
+
+        /// <summary>
+        /// Unset, the profile is loaded, as IIS's applicationPoolDefaults say.
+        /// </summary>
+        public bool LoadUserProfile => bool.Parse(Get("loadUserProfile", bool.TrueString));
+
+        /// <summary>
         /// IIS keeps this encrypted in its file; the stand-in keeps it as given.
         /// </summary>
         public string Password
@@ -161,5 +178,29 @@ namespace Microsoft.Web.Administration
             get => Get("userName");
             set => Set("userName", value);
         }
+    }
+}
+
+namespace Microsoft.Web.Administration
+{
+    public sealed class ApplicationPoolRecycling : ConfigurationElement
+    {
+        internal ApplicationPoolRecycling(XElement element) : base(element)
+        {
+        }
+
+        public ApplicationPoolPeriodicRestart PeriodicRestart => new ApplicationPoolPeriodicRestart(ServerManager.Child(Element, "periodicRestart"));
+    }
+
+    public sealed class ApplicationPoolPeriodicRestart : ConfigurationElement
+    {
+        internal ApplicationPoolPeriodicRestart(XElement element) : base(element)
+        {
+        }
+
+        /// <summary>
+        /// Unset, the pool is recycled every 29 hours, as in IIS's schema.
+        /// </summary>
+        public TimeSpan Time => TimeSpan.Parse(Get("time", "1.05:00:00"), CultureInfo.InvariantCulture);
     }
 }

@@ -52,6 +52,11 @@ namespace Microsoft.Web.Administration
         {
         }
 
+        public Configuration GetApplicationHostConfiguration()
+        {
+            return new Configuration(document.Root);
+        }
+
         internal static XElement Child(XElement parent, string name)
         {
             var child = parent.Element(name);

@@ -9,5 +9,10 @@ namespace Daldevel.Utils
         {
             return (array == null) || array.Length == 0;
         }
+
+        public static bool IsNullOrEmpty<T>(T[] array)
+        {
+            return (array == null) || array.Length == 0;
+        }
     }
 }

@@ -1,5 +1,7 @@
 using System;
+using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Text;
 
 namespace Daldevel.Utils
@@ -47,6 +49,11 @@ namespace Daldevel.Utils
             return true;
         }
         
+        public static string Combine(params string[] paths)
+        {
+            return Path.Combine(paths.Where(p => p != null).ToArray());
+        }
+
         public static bool CreateDirectory(string path, bool catchExceptions = false)
         {
             if (string.IsNullOrEmpty(path))
@@ -167,6 +174,29 @@ namespace Daldevel.Utils
             return true;
         }
 
+        public static bool DeleteDirectory(string path, bool ignoreMissingDirectory, bool doNotDeleteRoot)
+        {
+            if (!Directory.Exists(Environment.ExpandEnvironmentVariables(path ?? string.Empty)))
+            {
+                return ignoreMissingDirectory;
+            }
+
+            return DeleteDirectory(path, !doNotDeleteRoot, throwError: false);
+        }
+
+        /// <summary>
+        /// Creates the directory when it is missing; true only when this call created it.
+        /// </summary>
+        public static bool EnsureDirectoryExists(string path)
+        {
+            return CreateDirectory(path);
+        }
+
+        public static bool Exists(string path)
+        {
+            return !string.IsNullOrEmpty(path) && File.Exists(Environment.ExpandEnvironmentVariables(path));
+        }
+
         public static bool FileIsReadOnly(string fileName)
         {
             var info = new FileInfo(fileName);
@@ -182,6 +212,11 @@ namespace Daldevel.Utils
 
             var fileInfo = new FileInfo(fileName);
             return fileInfo.Length > 0;
+        }
+
+        public static string GetDirectoryName(string path)
+        {
+            return Path.GetDirectoryName(path);
         }
 
         public static long GetDirectorySize(string directory, bool includeSubDirectories)
@@ -211,6 +246,21 @@ namespace Daldevel.Utils
             return directorySize;
         }
         
+        public static string GetExtension(string path)
+        {
+            return Path.GetExtension(path);
+        }
+
+        public static string GetFileVersion(string path)
+        {
+            return FileVersionInfo.GetVersionInfo(path).FileVersion;
+        }
+
+        public static string GetFullPath(string path)
+        {
+            return Path.GetFullPath(Environment.ExpandEnvironmentVariables(path));
+        }
+
         public static string ReadAllText(string path)
         {
             return ReadAllText(path, Encoding.UTF8);

@@ -1,4 +1,5 @@
 using System;
+using System.Runtime.InteropServices;
 using System.Security;
 using System.Text;
 
@@ -51,7 +52,42 @@ namespace Daldevel.Utils
             return builder.ToString();
         }
 
-        public static byte[] HexStringToByteArray(string hex)
+        public static string FromSecureString(this SecureString value)
+        {
+            if (value == null)
+            {
+                return null;
+            }
+
+            var pointer = Marshal.SecureStringToGlobalAllocUnicode(value);
+            try
+            {
+                return Marshal.PtrToStringUni(pointer);
+            }
+            finally
+            {
+                Marshal.ZeroFreeGlobalAllocUnicode(pointer);
+            }
+        }
+
+        /// <summary>
+        /// A hash that stays the same across processes and runtimes (FNV-1a over the UTF-16 characters).
+        /// </summary>
+        public static int GetHashCode32(string value)
+        {
+            unchecked
+            {
+                var hash = 2166136261;
+                foreach (var character in value)
+                {
+                    hash = (hash ^ character) * 16777619;
+                }
+
+                return (int)hash;
+            }
+        }
+
+        public static byte[] HexStringToByteArray(this string hex)
         {
             if (string.IsNullOrEmpty(hex))
             {
@@ -72,6 +108,21 @@ namespace Daldevel.Utils
             return bytes;
         }
 
+        public static bool IsNullOrEmpty(SecureString value)
+        {
+            return (value == null) || value.Length == 0;
+        }
+
+        public static bool IsNullOrEmptyTrim(this string value)
+        {
+            return (value == null) || value.Trim().Length == 0;
+        }
+
+        public static string NullToEmpty(string value)
+        {
+            return value ?? string.Empty;
+        }
+
         public static string RemoveBOM(string str)
         {
             if (string.IsNullOrEmpty(str))
@@ -87,6 +138,32 @@ namespace Daldevel.Utils
             }
 
             return str.Substring(index);
+        }
+
+        public static string ReplaceFirst(this string text, string search, string replace)
+        {
+            var index = text.IndexOf(search, StringComparison.Ordinal);
+            if (index < 0)
+            {
+                return text;
+            }
+
+            return text.Substring(0, index) + replace + text.Substring(index + search.Length);
+        }
+
+        public static SecureString ToSecureString(this string value)
+        {
+            var secureString = new SecureString();
+            if (value != null)
+            {
+                foreach (var character in value)
+                {
+                    secureString.AppendChar(character);
+                }
+            }
+
+            secureString.MakeReadOnly();
+            return secureString;
         }
 
         public static SecureString EmptySecureString

@@ -6,8 +6,9 @@ using Daldevel.RemoteDesktopManager.Business;
 using Daldevel.RemoteDesktopManager.Managers;
 using Daldevel.RemoteDesktopManager.Business.SecurityProviders;
 using Daldevel.Utils;
+using SOLROTIA.Common.Business.Service;
 
-namespace SOLROTIA.Common.Entities
+namespace Daldevel.Server.EncryptionConfiguration.Models
 {
 	/// <summary>
 	/// Only the Safe* strings and ID are written when serialized; each key property is XmlIgnore
@@ -15,7 +16,7 @@ namespace SOLROTIA.Common.Entities
 	/// CurrentUser scope, so a saved file can only be decrypted by the same Windows user account.
 	/// </summary>
 	[Serializable]
-	public class EncryptionConfig
+	public class EncryptionConfig : IEncryptionProviderConfig
 	{
 		private ServerSecurityProviderConfiguration securityProviderConfiguration;
 

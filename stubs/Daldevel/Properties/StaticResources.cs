@@ -1,0 +1,9 @@
+// Stand-in for the maker's library (Daldevel.RemoteDesktopManager.Properties): the StaticResources resources (fixed names), a short English text for each member the parts use.
+namespace Daldevel.RemoteDesktopManager.Properties
+{
+    public static class StaticResources
+    {
+        public static string DaldevelGateway => "Daldevel Gateway";
+        public static string Url => "URL";
+    }
+}
