@@ -15,9 +15,9 @@ namespace SOLROTIA.Console.CLI
         {
             // Any argument containing "--instance-type" is taken; it is expected as
             // "--instance-type=Name", matched without regard to case. An unknown name throws, and
-            // the default is Bastion.
+            // the default is IIS.
             var instanceTypeArgument = args.FirstOrDefault(arg => arg.Contains("--instance-type"));
-            var instanceType = InstanceType.Bastion;
+            var instanceType = InstanceType.IIS;
 
             if (instanceTypeArgument is not null)
             {

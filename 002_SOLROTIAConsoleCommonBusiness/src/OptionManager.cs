@@ -32,7 +32,8 @@ namespace SOLROTIA.Console.Common.Business
 
         private static Options.Options LoadOptions()
         {
-            return SerializationUtils.LoadObjectFromFile<Options.Options>(FileLocationHelper.OptionsFileName);
+            // No options file yet (first start) gives the default options.
+            return SerializationUtils.LoadObjectFromFile<Options.Options>(FileLocationHelper.OptionsFileName) ?? new Options.Options();
         }
 
         private static void RefreshOptions()

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using SOLROTIA.Console.Common.Business.Helper;
+using ConnectionStrings = SOLROTIA.Console.Common.Business.Helper.ConnectionStrings;
 
 namespace SOLROTIA.Console.Common.Business
 {

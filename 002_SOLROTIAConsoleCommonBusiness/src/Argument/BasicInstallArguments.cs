@@ -44,7 +44,7 @@ namespace SOLROTIA.Console.Common.Business.Argument
 
             // The encryption-key password is shown only when the save location parses
             // case-insensitively as a value other than None. An unparseable value also hides it.
-            if (Enum.TryParse<RecoveryKitSaveLocation>(this.RecoveryKitSaveLocation, true, out RecoveryKitSaveLocation location) && location != RecoveryKitSaveLocation.None)
+            if (Enum.TryParse<RecoveryKitSaveLocation>(this.RecoveryKitSaveLocation, true, out RecoveryKitSaveLocation location) && location != Business.RecoveryKitSaveLocation.None)
             {
                 sb.AppendLine(UIResources.lblEncryptionKeys);
                 sb.AppendLine($"{UIResources.lblPassword}: {BackupEncryptionKeysPassword}");

@@ -65,6 +65,13 @@ namespace SOLROTIA.Console.Common.Business.Argument
         [JsonProperty(PropertyName = "server-name")]
         public string SOLROTIAServerName { get; set; } = "Daldevel Server";
 
+        [Description("Daldevel Server serial key")]
+        [Argument("server-serial-key", "serial")]
+        [HiddenArgument("serverSerialKey")]
+        [JsonProperty(PropertyName = "server-serial-key")]
+        [SensitiveInformation]
+        public string SOLROTIAServerSerialKey { get; set; }
+
         [Description("Enable gravatar")]
         [ArgumentNonValue("enable-gravatar")]
         [HiddenArgumentNonValue("enableGravatar")]
@@ -166,7 +173,7 @@ namespace SOLROTIA.Console.Common.Business.Argument
         [Description("Type of release targetted when downloading the latest version. Available values are : Current, Beta, LTS. Default value: Current")]
         [Argument("release-type")]
         [JsonProperty(PropertyName = "release-type")]
-        public string ReleaseType { get; set; } = Enum.GetName(typeof(SOLROTIA.Console.Common.Business.Action.ReleaseType), SOLROTIA.Console.Common.Business.Action.ReleaseType.Current).ToString();
+        public string ReleaseType { get; set; } = Enum.GetName(typeof(SOLROTIA.Console.Common.Business.ReleaseType), SOLROTIA.Console.Common.Business.ReleaseType.Current).ToString();
 
         /// <summary>
         /// The leading slash is part of the default application path.
@@ -300,6 +307,12 @@ namespace SOLROTIA.Console.Common.Business.Argument
         [JsonProperty(PropertyName = "backup-keys-password")]
         [SensitiveInformation]
         public string BackupEncryptionKeysPassword { get; set; }
+
+        [Description("Path for your backup encryption keys file")]
+        [Argument("backup-keys-path", "keys-path")]
+        [HiddenArgument("backupKeysPath", "keysPath")]
+        [JsonProperty(PropertyName = "backup-keys-path")]
+        public string BackupEncryptionKeysPath { get; set; }
 
         [JsonIgnore]
         public bool BasicInstallation { get; set; }
@@ -679,6 +692,15 @@ namespace SOLROTIA.Console.Common.Business.Argument
         /// makes the result depend on where the console was started from. Any other value is
         /// expanded to a full path.
         /// </summary>
+        /// <summary>
+        /// Connection string of these database options, with the given credentials in place of
+        /// the shared ones when they are set.
+        /// </summary>
+        public string BuildConnectionString(string username, string password)
+        {
+            return ConnectionStringFactory.BuildConnectionString(ConnectionStringFactory.CreateConnectionStringParameters(this, username, password));
+        }
+
         public string GetSolrotiaFullPath()
         {
             if (!string.IsNullOrWhiteSpace(this.SOLROTIAPath))
@@ -810,7 +832,7 @@ namespace SOLROTIA.Console.Common.Business.Argument
                 // ignores case.
                 if (string.IsNullOrWhiteSpace(this.GatewayMsiFilePath))
                 {
-                    SOLROTIA.Console.Common.Business.Action.ReleaseType releaseType = Enum.TryParse(GatewayReleaseType, true, out SOLROTIA.Console.Common.Business.Action.ReleaseType result) ? result : SOLROTIA.Console.Common.Business.Action.ReleaseType.Current;
+                    SOLROTIA.Console.Common.Business.ReleaseType releaseType = Enum.TryParse(GatewayReleaseType, true, out SOLROTIA.Console.Common.Business.ReleaseType result) ? result : SOLROTIA.Console.Common.Business.ReleaseType.Current;
                     stringBuilder.AppendLine($"    {Daldevel.RemoteDesktopManager.Properties.UIResources.lblDownload}: {GatewayVersionRepository.GetLatestVersion(releaseType).Version}");
                 }
                 else

@@ -5,7 +5,7 @@ using Daldevel.RemoteDesktopManager.Properties;
 using SOLROTIA.Console.Common.Attributes;
 using SOLROTIA.Console.Common.Business.Action;
 using SOLROTIA.Console.Common.Business.Manager;
-using SOLROTIA.Console.Common.Business.Response.interfaces;
+using SOLROTIA.Console.Common.Business.Response.Interfaces;
 using Newtonsoft.Json;
 using ServiceProcess = System.ServiceProcess;
 

@@ -6,7 +6,7 @@ using Daldevel.RemoteDesktopManager.Properties;
 using SOLROTIA.Console.Common.Attributes;
 using SOLROTIA.Console.Common.Business.Action;
 using SOLROTIA.Console.Common.Business.Manager;
-using SOLROTIA.Console.Common.Business.Response.interfaces;
+using SOLROTIA.Console.Common.Business.Response.Interfaces;
 using Newtonsoft.Json;
 
 namespace SOLROTIA.Console.Common.Business.Argument

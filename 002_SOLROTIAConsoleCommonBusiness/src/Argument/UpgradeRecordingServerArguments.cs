@@ -1,5 +1,5 @@
 using SOLROTIA.Console.Common.Attributes;
-using SOLROTIA.Console.Common.Business.Response.interfaces;
+using SOLROTIA.Console.Common.Business.Response.Interfaces;
 using Newtonsoft.Json;
 using System.ComponentModel;
 

@@ -8,16 +8,12 @@ using SOLROTIA.Console.Common.Business.Database.Entities.Log;
 using SOLROTIA.Console.Common.Business.Database.Connection.Model;
 using SOLROTIA.Console.Common.Business.Database.Connection;
 using SOLROTIA.Console.Common.Business.Database.User;
-using SOLROTIA.Console.Common.Business.Database.Connection.Fixers;
 using Daldevel.RemoteDesktopManager;
 using Daldevel.RemoteDesktopManager.Business;
 using Daldevel.RemoteDesktopManager.Business.DataSources;
 using Daldevel.RemoteDesktopManager.Managers;
-using Daldevel.RemoteDesktopManager.Utilities;
-using Daldevel.RemoteDesktopManager.Business.EntryModel;
-using Daldevel.RemoteDesktopManager.Business.Enums;
-using SOLROTIA.Console.Common.Business.Database.AzureAD;
 using Daldevel.Server.EncryptionConfiguration.Models;
+using Daldevel.Utils;
 using System.Data;
 using System.Data.Common;
 using Microsoft.Data.SqlClient;
@@ -644,7 +640,7 @@ ORDER BY jp.ProviderId;")
         /// <returns>Complete schema in single file.</returns>
         public string GetSchema(string consoleVersion, string instanceName, string instanceVersion, string databaseScriptsPath)
         {
-            return SchemaManager.GetSchema(this.Logger, this.SOLROTIAUpdater, databaseScriptsPath, consoleVersion, instanceName, instanceVersion);
+            return SchemaManager.GetSchema(this.Logger, this.SOLROTIAUpdater, databaseScriptsPath, consoleVersion, instanceName, instanceVersion, false);
         }
 
         public LogMessage[] GetServerLogs(LogFilter filter)

@@ -1,6 +1,6 @@
 using System;
 using System.IO;
-using SOLROTIA.Common.Entities;
+using Daldevel.Server.EncryptionConfiguration.Models;
 using SOLROTIA.Console.Common.Business.Helper.Log;
 using SOLROTIA.Console.Common.Entities.AppSettingFileStructure;
 using Newtonsoft.Json;

@@ -4,7 +4,6 @@ using System.Linq;
 using SOLROTIA.Console.Common.Business.Argument;
 using SOLROTIA.Console.Common.Business.Helper.IIS;
 using Daldevel.RemoteDesktopManager.Business;
-using Daldevel.RemoteDesktopManager.Business.Enums;
 
 namespace SOLROTIA.Console.Common.Business.Helper
 {

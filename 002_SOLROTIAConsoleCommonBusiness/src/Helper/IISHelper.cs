@@ -1,16 +1,20 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Security;
+using System.Security.Principal;
 using System.Threading;
+using System.Xml.Linq;
 using SOLROTIA.Console.Common.Business.Exceptions;
 using Daldevel.Utils;
 using JetBrains.Annotations;
 using Microsoft.Web.Administration;
+using Microsoft.Win32;
 
-namespace SOLROTIA.Console.Common.Business.Helper
+namespace SOLROTIA.Console.Common.Business.Helper.IIS
 {
     /// <summary>
     /// IIS Commmon helper
@@ -31,11 +35,55 @@ namespace SOLROTIA.Console.Common.Business.Helper
         public const string FrameWorkRuntimeV40 = "v4.0";
 
         /// <summary>
+        /// Characters IIS refuses in an application alias; a '/' separates nested applications.
+        /// </summary>
+        public static readonly char[] InvalidApplicationNameCharacters = { '\\', '?', ';', ':', '@', '&', '=', '+', '$', ',', '|', '"', '<', '>', '*' };
+
+        /// <summary>
+        /// Characters IIS refuses in an application pool name (those CleanApplicationPoolName
+        /// replaces).
+        /// </summary>
+        public static readonly char[] InvalidApplicationPoolNameCharacters = { '\\', '/', '"', '|', '<', '>', ':', '*', '?', ']', '[', '+', '=', ';', ',', '@', '&' };
+
+        /// <summary>
+        /// Characters IIS refuses in a site name.
+        /// </summary>
+        public static readonly char[] InvalidWebSiteNameCharacters = { '\\', '/', '?', ';', ':', '@', '&', '=', '+', '$', ',', '|', '"', '<', '>' };
+
+        /// <summary>
         /// IIS Configuration
         /// </summary>
         public const string FullIISConfigPath = @"%windir%\system32\inetsrv\config\applicationhost.config";
 
         private const string OfflinePageFileName = @"app_offline.htm";
+
+        private const string AnonymousAuthenticationSection = "system.webServer/security/authentication/anonymousAuthentication";
+
+        private const string BasicAuthenticationSection = "system.webServer/security/authentication/basicAuthentication";
+
+        /// <summary>
+        /// Name of the rewrite rule WebConfigHelper.SetDaldevelGatewayRewriteRule writes.
+        /// </summary>
+        private const string GatewayRedirectionRuleName = "Redirect Daldevel Gateway";
+
+        private const string HandlersSection = "system.webServer/handlers";
+
+        /// <summary>
+        /// Well-known SID of the built-in IIS_IUSRS group, the same on every Windows language.
+        /// </summary>
+        private const string IISUsersGroupSid = "S-1-5-32-568";
+
+        private const string ModulesSection = "system.webServer/modules";
+
+        private const string WebConfigFileName = "web.config";
+
+        private const string WindowsAuthenticationSection = "system.webServer/security/authentication/windowsAuthentication";
+
+        /// <summary>
+        /// IIS role services the server needs, by their value names under
+        /// HKLM\SOFTWARE\Microsoft\InetStp\Components (a non-zero value means installed).
+        /// </summary>
+        private static readonly string[] PrerequisiteComponents = { "StaticContent", "DefaultDocument", "ASPNET45", "NetFxExtensibility45", "ISAPIExtensions", "ISAPIFilter", "WindowsAuthentication", "WebSockets" };
 
         /// <summary>
         /// Older assembly name, still accepted so that installs made before the rename are
@@ -89,6 +137,31 @@ namespace SOLROTIA.Console.Common.Business.Helper
             File.WriteAllText(offlinePagePath, ofLineFileContent);
         }
 
+        public void AllowAnonymousAuthenticationFeatureDelegation(string webSiteName, string applicationName)
+        {
+            AllowFeatureDelegation(AnonymousAuthenticationSection, webSiteName, applicationName);
+        }
+
+        public void AllowBasicAuthenticationFeatureDelegation(string webSiteName, string applicationName)
+        {
+            AllowFeatureDelegation(BasicAuthenticationSection, webSiteName, applicationName);
+        }
+
+        public void AllowHandlersFeatureDelegation(string webSiteName, string applicationName)
+        {
+            AllowFeatureDelegation(HandlersSection, webSiteName, applicationName);
+        }
+
+        public void AllowModulesFeatureDelegation(string webSiteName, string applicationName)
+        {
+            AllowFeatureDelegation(ModulesSection, webSiteName, applicationName);
+        }
+
+        public void AllowWindowsAuthenticationFeatureDelegation(string webSiteName, string applicationName)
+        {
+            AllowFeatureDelegation(WindowsAuthenticationSection, webSiteName, applicationName);
+        }
+
         /// <summary>
         /// Application exist?
         /// </summary>
@@ -115,12 +188,50 @@ namespace SOLROTIA.Console.Common.Business.Helper
         }
 
         /// <summary>
+        /// Application exist under this site?
+        /// </summary>
+        /// <returns><c>false</c> when the site itself does not exist</returns>
+        public bool ApplicationExist(string webSiteName, string applicationName)
+        {
+            using (var serverManager = new ServerManager(FullIISConfigPath))
+            {
+                var site = GetSite(serverManager.Sites, webSiteName);
+
+                return site != null && GetApplicationIndex(site, applicationName) >= 0;
+            }
+        }
+
+        /// <summary>
+        /// Application pool exists? The name is cleaned as SaveApplicationPool cleans it.
+        /// </summary>
+        public bool ApplicationPoolExists(string applicationPoolName)
+        {
+            using (var serverManager = new ServerManager(FullIISConfigPath))
+            {
+                return GetApplicationPool(serverManager, applicationPoolName) != null;
+            }
+        }
+
+        /// <summary>
+        /// Is this binding (same protocol, address, port and host name) already used by a site?
+        /// </summary>
+        public bool BindingIsUsed(string protocol, string ipAddress, int port, string hostName)
+        {
+            var bindingInformation = GetBindingInformation(ipAddress, port, hostName);
+
+            using (var serverManager = new ServerManager(FullIISConfigPath))
+            {
+                return serverManager.Sites.SelectMany(s => s.Bindings).Any(b => string.Equals(b.Protocol, protocol, StringComparison.OrdinalIgnoreCase) && string.Equals(b.BindingInformation, bindingInformation, StringComparison.OrdinalIgnoreCase));
+            }
+        }
+
+        /// <summary>
         /// Builds the base URI.
         /// </summary>
         /// <param name="webAppName">Name of the web application.</param>
         /// <returns></returns>
         [CanBeNull]
-        public Uri BuildBaseUri(string protocol, string website, string webAppName)
+        public Uri BuildBaseUri(string protocol, string website, string webAppName, string dnsName = null)
         {
             using (var iisManager = new ServerManager(FullIISConfigPath))
             {
@@ -147,9 +258,9 @@ namespace SOLROTIA.Console.Common.Business.Helper
                     return null;
                 }
 
-                // An empty host means the binding answers on all host names, so the machine name
-                // is used instead.
-                var host = string.IsNullOrWhiteSpace(binding.Host) ? Environment.MachineName : binding.Host;
+                // An empty host means the binding answers on all host names, so the instance's DNS
+                // name, else the machine name, is used instead.
+                var host = string.IsNullOrWhiteSpace(binding.Host) ? (string.IsNullOrWhiteSpace(dnsName) ? Environment.MachineName : dnsName) : binding.Host;
 
                 return new UriBuilder(binding.Protocol, host, binding.EndPoint.Port, webAppName + @"/").Uri;
             }
@@ -253,6 +364,29 @@ namespace SOLROTIA.Console.Common.Business.Helper
         }
 
         /// <summary>
+        /// Creates a website with one binding; its root application points at the physical path and
+        /// runs in the given application pool.
+        /// </summary>
+        /// <param name="certificateHash">Certificate of an https binding; null for http.</param>
+        public void CreateWebsite(string webSiteName, string protocol, string ipAddress, int port, string physicalPath, string applicationPoolName, string hostName, byte[] certificateHash, string certificateStore)
+        {
+            using (var serverManager = new ServerManager(FullIISConfigPath))
+            {
+                var site = serverManager.Sites.Add(webSiteName, protocol, GetBindingInformation(ipAddress, port, hostName), physicalPath);
+
+                if (certificateHash != null)
+                {
+                    site.Bindings[0].CertificateHash = certificateHash;
+                    site.Bindings[0].CertificateStoreName = certificateStore;
+                }
+
+                site.Applications[0].ApplicationPoolName = CleanApplicationPoolName(applicationPoolName);
+
+                serverManager.CommitChanges();
+            }
+        }
+
+        /// <summary>
         /// Deletes the application.
         /// </summary>
         /// <param name="webSiteName">Name of the web site.</param>
@@ -303,6 +437,28 @@ namespace SOLROTIA.Console.Common.Business.Helper
                 serverManager.ApplicationPools.Remove(appPools.First());
 
                 serverManager.CommitChanges();
+            }
+        }
+
+        /// <summary>
+        /// Deletes the website with its applications; its application pools are kept.
+        /// </summary>
+        /// <returns><c>false</c> if the site does not exist</returns>
+        public bool DeleteWebsite(string webSiteName)
+        {
+            using (var serverManager = new ServerManager(FullIISConfigPath))
+            {
+                var site = GetSite(serverManager.Sites, webSiteName);
+                if (site == null)
+                {
+                    return false;
+                }
+
+                serverManager.Sites.Remove(site);
+
+                serverManager.CommitChanges();
+
+                return true;
             }
         }
 
@@ -370,6 +526,86 @@ namespace SOLROTIA.Console.Common.Business.Helper
         }
 
         /// <summary>
+        /// Gets the names of all application pools
+        /// </summary>
+        public IEnumerable<string> GetApplicationPoolNames()
+        {
+            using (var serverManager = new ServerManager(FullIISConfigPath))
+            {
+                return serverManager.ApplicationPools.Select(p => p.Name).ToArray();
+            }
+        }
+
+        /// <summary>
+        /// Gets the custom HTTP headers (system.webServer/httpProtocol/customHeaders) of the
+        /// application's web.config; empty when there is no web.config.
+        /// </summary>
+        public WebConfigItem[] GetCustomHeaders(string webSiteName, string applicationName)
+        {
+            return ReadCustomHeaders(LoadWebConfig(GetWebConfigFileName(webSiteName, applicationName)));
+        }
+
+        /// <summary>
+        /// Gathers what a support request needs about the application: IIS prerequisites, feature
+        /// delegation, Windows authentication, custom headers and its application pool
+        /// (<c>ApplicationPool</c> stays null if the application or its pool is not found).
+        /// </summary>
+        public SolrotiaIISDiagnosticInformation GetDiagnosticInformation(string webSiteName, string applicationName)
+        {
+            var webConfig = LoadWebConfig(GetWebConfigFileName(webSiteName, applicationName));
+            var information = new SolrotiaIISDiagnosticInformation
+            {
+                WebsiteName = webSiteName,
+                ApplicationPath = applicationName,
+                PrerequisiteFeatures = GetPrerequisites(),
+                CustomHeaders = ReadCustomHeaders(webConfig).Select(h => $"{h.Name}: {h.Value}").ToArray(),
+                Server = new IISServerDiagnosticInformation
+                {
+                    AllowAnonymousAuthenticationFeatureDelegation = IsAnonymousAuthenticationDelegationAllowed(webSiteName, applicationName),
+                    AllowWindowsAuthenticationFeatureDelegation = IsWindowsAuthenticationDelegationAllowed(webSiteName, applicationName)
+                }
+            };
+
+            using (var serverManager = new ServerManager(FullIISConfigPath))
+            {
+                // The web.config setting wins over the server's one for this location.
+                var windowsAuthentication = (string)webConfig?.Root?.Element("system.webServer")?.Element("security")?.Element("authentication")?.Element("windowsAuthentication")?.Attribute("enabled")
+                    ?? serverManager.GetApplicationHostConfiguration().GetSection(WindowsAuthenticationSection, GetLocationPath(webSiteName, applicationName))["enabled"];
+                information.WindowsAuthEnabled = Convert.ToBoolean(windowsAuthentication, CultureInfo.InvariantCulture);
+
+                var site = GetSite(serverManager.Sites, webSiteName);
+                var applicationIndex = site == null ? -1 : GetApplicationIndex(site, applicationName);
+                var applicationPool = applicationIndex < 0 ? null : serverManager.ApplicationPools.FirstOrDefault(p => p.Name.Equals(site.Applications[applicationIndex].ApplicationPoolName, StringComparison.OrdinalIgnoreCase));
+
+                if (applicationPool != null)
+                {
+                    information.ApplicationPool = new ApplicationPoolDiagnostic
+                    {
+                        Name = applicationPool.Name,
+                        Status = applicationPool.State,
+                        Enable32BitApplication = applicationPool.Enable32BitAppOnWin64,
+                        StartMode = applicationPool.StartMode,
+                        IdleTimeout = applicationPool.ProcessModel.IdleTimeout,
+                        LoadUserProfile = applicationPool.ProcessModel.LoadUserProfile,
+                        IdentityType = applicationPool.ProcessModel.IdentityType,
+                        Username = applicationPool.ProcessModel.UserName,
+                        Recyclinginterval = applicationPool.Recycling.PeriodicRestart.Time
+                    };
+                }
+            }
+
+            return information;
+        }
+
+        /// <summary>
+        /// Gets the built-in IIS_IUSRS group.
+        /// </summary>
+        public static IdentityReference GetIISUsersGroup()
+        {
+            return new SecurityIdentifier(IISUsersGroupSid);
+        }
+
+        /// <summary>
         /// Gets sites other than the provided site
         /// </summary>
         /// <param name="website"></param>
@@ -392,6 +628,57 @@ namespace SOLROTIA.Console.Common.Business.Helper
             }
 
             return directoryList;
+        }
+
+        /// <summary>
+        /// Finds every virtual directory whose physical folder is this one.
+        /// </summary>
+        /// <returns>Site name, application path and virtual directory path of each use</returns>
+        public (string SiteName, string AppName, string VirtualPath)[] GetPhysicalPathUsage(string physicalPath)
+        {
+            var fullPath = NormalizePhysicalPath(physicalPath);
+            var usage = new List<(string SiteName, string AppName, string VirtualPath)>();
+
+            using (var serverManager = new ServerManager(FullIISConfigPath))
+            {
+                foreach (var site in serverManager.Sites)
+                {
+                    foreach (var application in site.Applications)
+                    {
+                        foreach (var virtualDirectory in application.VirtualDirectories)
+                        {
+                            if (!string.IsNullOrEmpty(virtualDirectory.PhysicalPath) && string.Equals(NormalizePhysicalPath(virtualDirectory.PhysicalPath), fullPath, StringComparison.OrdinalIgnoreCase))
+                            {
+                                usage.Add((site.Name, application.Path, virtualDirectory.Path));
+                            }
+                        }
+                    }
+                }
+            }
+
+            return usage.ToArray();
+        }
+
+        /// <summary>
+        /// Tells which IIS role services the server needs are installed, as IIS records them in the
+        /// registry.
+        /// </summary>
+        public IISFeature[] GetPrerequisites()
+        {
+            using (var components = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Microsoft\InetStp\Components"))
+            {
+                // A missing key (IIS not installed) or value means not installed.
+                return PrerequisiteComponents.Select(c => new IISFeature { Feature = c, Installed = Convert.ToInt32(components?.GetValue(c) ?? 0, CultureInfo.InvariantCulture) != 0 }).ToArray();
+            }
+        }
+
+        /// <summary>
+        /// Gets the outgoing proxy settings of the application's web.config: the attributes of
+        /// system.net/defaultProxy/proxy (proxyaddress, bypassonlocal, ...).
+        /// </summary>
+        public WebConfigItem[] GetProxys(string webSiteName, string applicationName)
+        {
+            return ReadProxys(LoadWebConfig(GetWebConfigFileName(webSiteName, applicationName)));
         }
 
         /// <summary>
@@ -446,6 +733,70 @@ namespace SOLROTIA.Console.Common.Business.Helper
         }
 
         /// <summary>
+        /// Gets the physical folder of a virtual directory, with environment variables such as
+        /// %SystemDrive% expanded; null if the site, application or directory is not found.
+        /// </summary>
+        /// <param name="applicationName">Path of the application, "/" for the site root.</param>
+        /// <param name="virtualDirectoryPath">Path of the directory in the application, "/" for its root.</param>
+        public string GetVirtualDirectoryPhysicalPath(string webSiteName, string applicationName, string virtualDirectoryPath)
+        {
+            using (var serverManager = new ServerManager(FullIISConfigPath))
+            {
+                var site = GetSite(serverManager.Sites, webSiteName);
+                var applicationIndex = site == null ? -1 : GetApplicationIndex(site, applicationName);
+                if (applicationIndex < 0)
+                {
+                    return null;
+                }
+
+                var physicalPath = site.Applications[applicationIndex].VirtualDirectories.FirstOrDefault(v => string.Equals(v.Path, virtualDirectoryPath, StringComparison.OrdinalIgnoreCase))?.PhysicalPath;
+
+                return physicalPath == null ? null : Environment.ExpandEnvironmentVariables(physicalPath);
+            }
+        }
+
+        /// <summary>
+        /// Does the application's web.config hold the Daldevel Gateway rewrite rule?
+        /// </summary>
+        public bool HasGatewayRedirectionRule(string webSiteName, string applicationName)
+        {
+            var rules = LoadWebConfig(GetWebConfigFileName(webSiteName, applicationName))?.Root?.Element("system.webServer")?.Element("rewrite")?.Element("rules");
+
+            return rules != null && rules.Elements("rule").Any(r => (string)r.Attribute("name") == GatewayRedirectionRuleName);
+        }
+
+        public bool IsAnonymousAuthenticationDelegationAllowed(string webSiteName, string applicationName)
+        {
+            return IsFeatureDelegationAllowed(AnonymousAuthenticationSection, webSiteName, applicationName);
+        }
+
+        /// <summary>
+        /// Is the application pool started? An unknown pool is not.
+        /// </summary>
+        public bool IsAppPoolStarted(string applicationPoolName)
+        {
+            using (var serverManager = new ServerManager(FullIISConfigPath))
+            {
+                return GetApplicationPool(serverManager, applicationPoolName)?.State == ObjectState.Started;
+            }
+        }
+
+        public bool IsBasicAuthenticationDelegationAllowed(string webSiteName, string applicationName)
+        {
+            return IsFeatureDelegationAllowed(BasicAuthenticationSection, webSiteName, applicationName);
+        }
+
+        public bool IsHandlersDelegationAllowed(string webSiteName, string applicationName)
+        {
+            return IsFeatureDelegationAllowed(HandlersSection, webSiteName, applicationName);
+        }
+
+        public bool IsModulesDelegationAllowed(string webSiteName, string applicationName)
+        {
+            return IsFeatureDelegationAllowed(ModulesSection, webSiteName, applicationName);
+        }
+
+        /// <summary>
         /// Get all sites
         /// </summary>
         /// <returns></returns>
@@ -489,6 +840,69 @@ namespace SOLROTIA.Console.Common.Business.Helper
             return File.Exists(GetOfflineAppFileName(folderPath));
         }
 
+        public bool IsWindowsAuthenticationDelegationAllowed(string webSiteName, string applicationName)
+        {
+            return IsFeatureDelegationAllowed(WindowsAuthenticationSection, webSiteName, applicationName);
+        }
+
+        /// <summary>
+        /// Writes the given custom headers (kept from before an upgrade) into the application's
+        /// web.config: a header of the same name gets the given value, others are added.
+        /// </summary>
+        /// <returns>The custom headers the web.config now holds</returns>
+        public WebConfigItem[] MergeCustomHeaders(string webSiteName, string applicationName, WebConfigItem[] headers)
+        {
+            var fileName = GetWebConfigFileName(webSiteName, applicationName);
+            var webConfig = LoadWebConfig(fileName);
+            if (webConfig == null || headers == null || headers.Length == 0)
+            {
+                return ReadCustomHeaders(webConfig);
+            }
+
+            var customHeaders = GetOrAddElement(webConfig.Root, "system.webServer", "httpProtocol", "customHeaders");
+            foreach (var header in headers)
+            {
+                var existing = customHeaders.Elements("add").FirstOrDefault(e => string.Equals((string)e.Attribute("name"), header.Name, StringComparison.OrdinalIgnoreCase));
+                if (existing == null)
+                {
+                    customHeaders.Add(new XElement("add", new XAttribute("name", header.Name), new XAttribute("value", header.Value ?? string.Empty)));
+                }
+                else
+                {
+                    existing.SetAttributeValue("value", header.Value ?? string.Empty);
+                }
+            }
+
+            webConfig.Save(fileName, SaveOptions.DisableFormatting);
+
+            return ReadCustomHeaders(webConfig);
+        }
+
+        /// <summary>
+        /// Writes the given proxy settings (kept from before an upgrade) into the application's
+        /// web.config, on system.net/defaultProxy/proxy.
+        /// </summary>
+        /// <returns>The proxy settings the web.config now holds</returns>
+        public WebConfigItem[] MergeProxys(string webSiteName, string applicationName, WebConfigItem[] proxys)
+        {
+            var fileName = GetWebConfigFileName(webSiteName, applicationName);
+            var webConfig = LoadWebConfig(fileName);
+            if (webConfig == null || proxys == null || proxys.Length == 0)
+            {
+                return ReadProxys(webConfig);
+            }
+
+            var proxy = GetOrAddElement(webConfig.Root, "system.net", "defaultProxy", "proxy");
+            foreach (var item in proxys)
+            {
+                proxy.SetAttributeValue(item.Name, item.Value);
+            }
+
+            webConfig.Save(fileName, SaveOptions.DisableFormatting);
+
+            return ReadProxys(webConfig);
+        }
+
         /// <summary>
         /// Recycles the application pool.
         /// </summary>
@@ -527,6 +941,14 @@ namespace SOLROTIA.Console.Common.Business.Helper
         }
 
         /// <summary>
+        /// Recycles the application pool; same as RecycleAppPool.
+        /// </summary>
+        public bool RecycleApplicationPool([CanBeNull] string applicationPoolName)
+        {
+            return RecycleAppPool(applicationPoolName);
+        }
+
+        /// <summary>
         /// Removes the offline page.
         /// </summary>
         /// <param name="folderPath">The folder path.</param>
@@ -537,6 +959,67 @@ namespace SOLROTIA.Console.Common.Business.Helper
             {
                 File.Delete(offlinePagePath);
             }
+        }
+
+        /// <summary>
+        /// Creates the application pool or updates an existing one, identity included. Unlike
+        /// CreateApplicationPool the runtime version is kept as given: an empty one means no
+        /// managed code (.NET Core).
+        /// </summary>
+        /// <exception cref="InvalidCommandArgumentException">The application pool name must be specified.</exception>
+        public void SaveApplicationPool(string applicationPoolName, string runtimeVersion, ManagedPipelineMode pipelineMode, ProcessModelIdentityType identityType, string userName = null, string password = null)
+        {
+            if (string.IsNullOrEmpty(applicationPoolName))
+            {
+                throw new InvalidCommandArgumentException("The application pool name must be specified.");
+            }
+
+            using (var serverManager = new ServerManager(FullIISConfigPath))
+            {
+                var applicationPool = GetApplicationPool(serverManager, applicationPoolName) ?? serverManager.ApplicationPools.Add(CleanApplicationPoolName(applicationPoolName));
+
+                applicationPool.ManagedRuntimeVersion = runtimeVersion ?? string.Empty;
+                applicationPool.ManagedPipelineMode = pipelineMode;
+                applicationPool.ProcessModel.IdentityType = identityType;
+                if (identityType == ProcessModelIdentityType.SpecificUser)
+                {
+                    applicationPool.ProcessModel.UserName = userName;
+                    applicationPool.ProcessModel.Password = password;
+                }
+
+                serverManager.CommitChanges();
+            }
+        }
+
+        /// <summary>
+        /// Creates the application under an existing site, or points an existing one at the
+        /// physical path and application pool.
+        /// </summary>
+        /// <exception cref="SolrotiaException">Website not found</exception>
+        public void SaveWebApplication(string webSiteName, string applicationName, string physicalPath, string applicationPoolName)
+        {
+            using (var serverManager = new ServerManager(FullIISConfigPath))
+            {
+                var site = GetSite(serverManager.Sites, webSiteName);
+                if (site == null)
+                {
+                    throw new SolrotiaException("Website not found") { InstanceName = webSiteName };
+                }
+
+                var applicationIndex = GetApplicationIndex(site, applicationName);
+                var application = applicationIndex >= 0 ? site.Applications[applicationIndex] : site.Applications.Add(applicationName, physicalPath);
+
+                var rootDirectory = application.VirtualDirectories.FirstOrDefault(v => v.Path == "/") ?? application.VirtualDirectories.Add("/", physicalPath);
+                rootDirectory.PhysicalPath = physicalPath;
+                application.ApplicationPoolName = CleanApplicationPoolName(applicationPoolName);
+
+                serverManager.CommitChanges();
+            }
+        }
+
+        public bool SiteExist(string site)
+        {
+            return SiteExists(site);
         }
 
         /// <summary>
@@ -561,6 +1044,43 @@ namespace SOLROTIA.Console.Common.Business.Helper
                     return false;
                 }
             }
+        }
+
+        /// <summary>
+        /// Starts the application pool.
+        /// </summary>
+        /// <returns><c>true</c> once it is started; <c>false</c> if not found or it does not start</returns>
+        public bool StartApplicationPool(string applicationPoolName)
+        {
+            return ChangeApplicationPoolState(applicationPoolName, ObjectState.Started);
+        }
+
+        /// <summary>
+        /// Stops the application pool.
+        /// </summary>
+        /// <returns><c>true</c> once it is stopped; <c>false</c> if not found or it does not stop</returns>
+        public bool StopApplicationPool(string applicationPoolName)
+        {
+            return ChangeApplicationPoolState(applicationPoolName, ObjectState.Stopped);
+        }
+
+        /// <summary>
+        /// Does the site hold more than its root application, or a virtual directory besides an
+        /// application's root one? An unknown site holds nothing.
+        /// </summary>
+        public bool WebSiteHasAppOrVirtualDirectory(string webSiteName)
+        {
+            using (var serverManager = new ServerManager(FullIISConfigPath))
+            {
+                var site = GetSite(serverManager.Sites, webSiteName);
+
+                return site != null && (site.Applications.Count > 1 || site.Applications.Any(a => a.VirtualDirectories.Count > 1));
+            }
+        }
+
+        public bool WebsiteExists(string webSiteName)
+        {
+            return SiteExists(webSiteName);
         }
 
         internal byte[] GetHttpsCertificateHash(string webSiteName)
@@ -600,6 +1120,132 @@ namespace SOLROTIA.Console.Common.Business.Helper
                 }
 
                 serverManager.CommitChanges();
+            }
+        }
+
+        private static string GetBindingInformation(string ipAddress, int port, string hostName)
+        {
+            // "address:port:host", e.g. "*:443:" for any address and any host name.
+            return $"{(string.IsNullOrEmpty(ipAddress) ? "*" : ipAddress)}:{port}:{hostName}";
+        }
+
+        /// <summary>
+        /// The location of the application in applicationHost, "Site" for the root or "Site/app".
+        /// </summary>
+        private static string GetLocationPath(string webSiteName, string applicationName)
+        {
+            return webSiteName + (applicationName ?? string.Empty).TrimEnd('/');
+        }
+
+        private static XElement GetOrAddElement(XElement parent, params string[] names)
+        {
+            foreach (var name in names)
+            {
+                var child = parent.Element(name);
+                if (child == null)
+                {
+                    child = new XElement(name);
+                    parent.Add(child);
+                }
+
+                parent = child;
+            }
+
+            return parent;
+        }
+
+        private static XDocument LoadWebConfig(string fileName)
+        {
+            return fileName != null && File.Exists(fileName) ? XDocument.Load(fileName, LoadOptions.PreserveWhitespace) : null;
+        }
+
+        private static string NormalizePhysicalPath(string physicalPath)
+        {
+            return Path.GetFullPath(Environment.ExpandEnvironmentVariables(physicalPath)).TrimEnd('\\', '/');
+        }
+
+        private static WebConfigItem[] ReadCustomHeaders(XDocument webConfig)
+        {
+            var customHeaders = webConfig?.Root?.Element("system.webServer")?.Element("httpProtocol")?.Element("customHeaders");
+
+            return customHeaders?.Elements("add").Select(e => new WebConfigItem { Name = (string)e.Attribute("name"), Value = (string)e.Attribute("value") }).ToArray() ?? new WebConfigItem[0];
+        }
+
+        private static WebConfigItem[] ReadProxys(XDocument webConfig)
+        {
+            var proxy = webConfig?.Root?.Element("system.net")?.Element("defaultProxy")?.Element("proxy");
+
+            return proxy?.Attributes().Select(a => new WebConfigItem { Name = a.Name.LocalName, Value = a.Value }).ToArray() ?? new WebConfigItem[0];
+        }
+
+        private void AllowFeatureDelegation(string sectionPath, string webSiteName, string applicationName)
+        {
+            using (var serverManager = new ServerManager(FullIISConfigPath))
+            {
+                serverManager.GetApplicationHostConfiguration().GetSection(sectionPath, GetLocationPath(webSiteName, applicationName)).OverrideMode = OverrideMode.Allow;
+
+                serverManager.CommitChanges();
+            }
+        }
+
+        /// <summary>
+        /// Starts or stops the pool and waits up to 30 seconds while IIS reports it starting or
+        /// stopping.
+        /// </summary>
+        private bool ChangeApplicationPoolState(string applicationPoolName, ObjectState wanted)
+        {
+            using (var serverManager = new ServerManager(FullIISConfigPath))
+            {
+                var applicationPool = GetApplicationPool(serverManager, applicationPoolName);
+                if (applicationPool == null)
+                {
+                    return false;
+                }
+
+                if (applicationPool.State == wanted)
+                {
+                    return true;
+                }
+
+                var state = wanted == ObjectState.Started ? applicationPool.Start() : applicationPool.Stop();
+                var deadline = DateTime.UtcNow.AddSeconds(30);
+                while ((state == ObjectState.Starting || state == ObjectState.Stopping) && DateTime.UtcNow < deadline)
+                {
+                    Thread.Sleep(500);
+                    state = applicationPool.State;
+                }
+
+                return state == wanted;
+            }
+        }
+
+        /// <summary>
+        /// Finds the pool by its cleaned name, ignoring case; null if there is none.
+        /// </summary>
+        private static ApplicationPool GetApplicationPool(ServerManager serverManager, string applicationPoolName)
+        {
+            if (string.IsNullOrEmpty(applicationPoolName))
+            {
+                return null;
+            }
+
+            var name = CleanApplicationPoolName(applicationPoolName);
+
+            return serverManager.ApplicationPools.FirstOrDefault(p => p.Name.Equals(name, StringComparison.OrdinalIgnoreCase));
+        }
+
+        private string GetWebConfigFileName(string webSiteName, string applicationName)
+        {
+            var physicalPath = GetVirtualDirectoryPhysicalPath(webSiteName, applicationName, "/");
+
+            return physicalPath == null ? null : Path.Combine(physicalPath, WebConfigFileName);
+        }
+
+        private bool IsFeatureDelegationAllowed(string sectionPath, string webSiteName, string applicationName)
+        {
+            using (var serverManager = new ServerManager(FullIISConfigPath))
+            {
+                return serverManager.GetApplicationHostConfiguration().GetSection(sectionPath, GetLocationPath(webSiteName, applicationName)).OverrideMode == OverrideMode.Allow;
             }
         }
 

@@ -32,7 +32,7 @@ public class SqlExpressInstallHelper
     public static void ReplaceEmptyDatabaseInstallArgumentsWithDefault(InstallArguments installArguments)
     {
         if (installArguments == null ||
-            installArguments.DatabaseType != Enums.DatabaseType.SqlServer)
+            installArguments.DatabaseType != DatabaseEngine.SqlServer)
         {
             return;
         }
@@ -68,7 +68,7 @@ public class SqlExpressInstallHelper
     {
         // Other database types skip the localhost and SQL Express logic entirely and always turn
         // off integrated security.
-        if (installArguments.DatabaseType != Enums.DatabaseType.SqlServer)
+        if (installArguments.DatabaseType != DatabaseEngine.SqlServer)
         {
             installArguments.InstallSqlExpress = false;
             installArguments.DatabaseHost = databaseHost;

@@ -63,10 +63,10 @@ internal class VersionRepositoryHelper
 
         var canReportProgress = totalBytes != -1L && progress != null;
 
-        await using var contentStream = await response.Content.ReadAsStreamAsync(cancellationToken);
+        using var contentStream = await response.Content.ReadAsStreamAsync(cancellationToken);
         const int bufferSize = 8192;
         var buffer = new byte[bufferSize];
-        await using var destinationFileStream = new FileStream(destinationPath, FileMode.Create, FileAccess.Write, FileShare.None, bufferSize, true);
+        using var destinationFileStream = new FileStream(destinationPath, FileMode.Create, FileAccess.Write, FileShare.None, bufferSize, true);
 
         var totalRead = 0L;
         while (await contentStream.ReadAsync(buffer.AsMemory(0, buffer.Length), cancellationToken) is var bytesRead && bytesRead > 0)
@@ -117,7 +117,7 @@ internal class VersionRepositoryHelper
         using var client = new HttpClient(ProxyManager.GetHttpClientHandler());
         using HttpResponseMessage response = await client.GetAsync(UpdateRepositoryUri);
         response.EnsureSuccessStatusCode();
-        await using var stream = await response.Content.ReadAsStreamAsync();
+        using var stream = await response.Content.ReadAsStreamAsync();
         using var reader = new StreamReader(stream);
         var content = await reader.ReadToEndAsync();
         // Lines are split only on CRLF; a file that uses bare LF line endings comes back as a

@@ -5,7 +5,7 @@ using SOLROTIA.Console.Common.Business.Helper.Log;
 using SOLROTIA.Console.Common.Business.Instance.Interfaces;
 using System.Collections.Generic;
 
-using HelperSolrotiaDllProperties = SOLROTIA.Console.Common.Business.Helper.SolrotiaDllProperties;
+using HelperSolrotiaDllProperties = SOLROTIA.Console.Common.Business.SolrotiaDllProperties;
 
 namespace SOLROTIA.Console.Common.Business.Instance
 {

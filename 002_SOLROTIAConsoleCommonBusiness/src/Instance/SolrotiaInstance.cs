@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Data.SqlClient;
 using System.IO;
 using System.ServiceProcess;
-using SOLROTIA.Common.Entities;
+using Daldevel.Server.EncryptionConfiguration.Models;
 using SOLROTIA.Common.Manager;
 using SOLROTIA.Console.Common.Business.Database.Schema;
 using SOLROTIA.Console.Common.Business.Exceptions;

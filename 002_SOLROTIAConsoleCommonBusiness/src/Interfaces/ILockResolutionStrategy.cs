@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using SOLROTIA.Console.Common.Business.Actions.Console.Upgrade;
 using SOLROTIA.Console.Common.Enums;
 using SOLROTIA.Console.Common.Utils;
 

@@ -6,7 +6,6 @@ using SOLROTIA.Console.Common.Business.Instance;
 using SOLROTIA.Console.Common.Business.Instance.Enums;
 using SOLROTIA.Console.Common.Business.Instance.InstanceDetail;
 using SOLROTIA.Console.Common.Business.Instance.Interfaces;
-using SOLROTIA.Console.Common.Business.InstanceHelper;
 using SOLROTIA.Console.Common.Business.Manager;
 using SOLROTIA.Console.Common.Business.Response.Interfaces;
 using SOLROTIA.Console.Common.Extensions;

@@ -1,4 +1,4 @@
-using SOLROTIA.Console.Common.Business.Response.interfaces;
+using SOLROTIA.Console.Common.Business.Response.Interfaces;
 using SOLROTIA.Console.Common.Extensions;
 using System.Text;
 using Newtonsoft.Json;

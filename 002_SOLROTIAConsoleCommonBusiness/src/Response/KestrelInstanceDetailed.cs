@@ -8,7 +8,6 @@ using SOLROTIA.Console.Common.Business.Instance.InstanceDetail;
 using SOLROTIA.Console.Common.Business.Instance.Interfaces;
 using SOLROTIA.Console.Common.Business.Manager;
 using SOLROTIA.Console.Common.Business.Response.Interfaces;
-using SOLROTIA.Security.EncryptionConfigurationController.Common.Enums;
 
 namespace SOLROTIA.Console.Common.Business.Response
 {

@@ -1,4 +1,4 @@
-using SOLROTIA.Console.Common.Business.Response.interfaces;
+using SOLROTIA.Console.Common.Business.Response.Interfaces;
 using Newtonsoft.Json;
 using CsvHelper.Configuration.Attributes;
 

@@ -20,7 +20,7 @@ namespace SOLROTIA.Console.Common.Business.Services
 
             // The legacy encryption methods does not generate data with a data header, so if the header validation fails, we use the unsafe legacy decryption,
             // which is the only one that can correctly decrypt data encrypted with the legacy method.
-            if (!Utils.ValidateHeaderFromBase64(value, DataType.Ciphertext))
+            if (!Daldevel.Cryptography.Utils.ValidateHeaderFromBase64(value, DataType.Ciphertext))
                 return DecryptLegacy(value, currentKey);
 
             return DecryptNew(value, currentKey);

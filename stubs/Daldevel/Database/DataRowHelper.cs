@@ -11,7 +11,7 @@ namespace Daldevel.RemoteDesktopManager.Business
     /// </summary>
     public static class DataRowHelper
     {
-        public static bool GetBoolField(DataRow row, string fieldName, bool defaultValue)
+        public static bool GetBoolField(this DataRow row, string fieldName, bool defaultValue)
         {
             object value = GetValue(row, fieldName);
             switch (value)
@@ -30,7 +30,7 @@ namespace Daldevel.RemoteDesktopManager.Business
         /// <summary>
         /// A date stored as text is read in round-trip form, keeping its UTC or local kind.
         /// </summary>
-        public static DateTime GetDateTimeField(DataRow row, string fieldName)
+        public static DateTime GetDateTimeField(this DataRow row, string fieldName)
         {
             object value = GetValue(row, fieldName);
             switch (value)
@@ -48,7 +48,7 @@ namespace Daldevel.RemoteDesktopManager.Business
             }
         }
 
-        public static Guid GetGuidField(DataRow row, string fieldName)
+        public static Guid GetGuidField(this DataRow row, string fieldName)
         {
             object value = GetValue(row, fieldName);
             switch (value)
@@ -64,13 +64,18 @@ namespace Daldevel.RemoteDesktopManager.Business
             }
         }
 
-        public static int GetIntField(DataRow row, string fieldName, int defaultValue)
+        public static int GetIntField(this DataRow row, string fieldName, int defaultValue = 0)
         {
             object value = GetValue(row, fieldName);
             return value == null ? defaultValue : Convert.ToInt32(value, CultureInfo.InvariantCulture);
         }
 
-        public static string GetNullableStringField(DataRow row, string fieldName)
+        public static Guid? GetNullableGuidField(this DataRow row, string fieldName)
+        {
+            return GetValue(row, fieldName) == null ? (Guid?)null : GetGuidField(row, fieldName);
+        }
+
+        public static string GetNullableStringField(this DataRow row, string fieldName)
         {
             object value = GetValue(row, fieldName);
             return value == null ? null : Convert.ToString(value, CultureInfo.InvariantCulture);
@@ -79,7 +84,7 @@ namespace Daldevel.RemoteDesktopManager.Business
         /// <summary>
         /// Like GetNullableStringField, but NULL reads as an empty string.
         /// </summary>
-        public static string GetStringField(DataRow row, string fieldName)
+        public static string GetStringField(this DataRow row, string fieldName)
         {
             return GetNullableStringField(row, fieldName) ?? string.Empty;
         }

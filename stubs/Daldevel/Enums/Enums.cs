@@ -130,6 +130,16 @@ namespace Daldevel.RemoteDesktopManager
         Standard,
     }
 
+    /// <summary>
+    /// The console's colour theme; the default value (0) means "follow the Windows setting".
+    /// The dark themes are 4 and 5.
+    /// </summary>
+    public enum WindowsUITheme
+    {
+        Light = 1,
+        Dark = 4,
+    }
+
     public enum BRAROVANEdition
     {
         Unknown,

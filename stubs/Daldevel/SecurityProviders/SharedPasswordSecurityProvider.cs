@@ -215,6 +215,9 @@ namespace Daldevel.RemoteDesktopManager.Business.SecurityProviders
         [System.Xml.Serialization.XmlIgnore]
         public SecureString Passphrase { get; set; }
 
+        /// <summary>The provider the passphrase belongs to, compared with the data source's.</summary>
+        public string SecurityProviderName { get; set; }
+
         /// <summary>For the XML serializer only.</summary>
         [System.Xml.Serialization.XmlElement("Passphrase")]
         [System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]

@@ -35,9 +35,9 @@ namespace Daldevel.Utils
             return SerializationManager.SaveObjectToBytes(value);
         }
 
-        public static T LoadObjectFromBytes<T>(byte[] data)
+        public static T LoadObjectFromBytes<T>(byte[] data, bool throwOnError = false)
         {
-            return SerializationManager.LoadObjectFromBytes<T>(data, false);
+            return SerializationManager.LoadObjectFromBytes<T>(data, throwOnError);
         }
     }
 }

@@ -20,7 +20,7 @@ namespace SOLROTIA.Console.CLI.Command.Server
                 case InstanceType.IIS:
                     Add(new InstallCommand());
                     break;
-                case InstanceType.Docker:
+                case InstanceType.Kestrel:
                     Add(new KestrelInstallCommand());
                     break;
                 default:

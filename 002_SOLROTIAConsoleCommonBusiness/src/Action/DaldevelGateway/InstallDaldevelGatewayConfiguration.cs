@@ -1,6 +1,7 @@
 using SOLROTIA.Console.Common.Business.Action.DaldevelGateway.InstallDaldevelGateway;
 using SOLROTIA.Console.Common.Business.Argument.DaldevelGateway;
 using SOLROTIA.Console.Common.Business.Helper;
+using Daldevel.Utils;
 
 namespace SOLROTIA.Console.Common.Business.Action.DaldevelGateway;
 

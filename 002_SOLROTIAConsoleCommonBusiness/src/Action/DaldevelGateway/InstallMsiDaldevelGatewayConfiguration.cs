@@ -1,6 +1,7 @@
 using SOLROTIA.Console.Common.Business.Action.DaldevelGateway.InstallMsiDaldevelGateway;
 using SOLROTIA.Console.Common.Business.Argument;
 using SOLROTIA.Console.Common.Business.Helper;
+using Daldevel.Utils;
 
 namespace SOLROTIA.Console.Common.Business.Action.DaldevelGateway;
 

@@ -154,6 +154,9 @@ ORDER BY c.table_name, c.ordinal_position";
 			});
 		}
 
+		// The connection runs one command at a time, so the column reader is closed before the
+		// dependency query.
+		reader.Close();
 		this.ApplyDependencies(tables);
 
 		// Tables come back sorted by name, not by dependency.

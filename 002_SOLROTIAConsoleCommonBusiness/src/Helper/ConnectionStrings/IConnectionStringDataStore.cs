@@ -1,7 +1,7 @@
-using SOLROTIA.Console.Common.Entities.AppSettingFileStructure;
-
 namespace SOLROTIA.Console.Common.Business.Helper.ConnectionStrings
 {
+    using ConnectionStrings = SOLROTIA.Console.Common.Entities.AppSettingFileStructure.ConnectionStrings;
+
     /// <summary>
     /// Reads and replaces the connection strings stored on an instance.
     /// </summary>

@@ -48,7 +48,7 @@ public class KestrelHelper
             return null;
         }
 
-        return new CertificateHelper().GetCertificate( certificateThumbprint ).Certificate;
+        return new CertificateHelper().GetCertificate( certificateThumbprint ).certificate;
     }
 
     public KestrelCertificateConfiguration GetCertificateConfiguration()
@@ -75,7 +75,7 @@ public class KestrelHelper
             return;
         }
 
-        X509Certificate2 certificate = new CertificateHelper().GetCertificate( arguments.CertificateThumbprint.Value ).Certificate;
+        X509Certificate2 certificate = new CertificateHelper().GetCertificate( arguments.CertificateThumbprint.Value ).certificate;
         string uniqueKeyContainerName = string.Empty;
 
         // Get the name of the file that holds the private key

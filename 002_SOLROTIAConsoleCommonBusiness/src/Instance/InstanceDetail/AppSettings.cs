@@ -1,5 +1,4 @@
 using System;
-using SOLROTIA.Console.Common.Business.Config;
 using SOLROTIA.Console.Common.Business.Database;
 using SOLROTIA.Console.Common.Business.Database.Entities;
 using SOLROTIA.Console.Common.Entities.AppSettingFileStructure;

@@ -30,7 +30,7 @@ namespace SOLROTIA.Console.Common.Business.Instance.Interfaces
         /// <summary>
         /// Database configuration of the instance; its type is named Database.
         /// </summary>
-        Database Database { get; }
+        InstanceDetail.Database Database { get; }
 
         /// <summary>
         /// Database update script's path

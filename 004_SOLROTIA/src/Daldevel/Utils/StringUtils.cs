@@ -8,7 +8,7 @@ namespace Daldevel.Utils
 {
     internal static class StringUtils
     {
-        public static string ByteArrayToHexString(byte[] array)
+        public static string ByteArrayToHexString(this byte[] array)
         {
             if (array == null)
             {

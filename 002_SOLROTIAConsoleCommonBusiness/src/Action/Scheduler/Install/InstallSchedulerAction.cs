@@ -1,7 +1,6 @@
 using SOLROTIA.Console.Common.Business.Action.Scheduler.Install.Steps;
 using SOLROTIA.Console.Common.Business.Action.Server.Database.LeastPermissions.ApplyLeastPermissions.Steps;
 using SOLROTIA.Console.Common.Business.Action.Steps;
-using SOLROTIA.Console.Common.Business.Action.Topics;
 using SOLROTIA.Console.Common.Business.Helper;
 
 namespace SOLROTIA.Console.Common.Business.Action.Scheduler.Install;

@@ -31,7 +31,7 @@ public class InstallSchedulerStandaloneAction(InstallSchedulerStandaloneConfigur
 
         // SQLite has no server logins, so least-privilege permissions are applied only to server
         // engines.
-        if (configuration.Arguments.DatabaseType != Daldevel.RemoteDesktopManager.DatabaseEngine.Sqlite)
+        if (configuration.Arguments.DatabaseType != DatabaseEngine.Sqlite)
         {
             steps.Add(new ApplySchedulerLeastPermissions(configuration, true));
         }

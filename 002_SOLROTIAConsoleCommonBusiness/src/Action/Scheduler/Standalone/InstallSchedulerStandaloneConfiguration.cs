@@ -1,5 +1,5 @@
 using Daldevel.RemoteDesktopManager;
-using Daldevel.RemoteDesktopManager.Business.Services;
+using SOLROTIA.Console.Common.Business.Helper.ConnectionStrings;
 using Daldevel.Utils;
 using SOLROTIA.Common.Manager;
 using SOLROTIA.Console.Common.Business.Action.Scheduler.Install.Steps;
@@ -92,7 +92,7 @@ public class InstallSchedulerStandaloneConfiguration :
             if (String.IsNullOrEmpty(installationPath))
             {
                 installationPath = String.IsNullOrEmpty(Arguments.InstallationPath)
-                    ? SchedulerServiceManager.GetSchedulerDirectory(new ServiceHelper(SchedulerSettings.ServiceBaseName())?.ExePath)
+                    ? SchedulerServiceManager.GetSchedulerDirectory(new ServiceHelper(SchedulerSettings.ServiceBaseName(false))?.ExePath)
                     : Arguments.InstallationPath;
             }
 

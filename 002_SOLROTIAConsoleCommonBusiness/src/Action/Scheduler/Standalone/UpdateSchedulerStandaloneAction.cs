@@ -23,8 +23,8 @@ public class UpdateSchedulerStandaloneAction(InstallSchedulerStandaloneConfigura
             new StopSchedulerStep(configuration, false, new StartSchedulerStep(configuration, true)),
             new SetupSchedulerIdStep(configuration),
             new BackupConfiguration(configuration),
-            new BackupInstallation(configuration, restoreBackupStep:new RestoreInstallationBackup(configuration, true)),
-            new DeployContent(configuration),
+            new BackupInstallation(configuration, rollbackStep:new RestoreInstallationBackup(configuration, true)),
+            new Server.Install.Steps.DeployContent(configuration),
             new ConfigureService(configuration),
             new RestoringEncryptionFile(configuration, true),
                 new UpdateEncryptionFile(configuration, true)

@@ -1,5 +1,4 @@
 using SOLROTIA.Console.Common.Business.Argument;
-using SOLROTIA.Console.Common.Business.Comparer;
 using SOLROTIA.Console.Common.Business.Helper;
 using SOLROTIA.Console.Common.Business.Helper.Log;
 using SOLROTIA.Console.Common.Business.Instance;
@@ -10,7 +9,6 @@ using System.Collections.Generic;
 using System.Linq;
 using SOLROTIA.Console.Common.Business.Helper.IIS;
 using SOLROTIA.Console.Common.Business.Response.Interfaces;
-using SOLROTIA.Console.Common.Interfaces;
 
 namespace SOLROTIA.Console.Common.Business.Action.Server.List
 {

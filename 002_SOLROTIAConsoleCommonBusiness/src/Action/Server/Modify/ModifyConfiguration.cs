@@ -1,9 +1,7 @@
 using SOLROTIA.Console.Common.Business.Action.Server.List;
 using SOLROTIA.Console.Common.Business.Argument;
-using SOLROTIA.Console.Common.Business.Comparer;
 using SOLROTIA.Console.Common.Business.Database;
 using SOLROTIA.Console.Common.Business.Exceptions;
-using SOLROTIA.Console.Common.Business.Extensions;
 using SOLROTIA.Console.Common.Business.Helper.IIS;
 using SOLROTIA.Console.Common.Business.Helper.Log;
 using SOLROTIA.Console.Common.Business.Instance;
@@ -11,10 +9,8 @@ using SOLROTIA.Console.Common.Business.Instance.Enums;
 using SOLROTIA.Console.Common.Business.Instance.Interfaces;
 using SOLROTIA.Console.Common.Business.Models;
 using SOLROTIA.Console.Common.Business.Response;
-using SOLROTIA.Console.Common.Interfaces;
 using Daldevel.Server.EncryptionConfiguration.Models;
 using Daldevel.RemoteDesktopManager.Properties;
-using RemoteDesktopManager.Business;
 using SOLROTIA.Console.Common.Business.Helper;
 using System;
 using System.Security;
@@ -22,8 +18,6 @@ using System.Security.Principal;
 using System.ServiceProcess;
 using System.Text.Json;
 using Daldevel.Server.EncryptionConfiguration;
-using WindowsUser = SOLROTIA.Console.Common.Business.Models.WindowsUser;
-using Daldevel.Server.EncryptionConfiguration.Primitives;
 
 namespace SOLROTIA.Console.Common.Business.Action.Server.Modify
 {

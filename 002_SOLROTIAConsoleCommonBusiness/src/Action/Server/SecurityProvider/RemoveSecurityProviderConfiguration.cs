@@ -10,7 +10,7 @@ using Daldevel.RemoteDesktopManager.Managers;
 namespace SOLROTIA.Console.Common.Business.Action.Server.SecurityProvider;
 
 // ReSharper disable once InconsistentNaming
-public class RemoveSecurityProviderConfiguration : SOLROTIAServerConfiguration<RemoveSecurityProviderArguments>, Steps.Confirm.IConfirmActionConfiguration
+public class RemoveSecurityProviderConfiguration : SOLROTIAServerConfiguration<RemoveSecurityProviderArguments>, Business.Action.Steps.Confirm.IConfirmActionConfiguration
 {
     /// <summary>
     /// Lazy, so the provider is looked up only on first use, after CurrentInstance is available.

@@ -29,7 +29,7 @@ public class UpgradeAction : BaseAction<UpgradeConfiguration>
         stepsBuilder = new List<BaseTaskChainStep>
         {
             new Start(configuration),
-            new ValidateArguments(configuration),
+            new Steps.ValidateArguments(configuration),
             new CheckInstanceIsValid(configuration),
             new CheckServerDowngradeVersion(configuration),
             new LoadPreInstallChecks(configuration),
@@ -61,7 +61,7 @@ public class UpgradeAction : BaseAction<UpgradeConfiguration>
             new SetupWebAppId(configuration, false),
             new BackupConfiguration(configuration),
             new BackupInstallation(configuration, false, new RestoreInstallationBackup(configuration, true)),
-            new DeployContent(configuration),
+            new Steps.DeployContent(configuration),
             new UpgradeDatabase(configuration),
             new RestoreCustomFolders(configuration, true),
             new RestoreAnomalyDetectionFolder(configuration),

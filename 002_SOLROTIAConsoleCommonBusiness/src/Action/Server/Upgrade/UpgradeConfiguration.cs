@@ -1,4 +1,3 @@
-using Daldevel.RemoteDesktopManager.Dynamic.Primitives;
 using SOLROTIA.Console.Common.Business.Action.Scheduler;
 using SOLROTIA.Console.Common.Business.Action.Server.Database.LeastPermissions;
 using SOLROTIA.Console.Common.Business.Action.Server.PreInstallCheck;
@@ -10,7 +9,7 @@ using SOLROTIA.Console.Common.Business.Helper.Log;
 using SOLROTIA.Console.Common.Business.Interfaces;
 using SOLROTIA.Console.Common.Business.Models;
 using SOLROTIA.Console.Common.Business.PreInstallCheck;
-using SOLROTIA.Console.Common.Business.Utils;
+using Daldevel.Utils;
 using Microsoft.Web.Administration;
 using System;
 using System.Collections.Generic;
@@ -144,7 +143,7 @@ namespace SOLROTIA.Console.Common.Business.Action.Server.Upgrade
         /// An argument that parses as a ReleaseType, ignoring case, wins; an empty or unparseable
         /// argument falls back to the stored setting.
         /// </summary>
-        public ReleaseType ReleaseType => Enum.TryParse(Arguments.ReleaseType, true, out Daldevel.RemoteDesktopManager.Dynamic.Primitives.ReleaseType releaseType) ? 
+        public ReleaseType ReleaseType => Enum.TryParse(Arguments.ReleaseType, true, out ReleaseType releaseType) ? 
                                         releaseType :
                                         CurrentInstance.AppSettings.ReleaseType;
 

@@ -6,12 +6,12 @@ namespace SOLROTIA.Console.Common.Business.Action.Scheduler.Install.Steps;
 /// <summary>
 /// Configures the installed Scheduler Service.
 /// </summary>
-public class ConfigureService(IInstallSchedulerConfiguration configuration) : TaskChainStep<IInstallSchedulerConfiguration>(configuration, ignoreOnFail: true)
+public class ConfigureService(IInstallSchedulerConfiguration configuration) : TaskChainStep<IInstallSchedulerConfiguration>(configuration, neverFails: true)
 {
     /// <inheritdoc />
     protected override bool Run()
     {
-        // This step is built with ignoreOnFail set to true, so a failure here does not stop the
+        // This step is built with neverFails set to true, so a failure here does not stop the
         // chain.
         LogInfo("Configuring service...");
 

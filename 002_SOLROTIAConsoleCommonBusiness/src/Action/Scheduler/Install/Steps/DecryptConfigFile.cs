@@ -3,7 +3,7 @@ namespace SOLROTIA.Console.Common.Business.Action.Scheduler.Install.Steps;
 /// <summary>
 /// Decrypts the configuration file if it is encrypted.
 /// </summary>
-public class DecryptConfigFile(IInstallSchedulerConfiguration configuration) : TaskChainStep<IInstallSchedulerConfiguration>(configuration, ignoreOnFail: false, rollbackStep: new RollbackConfigFileDecryption(configuration))
+public class DecryptConfigFile(IInstallSchedulerConfiguration configuration) : TaskChainStep<IInstallSchedulerConfiguration>(configuration, neverFails: false, rollbackStep: new RollbackConfigFileDecryption(configuration))
 {
     /// <inheritdoc />
     protected override bool Run()

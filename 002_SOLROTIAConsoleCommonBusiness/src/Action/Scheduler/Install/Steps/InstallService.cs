@@ -8,7 +8,7 @@ public class InstallService(IInstallSchedulerConfiguration configuration) : Task
     /// <inheritdoc />
     protected override bool Run()
     {
-        // This step passes no ignoreOnFail or rollback arguments. An exception from Install
+        // This step passes no neverFails or rollback arguments. An exception from Install
         // propagates to the chain.
         LogInfo("Installing Scheduler Service...");
 

@@ -114,7 +114,7 @@ public class ValidateArgumentsStep(InstallSchedulerStandaloneConfiguration confi
     
     private bool ValidateDatabase()
     {
-        if (Configuration.Arguments.DatabaseType == Daldevel.RemoteDesktopManager.DatabaseEngine.Sqlite)
+        if (Configuration.Arguments.DatabaseType == DatabaseEngine.Sqlite)
         {
             // The path is normalized and rejected unless it is an absolute protected local path,
             // before any existence check.

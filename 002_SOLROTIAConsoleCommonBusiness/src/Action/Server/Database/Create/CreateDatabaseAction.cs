@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using SOLROTIA.Console.Common.Business.Action.Server.Database.Steps;
+using SOLROTIA.Console.Common.Business.Action.Server.Database.Update.Steps;
 using SOLROTIA.Console.Common.Business.Action.Steps;
 using SOLROTIA.Console.Common.Business.Database;
 using SupportStep = SOLROTIA.Console.Common.Business.Action.Server.Database.Create.Steps;

@@ -2,7 +2,7 @@ using SOLROTIA.Common.Manager;
 using Daldevel.Utils;
 using System;
 using System.IO;
-using SOLROTIA.Common.Entities;
+using Daldevel.Server.EncryptionConfiguration.Models;
 
 namespace SOLROTIA.Console.Common.Business.Action.Server.Install.Steps
 {

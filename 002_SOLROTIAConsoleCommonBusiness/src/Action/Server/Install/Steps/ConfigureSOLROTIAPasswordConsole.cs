@@ -21,7 +21,7 @@ namespace SOLROTIA.Console.Common.Business.Action.Server.Install.Steps
 
 			var updatedPassword = new ConsolePassword()
 			{
-				PasswordState = Configuration.Arguments.DisablePasswordConsole ? SOLROTIAConsolePasswordState.Disabled : SOLROTIAConsolePasswordState.Enabled,
+				PasswordState = Configuration.Arguments.DisablePasswordConsole ? SOLROTIAConsolePasswordState.PasswordDisabled : SOLROTIAConsolePasswordState.Initialized,
 				PasswordSaved = UnsafeAdvancedEncryptionManager.HashPassword(Configuration.Arguments.ConsolePassword == string.Empty ? null : Configuration.Arguments.ConsolePassword)
 			};
 

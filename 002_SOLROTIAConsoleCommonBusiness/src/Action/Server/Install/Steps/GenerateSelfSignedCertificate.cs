@@ -26,8 +26,8 @@ internal class GenerateSelfSignedCertificate : InstallStep
         LogInfo("Create self signed certificate...");
 
         var certificate = CertificateHelper.CreateCustomSelfSignedCertificate($"CN={kestrelArguments.StoreCertificateSubject}", $"{kestrelArguments.SOLROTIAServerName} (Self-Signed Certificate)");
-        string thumbprint = certificate.CertificateThumbprint;
-        X509Certificate2 certificateFile = certificate.Certificate;
+        string thumbprint = certificate.Item1;
+        X509Certificate2 certificateFile = certificate.certificate;
 
         // A null thumbprint is taken as the sign that creation failed, so nothing is trusted or
         // stored.

@@ -1,12 +1,10 @@
 using System.Linq;
 using Daldevel.RemoteDesktopManager.Business;
 using SOLROTIA.Console.Common.Business.Services;
-using SOLROTIA.Console.Common.Enum.Log;
 using Daldevel.Licensing;
 using Daldevel.RemoteDesktopManager.Properties;
 using Daldevel.Utils;
 using SOLROTIA.Console.Common.Business.Helper;
-using SOLROTIA.Console.Common.Business.Adapter.Sql;
 
 namespace SOLROTIA.Console.Common.Business.Action.Server.Install.Steps
 {

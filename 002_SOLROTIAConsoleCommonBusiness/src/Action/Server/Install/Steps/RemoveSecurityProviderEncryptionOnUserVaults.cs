@@ -1,6 +1,4 @@
 using Daldevel.RemoteDesktopManager.Managers;
-using Daldevel.RemoteDesktopManager.Utils;
-using SOLROTIA.Common.Utils;
 using SOLROTIA.Console.Common.Business.Argument;
 using SOLROTIA.Console.Common.Business.BusinessManagerServices;
 using SOLROTIA.Console.Common.Business.Database.User;

@@ -1,7 +1,7 @@
 using SOLROTIA.Console.Common.Business.Argument;
 using SOLROTIA.Console.Common.Business.Helper;
 using SOLROTIA.Console.Common.Business.Helper.Kestrel;
-using SOLROTIA.Console.Common.Business.Properties;
+using SOLROTIA.Console.Common.Business;
 using System;
 using System.IO;
 

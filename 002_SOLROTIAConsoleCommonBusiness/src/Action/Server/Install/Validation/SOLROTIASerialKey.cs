@@ -1,5 +1,4 @@
 using Daldevel.RemoteDesktopManager.Properties;
-using SOLROTIA.Common.Enums;
 using SOLROTIA.Common.Manager;
 using SOLROTIA.Console.Common.Business.Action.Server.Install.Validation;
 

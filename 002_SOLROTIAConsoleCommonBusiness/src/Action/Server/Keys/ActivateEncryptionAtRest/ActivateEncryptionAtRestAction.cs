@@ -35,7 +35,7 @@ namespace SOLROTIA.Console.Common.Business.Action.Server.Keys.ActivateEncryption
 					false,
 					new EncryptionAtRestActivationRollbackInstructions(configuration)),
 
-				new StopAppPool(configuration, new StartAppPool(configuration)),
+				new Regenerate.Steps.StopAppPool(configuration, new Regenerate.Steps.StartAppPool(configuration)),
 				new StopSchedulerStep(configuration, false, new StartSchedulerStep(configuration, false)),
 				new ReEncryptConnectionHistories(configuration),
 				new ReEncryptConnections(configuration),
@@ -54,7 +54,7 @@ namespace SOLROTIA.Console.Common.Business.Action.Server.Keys.ActivateEncryption
 			{
 				new ActivateDataAtRestEncryption(configuration),
 				new StartSchedulerStep(configuration, true),
-				new StartAppPool(configuration),
+				new Regenerate.Steps.StartAppPool(configuration),
 				new ExportBackupFile(configuration)
 			});
 

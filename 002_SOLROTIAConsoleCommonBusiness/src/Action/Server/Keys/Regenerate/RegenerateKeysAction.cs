@@ -32,7 +32,7 @@ namespace SOLROTIA.Console.Common.Business.Action.Server.Keys.Regenerate
                 new CheckInstanceIsValid(configuration),
                 new ValidateRegenerationArguments(configuration),
                 new Confirm<RegenerateKeysConfiguration>(configuration, MsgResources.ChangingEncryptionKeysYesNo, false),
-                new StopAppPool(configuration, new StartAppPool(configuration)),
+                new Steps.StopAppPool(configuration, new Steps.StartAppPool(configuration)),
                 new StopSchedulerStep(configuration, false, new StartSchedulerStep(configuration, false)),
                 new LogOffAllUsers(configuration, false),
                 new CreateNewConfig(configuration, new RegenerateKeysRollbackProcedureMessage(configuration)),
@@ -70,7 +70,7 @@ namespace SOLROTIA.Console.Common.Business.Action.Server.Keys.Regenerate
                 new ActivateDataAtRestEncryption(configuration),
                 new ExportBackupFile(configuration), 
                 new StartSchedulerStep(configuration, true), 
-                new StartAppPool(configuration)
+                new Steps.StartAppPool(configuration)
             });
 
             steps.Add(new Message(configuration, "Regenerate keys operation completed"));

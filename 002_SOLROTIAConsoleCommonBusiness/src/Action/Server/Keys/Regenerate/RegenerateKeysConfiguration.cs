@@ -5,12 +5,10 @@ using SOLROTIA.Console.Common.Business.Argument;
 using SOLROTIA.Console.Common.Business.Database;
 using SOLROTIA.Console.Common.Business.Database.ReEncryption;
 using SOLROTIA.Console.Common.Business.Exceptions;
-using SOLROTIA.Console.Common.Business.Extensions;
 using SOLROTIA.Console.Common.Business.Helper.IIS;
 using SOLROTIA.Console.Common.Business.Helper.Log;
 using Daldevel.Server.EncryptionConfiguration.Models;
 using System;
-using SOLROTIA.Console.Common.Business.Attributes;
 using SOLROTIA.Console.Common.Business.Helper;
 
 namespace SOLROTIA.Console.Common.Business.Action.Server.Keys.Regenerate

@@ -2,10 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using SOLROTIA.Console.Common.Business.Database.ReEncryption.Model;
-using SOLROTIA.Console.Common.Managers;
 using Daldevel.Cryptography;
 using Daldevel.RemoteDesktopManager.Business;
-using Daldevel.Utils.Extensions;
 
 namespace SOLROTIA.Console.Common.Business.Action.Server.SecurityProvider.Steps;
 

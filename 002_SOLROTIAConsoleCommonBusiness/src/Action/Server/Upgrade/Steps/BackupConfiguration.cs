@@ -1,4 +1,3 @@
-using SOLROTIA.Console.Common.Business.Action.Server.Backup;
 using SOLROTIA.Console.Common.Business.Models;
 using System.IO;
 using System.Linq;

@@ -1,5 +1,4 @@
 using System;
-using Daldevel.WPF.Primitives;
 using SOLROTIA.Console.Common.Business.Exceptions;
 using SOLROTIA.Console.Common.Business.Helper;
 using Daldevel.RemoteDesktopManager.Properties;

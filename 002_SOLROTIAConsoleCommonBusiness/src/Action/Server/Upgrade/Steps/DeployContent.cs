@@ -1,4 +1,3 @@
-using Daldevel.WPF.Primitives;
 using SOLROTIA.Console.Common.Business.Exceptions;
 using SOLROTIA.Console.Common.Business.Helper;
 using Daldevel.RemoteDesktopManager.Properties;

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using SOLROTIA.Common.Entities;
+using Daldevel.Server.EncryptionConfiguration.Models;
 using SOLROTIA.Common.Manager;
 using SOLROTIA.Console.Common.Business.Database;
 using Daldevel.RemoteDesktopManager.Managers;

@@ -24,15 +24,15 @@ namespace SOLROTIA.Console.Common.Business.Action.Server.Upgrade.Steps
         protected override bool Run()
         {
             // A missing service is not an error, so upgrades work without the scheduler.
-            if (!ServiceUtils.ServiceIsInstalled(Configuration.SchedulerSettings.ServiceName))
+            if (!ServiceUtils.ServiceIsInstalled(Configuration.SchedulerSettings.ServiceName()))
             {
                 return true;
             }
 
             LogInfo("Starting scheduler service...");
-            if (!ServiceUtils.ServiceIsRunning(Configuration.SchedulerSettings.ServiceName))
+            if (!ServiceUtils.ServiceIsRunning(Configuration.SchedulerSettings.ServiceName()))
             {
-                if (!ServiceUtils.StartService(Configuration.SchedulerSettings.ServiceName))
+                if (!ServiceUtils.StartService(Configuration.SchedulerSettings.ServiceName()))
                 {
                     LogError("Failed to start service");
                     return false;

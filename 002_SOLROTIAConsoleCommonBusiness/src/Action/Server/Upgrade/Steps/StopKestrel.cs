@@ -21,7 +21,7 @@ namespace SOLROTIA.Console.Common.Business.Action.Server.Upgrade.Steps
             LogInfo("Stopping Kestrel Application...");
 
             // Waits at most 30,000 ms, that is 30 seconds.
-            if (!serviceHelper.StopAndVerifyProcessExit(timeoutMs: 30_000))
+            if (!serviceHelper.StopAndVerifyProcessExit(timeout: 30_000))
             {
                 LogError($"Unable to stop the Kestrel Application '{serviceHelper.Name}' or its host process did not exit within the timeout.");
                 return false;

@@ -1,5 +1,4 @@
 using SOLROTIA.Console.Common.Business.Helper;
-using SOLROTIA.Console.Common.Helper;
 using System;
 using Daldevel.Utils;
 
@@ -23,7 +22,7 @@ namespace SOLROTIA.Console.Common.Business.Action.Server.Upgrade.Steps
         /// </summary>
         protected override bool Run()
         {
-            if (!ServiceUtils.ServiceIsInstalled(Configuration.SchedulerSettings.ServiceName))
+            if (!ServiceUtils.ServiceIsInstalled(Configuration.SchedulerSettings.ServiceName()))
             {
                 LogInfo("Scheduler service is not installed. Use the \"scheduler install\" command to install.");
                 return true;
@@ -31,9 +30,9 @@ namespace SOLROTIA.Console.Common.Business.Action.Server.Upgrade.Steps
 
             LogInfo("Stopping scheduler service...");
             // An already stopped service succeeds without a stop call.
-            if (ServiceUtils.ServiceIsRunning(Configuration.SchedulerSettings.ServiceName))
+            if (ServiceUtils.ServiceIsRunning(Configuration.SchedulerSettings.ServiceName()))
             {
-                if (!ServiceUtils.StopService(Configuration.SchedulerSettings.ServiceName))
+                if (!ServiceUtils.StopService(Configuration.SchedulerSettings.ServiceName()))
                 {
                     LogError("Failed to stop service");
                     return false;

@@ -1,14 +1,9 @@
-using SOLROTIA.Console.Common.Business.Actions.Server.Install;
 using SOLROTIA.Console.Common.Business.Action;
-using Daldevel.RemoteDesktopManager.Business.Service.Attributes;
 using SOLROTIA.Console.Common.Business.Action.Server.Install;
 using System;
 using System.Security.Principal;
 using System.Security.Cryptography.X509Certificates;
-using SOLROTIA.Console.Common.Business.Action.PreInstallCheck;
 using SOLROTIA.Console.Common.Business.PreInstallCheck;
-using Daldevel.RemoteDesktopManager.Business.Service;
-using SOLROTIA.Console.Common.Business.Action.PreInstallCheck.Checks.Component;
 
 namespace SOLROTIA.Console.Common.Services
 {

@@ -1,6 +1,5 @@
 using SOLROTIA.Console.Common.Business;
-using Daldevel.RemoteDesktopManager.Business.Service;
-using Daldevel.RemoteDesktopManager.Business.Service.Attributes;
+using System.ServiceProcess;
 
 namespace SOLROTIA.Console.Common.Services
 {

@@ -1,11 +1,8 @@
-using SOLROTIA.Cli.ApiContract.Exception;
 using SOLROTIA.Console.Common.Business.Argument;
 using SOLROTIA.Console.Common.Business.Database;
 using SOLROTIA.Console.Common.Business.Helper;
-using Daldevel.Cli.ApiWrapper.Model;
 using Daldevel.RemoteDesktopManager.Properties;
 using System;
-using SOLROTIA.Cli.ApiContract.Model;
 
 namespace SOLROTIA.Console.Common.Business.Action.Server.Database.Update.Steps
 {
@@ -23,7 +20,7 @@ namespace SOLROTIA.Console.Common.Business.Action.Server.Database.Update.Steps
         {
             LogInfo($"Updating database...");
 
-            return Configuration.GetActionDatabaseAdapter().Update(Configuration.CurrentInstanceInformation.DatabaseUpdateScriptsPath);
+            return Configuration.ActionDatabaseAdapter.Update(Configuration.CurrentInstanceInformation.DatabaseUpdateScriptsPath);
         }
     }
 }

@@ -8,6 +8,8 @@ using Microsoft.Data.SqlClient;
 
 namespace SOLROTIA.Console.Common.Business.Action.Server.Keys.Regenerate.Steps;
 
+using DaldevelGateway = SOLROTIA.Console.Common.Business.Database.ReEncryption.Model.DaldevelGateway;
+
 /// <summary>
 /// Re-encrypts gateway private keys with the password storage key.
 /// </summary>

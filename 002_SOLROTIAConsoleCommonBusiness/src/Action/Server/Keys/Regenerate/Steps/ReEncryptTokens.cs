@@ -1,4 +1,4 @@
-using SOLROTIA.Common.Entities;
+using Daldevel.Server.EncryptionConfiguration.Models;
 using SOLROTIA.Console.Common.Business.Action.Server.Keys.Regenerate.Steps;
 using System;
 using System.Data.SqlClient;
@@ -18,7 +18,7 @@ namespace SOLROTIA.Console.Common.Business.Action.Server.Keys.Regenerate.Steps
 					configuration.DatabaseAdapter.GetTokens,
 					configuration.DatabaseAdapter.SaveTokens,
 					c => c.TokenStorageKey,
-					pageSize: 100)
+					batchSize: 100)
 		{
 		}
 

@@ -1,9 +1,10 @@
 using System;
 using System.IO;
 using System.IO.Compression;
+using System.Linq;
 using Daldevel.Utils;
 
-namespace SOLROTIA.Console.CLI.Business.Helper
+namespace SOLROTIA.Console.Common.Business.Helper
 {
     public class ZipHelper
     {
@@ -53,6 +54,29 @@ namespace SOLROTIA.Console.CLI.Business.Helper
             return true;
         }
         
+        /// <summary>
+        /// Returns the text of the archive entry with the given name, matched against the full
+        /// entry path first and then against the file name alone; null when the archive has no
+        /// such entry.
+        /// </summary>
+        public static string ExtractFileContent(string zipFile, string fileName)
+        {
+            using (var archive = ZipFile.OpenRead(zipFile))
+            {
+                var entry = archive.Entries.FirstOrDefault(e => string.Equals(e.FullName, fileName, StringComparison.OrdinalIgnoreCase))
+                            ?? archive.Entries.FirstOrDefault(e => string.Equals(e.Name, fileName, StringComparison.OrdinalIgnoreCase));
+                if (entry == null)
+                {
+                    return null;
+                }
+
+                using (var reader = new StreamReader(entry.Open()))
+                {
+                    return reader.ReadToEnd();
+                }
+            }
+        }
+
         private static void ExtractToDirectory(string zipFile, string directory, bool overwriteExistingFiles)
         {
             // https://msdn.microsoft.com/en-us/library/system.io.compression.zipfile.extracttodirectory.aspx
