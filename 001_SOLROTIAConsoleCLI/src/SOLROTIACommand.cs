@@ -10,6 +10,7 @@ using SOLROTIA.Console.Common.Business.Argument;
 using SOLROTIA.Console.Common.Business.Exceptions;
 using SOLROTIA.Console.Common.Business.Helper;
 using SOLROTIA.Console.Common.Business.Helper.Log;
+using SOLROTIA.Console.Common.Business.Instance.Enums;
 using SOLROTIA.Console.Common.Business.Manager;
 using Daldevel.RemoteDesktopManager.Properties;
 using SOLROTIA.Console.Common.Extensions;
@@ -38,7 +39,6 @@ namespace SOLROTIA.Console.CLI
 
         protected T Arguments { get; }
         protected ILogger Logger => logger;
-        private OptionSet Options { get; set; }
 
         public override int Invoke(IEnumerable<string> arguments)
         {
@@ -123,6 +123,12 @@ namespace SOLROTIA.Console.CLI
                 {
                     x => x.Verbose, 
                     a => Arguments.Verbose = !string.IsNullOrEmpty(a)
+                },
+                // Enum.Parse, not TryParse: an unknown instance type throws immediately instead of
+                // defaulting.
+                {
+                    x => x.InstanceType,
+                    a => Arguments.InstanceType = (InstanceType)Enum.Parse(typeof(InstanceType), a, true)
                 }
             };
 

@@ -51,6 +51,14 @@ public static class NetCorePolyfills
         }
     }
 
+    extension(Enum)
+    {
+        public static string[] GetNames<TEnum>() where TEnum : struct, Enum
+        {
+            return Enum.GetNames(typeof(TEnum));
+        }
+    }
+
     extension(Path)
     {
         /// <summary>
@@ -104,6 +112,11 @@ public static class NetCorePolyfills
         /// the started process receives it unchanged.
         /// </summary>
         public Collection<string> ArgumentList => ArgumentLists.GetValue(startInfo, info => new ArgumentCollection(info));
+    }
+
+    public static bool StartsWith(this string value, char c)
+    {
+        return value.Length > 0 && value[0] == c;
     }
 
     public static bool Contains(this string value, string part, StringComparison comparisonType)

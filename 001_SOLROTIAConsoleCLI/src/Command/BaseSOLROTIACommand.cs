@@ -6,7 +6,7 @@ namespace SOLROTIA.Console.CLI.Command;
 /// Base class for SOLROTIA CLI commands. Adds support for listing alternate
 /// commands.
 /// </summary>
-class BaseSOLROTIACommand : Cli.Parser.Command
+class BaseSOLROTIACommand : Mono.Options.Command
 {
     protected BaseSOLROTIACommand(string prototype, string help) : base(prototype, help)
     {

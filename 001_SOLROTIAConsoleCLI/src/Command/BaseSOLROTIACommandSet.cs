@@ -18,7 +18,7 @@ namespace SOLROTIA.Console.CLI.Command
 
             foreach (var alternatCommand in command.GetAlternateCommands())
             {
-                base.Add(alternatCommand, alternatCommand.Name, true);
+                this.Add(alternatCommand, alternatCommand.Name, true);
             }
         }
     }

@@ -43,6 +43,11 @@ namespace SOLROTIA.Console.CLI.Logger
             LogToFile(message);
         }
 
+        public void LogWarning(String message)
+        {
+            LogToFile(message);
+        }
+
         private void EnsureDirectoryExists()
         {
             if (directoryExists)

@@ -61,7 +61,7 @@ namespace SOLROTIA.Console.Cli.Strategies
             {
                 case "1":
                     System.Console.WriteLine("→ Terminating processes...");
-                    return LockResolutionAction.ForceRelease;
+                    return LockResolutionAction.TerminateAndContinue;
 
                 case "2":
                     System.Console.WriteLine("→ Retrying lock detection...");

@@ -336,9 +336,9 @@ public class ServiceHelper
             var applicationPath = string.Empty;
             if (!exePath.IsNullOrEmpty())
             {
-                // The directory is the text before the last backslash. A path with no backslash
-                // would make Substring throw.
-                applicationPath = exePath.Substring(0, exePath.LastIndexOf('\\'));
+                // The directory is the text before the last directory separator. A path with no
+                // separator would make Substring throw.
+                applicationPath = exePath.Substring(0, exePath.LastIndexOf(Path.DirectorySeparatorChar));
             }
 
             return new ServiceInfo

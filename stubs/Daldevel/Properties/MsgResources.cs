@@ -3,11 +3,9 @@ namespace Daldevel.RemoteDesktopManager.Properties
 {
     public static class MsgResources
     {
-        public static string AnUnexpectedErrorOccured => "An unexpected error occured";
         public static string AreYouSureYouWantToActivateEncryptionAtRest => "Are you sure you want to activate encryption at rest?";
         public static string ChangingEncryptionKeysYesNo => "Changing encryption keys. Do you want to continue?";
         public static string ConfirmUpgradeAppPool => "Do you really want to upgrade to version {0}? The application pool will change from .NET {1} to .NET {2}.";
-        public static string ConnectionFailed => "Connection failed";
         public static string DigitalSignatureValidationOnFile => "Validating the digital signature of {0}";
         public static string DoYouReallyWantToDeleteTheWebSiteInstalledInX => "Do you really want to delete the web site installed in {0}?";
         public static string EncryptionAtRestActivationFailedPleaseRestoreDatabase => "Encryption at rest activation failed. Please restore database";
@@ -23,11 +21,9 @@ namespace Daldevel.RemoteDesktopManager.Properties
         public static string TheDigitalSignatureCouldNotBeVerified => "The digital signature could not be verified";
         public static string TheDigitalSignatureCouldNotBeVerifiedDoYouWantToContinue => "The digital signature could not be verified. Do you want to continue?";
         public static string TheNameParameterIsInvalid => "The name parameter is invalid";
-        public static string ThePasswordDoesNotMeetThePasswordPolicyRequirements => "The password does not meet the password policy requirements";
         public static string TheSOLROTIAPasswordWasNotSaved => "The SOLROTIA password was not saved";
         public static string TheSerialNumberIsInvalid => "The serial number is invalid";
         public static string TheServiceAccountYouHaveSelectedXCannotDecryptTheConfigurationFileWouldYouLikeToDisableTheConfigurationFileEncryption => "The service account you have selected {0} cannot decrypt the configuration file. Would you like to disable the configuration file encryption?";
-        public static string TheUsernameOrPasswordOfTheAdministratorIsIncorrect => "The username or password of the administrator is incorrect";
         public static string TheValueParameterIsInvalid => "The value parameter is invalid";
         public static string ThisParameterAlreadyExists => "This parameter already exists";
         public static string UnableToDownloadTheFile => "Unable to download the file";

@@ -1,4 +1,3 @@
-using SOLROTIA.Console.Common.Args;
 using SOLROTIA.Console.Common.Business.Action.Scheduler.Install;
 using SOLROTIA.Console.Common.Business.Argument;
 using System;

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using SOLROTIA.Console.Common.Business.Action.Scheduler;
 using SOLROTIA.Console.Common.Business.Action.Scheduler.Stop;
-using SOLROTIA.Console.Common.Business.Action.Server.Start;
 using SOLROTIA.Console.Common.Business.Argument;
 
 namespace SOLROTIA.Console.CLI.Command.Scheduler

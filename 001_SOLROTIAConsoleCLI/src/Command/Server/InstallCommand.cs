@@ -1,6 +1,6 @@
 namespace SOLROTIA.Console.CLI.Command.Server;
 
-using Cli.Parser;
+using SOLROTIA.Cli.Parser;
 using Common.Business;
 using Common.Business.Action.Server.Install;
 using Common.Business.Argument;
@@ -8,6 +8,7 @@ using Common.Business.Exceptions;
 using Common.Business.Helper;
 using Common.Business.Helper.Log;
 using Common.Business.PreInstallCheck;
+using SOLROTIA.Console.CLI.Logger;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;

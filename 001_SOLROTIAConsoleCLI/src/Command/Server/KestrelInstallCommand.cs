@@ -10,6 +10,7 @@ using SOLROTIA.Console.Common.Business.Instance;
 using SOLROTIA.Console.Common.Business.Instance.Enums;
 using SOLROTIA.Console.Common.Business.Instance.Interfaces;
 using SOLROTIA.Console.Common.Business.PreInstallCheck;
+using SOLROTIA.Console.CLI.Logger;
 using Newtonsoft.Json;
 
 namespace SOLROTIA.Console.CLI.Command.Server
@@ -263,12 +264,6 @@ namespace SOLROTIA.Console.CLI.Command.Server
             // Also expects a JSON string array; invalid JSON throws from the deserializer.
             options.Add(arg => arg.CustomSqlProperties,
                 arg => Arguments.CustomSqlProperties = JsonConvert.DeserializeObject<string[]>(arg));
-
-            // Enum.Parse, not TryParse: an unknown instance type throws immediately instead of
-            // defaulting.
-            options.Add(
-                arg => arg.InstanceType,
-                arg => Arguments.InstanceType = (InstanceType)Enum.Parse(typeof(InstanceType), arg, ignoreCase: true));
 
             // Every option must be added before this call for its handler to be registered.
             SetOptions(options);

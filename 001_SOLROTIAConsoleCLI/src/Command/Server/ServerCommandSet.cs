@@ -8,7 +8,7 @@ using SOLROTIA.Console.Common.Business.Instance.Enums;
 
 namespace SOLROTIA.Console.CLI.Command.Server
 {
-    internal class ServerCommandSet : CommandSet
+    internal class ServerCommandSet : BaseSOLROTIACommandSet
     {
         public ServerCommandSet(InstanceType instanceType)
             : base("server")

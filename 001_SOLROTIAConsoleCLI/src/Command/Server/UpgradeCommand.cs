@@ -9,6 +9,7 @@ using SOLROTIA.Console.Common.Business.Helper.Log;
 using SOLROTIA.Console.Common.Business.Instance;
 using SOLROTIA.Console.Common.Business.Instance.Interfaces;
 using SOLROTIA.Console.Common.Business.PreInstallCheck;
+using SOLROTIA.Console.CLI.Logger;
 using Newtonsoft.Json;
 
 namespace SOLROTIA.Console.CLI.Command.Server

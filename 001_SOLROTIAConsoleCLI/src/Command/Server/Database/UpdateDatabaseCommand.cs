@@ -4,7 +4,6 @@ using SOLROTIA.Console.Common.Business.Action.Server.Database;
 using SOLROTIA.Console.Common.Business.Action.Server.Database.Create;
 using SOLROTIA.Console.Common.Business.Action.Server.Database.Update;
 using SOLROTIA.Console.Common.Business.Argument;
-using SOLROTIA.Console.Common.Business.Database.Provider;
 using SOLROTIA.Console.Common.Business.Exceptions;
 
 namespace SOLROTIA.Console.CLI.Command.Server.Database

@@ -27,7 +27,9 @@ namespace SOLROTIA.Console.Common.Business.Action.Server.Install.Steps
 
         public const string ResponseFileName = "server_install.json";
 
-        public CreateRecoveryKit(IGenerateRecoveryKitConfiguration configuration, bool neverFails = false) : base(configuration, neverFails)
+        /// <param name="mandatory">True when the kit is the job itself (generate-kit), so a failure fails the action; in an
+        /// install the kit comes last and a failure is logged without undoing the install.</param>
+        public CreateRecoveryKit(IGenerateRecoveryKitConfiguration configuration, bool mandatory = false) : base(configuration, !mandatory)
         {
         }
 

@@ -1,0 +1,69 @@
+using Daldevel.RemoteDesktopManager;
+using Daldevel.RemoteDesktopManager.Business.DataSources;
+using SOLROTIA.Console.Common.Business.Database;
+using SOLROTIA.Console.Common.Business.Database.Entities.Log;
+using SOLROTIA.Console.Common.Business.Database.Schema;
+using Xunit;
+
+namespace SOLROTIAConsole.Tests.Part002;
+
+// 002's SQLite host for the schema updater, and its SQLite adapter's reads, on a real SQLite file.
+public class DatabaseHelperTests : IDisposable
+{
+    private readonly string root = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "solrotia-tests-" + Guid.NewGuid().ToString("N"))).FullName;
+    private readonly string connectionString;
+    private readonly SqliteSOLROTIADatabaseUpdater host;
+
+    public DatabaseHelperTests()
+    {
+        connectionString = $"Data Source={Path.Combine(root, "instance.db")};Mode=ReadWriteCreate";
+        host = new SqliteSOLROTIADatabaseUpdater(new Logger(), connectionString);
+        host.ExecuteNonQuery("CREATE TABLE DatabaseInfo (DatabaseVersion INTEGER NOT NULL DEFAULT 0); INSERT INTO DatabaseInfo DEFAULT VALUES;");
+    }
+
+    public void Dispose() => Directory.Delete(root, true);
+
+    private int TableCount(string name) =>
+        host.GetData("SELECT name FROM sqlite_master WHERE type = 'table' AND name = @name", new[] { host.CreateParameter("@name", name) }).Rows.Count;
+
+    [Fact]
+    public void Upgrade_StopsAtABrokenScript_KeepsTheLastGoodVersion()
+    {
+        var updater = new DatabaseUpdater(host, true);
+        updater.LoadScripts(new[]
+        {
+            new DatabaseUpgradeAction("CREATE TABLE vault (id TEXT PRIMARY KEY, name TEXT NOT NULL);", 1),
+            new DatabaseUpgradeAction("CREATE TABLE entry (id TEXT PRIMARY KEY); INSERT INTO missing_table VALUES (1);", 2)
+        });
+
+        Assert.False(updater.Upgrade(true, null));
+
+        Assert.Equal(1, new SqliteDatabaseAdapter(connectionString, null).GetDatabaseVersion());
+        Assert.Equal(1, TableCount("vault"));
+        Assert.Equal(0, TableCount("entry"));
+    }
+
+    [Fact]
+    public void LogMessages_WrittenByTheAdapter_AreReadBackWithTheirTypes()
+    {
+        host.ExecuteNonQuery("CREATE TABLE logmessage (id TEXT PRIMARY KEY DEFAULT (lower(hex(randomblob(16)))), message TEXT, title TEXT, category INTEGER, messagetype INTEGER, username TEXT, " +
+                             "creationdate TEXT NOT NULL DEFAULT (strftime('%Y-%m-%dT%H:%M:%fZ', 'now')));");
+        var adapter = new SqliteDatabaseAdapter(connectionString, null);
+
+        adapter.AddLogMessage("Upgrade", "Database upgraded", LogMessageCategory.Startup, LogMessageType.Warning);
+
+        var log = Assert.Single(adapter.GetServerLogs(new LogFilter()));
+        Assert.Equal(("Upgrade", "Database upgraded", LogMessageType.Warning), (log.Title, log.Message, log.MessageType));
+        Assert.NotEqual(Guid.Empty, log.Id);
+        Assert.InRange(log.CreationDate.ToUniversalTime(), DateTime.UtcNow.AddMinutes(-5), DateTime.UtcNow.AddMinutes(5));
+    }
+
+    private sealed class Logger : SOLROTIA.Console.Common.Business.Helper.Log.ILogger
+    {
+        public bool DebugMode { get; set; }
+        public void LogError(Exception ex) { }
+        public void LogError(string message) { }
+        public void LogInfo(string message) { }
+        public void LogWarning(string message) { }
+    }
+}
