@@ -222,12 +222,12 @@ public static class ThemeManager
 	{
 		if (SystemUtils.IsRunningInTerminalServices || !OptionManager.Options.EnableFormBorderEffectsInTerminalServices)
 		{
-			WindowsFormsSettings.OptimizeRemoteConnectionPerformance = DefaultBoolean.True;
+			WindowsFormsSettings.OptimizeRemoteConnectionPerformance = DevExpress.Utils.DefaultBoolean.True;
 			WindowsFormsSettings.FormThickBorder = false;
 		}
 		else
 		{
-			WindowsFormsSettings.AllowRoundedWindowCorners = DefaultBoolean.True;
+			WindowsFormsSettings.AllowRoundedWindowCorners = DevExpress.Utils.DefaultBoolean.True;
 		}
 	}
 
