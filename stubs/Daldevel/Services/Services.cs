@@ -112,33 +112,6 @@ namespace Daldevel.RemoteDesktopManager.Services
         }
     }
 
-    /// <summary>Messages to the user; a console program writes them to the error stream.</summary>
-    public class UIService
-    {
-        public virtual void ShowErrorMessage(string message)
-        {
-            Console.Error.WriteLine(message);
-        }
-    }
-
-    /// <summary>
-    /// Options of the library. The debug areas come from the environment variable
-    /// DALDEVEL_DEBUG_LEVELS, a comma-separated list of <see cref="DebugLevel"/> names.
-    /// </summary>
-    public class OptionService
-    {
-        public virtual bool IsDebugLevel(DebugLevel level)
-        {
-            string levels = Environment.GetEnvironmentVariable("DALDEVEL_DEBUG_LEVELS");
-            if (string.IsNullOrWhiteSpace(levels))
-            {
-                return false;
-            }
-
-            return levels.Split(',').Any(l => Enum.TryParse(l.Trim(), true, out DebugLevel parsed) && parsed == level);
-        }
-    }
-
     public class ConnectionService
     {
         /// <summary>The first IPv4 address of the host (else the first address), or empty.</summary>
@@ -197,10 +170,6 @@ namespace Daldevel.RemoteDesktopManager.Managers
     public static class BusinessManager
     {
         public static LogService LogService { get; set; } = new LogService();
-
-        public static UIService UIService { get; set; } = new UIService();
-
-        public static OptionService OptionService { get; set; } = new OptionService();
 
         public static ConnectionService ConnectionService { get; set; } = new ConnectionService();
 
