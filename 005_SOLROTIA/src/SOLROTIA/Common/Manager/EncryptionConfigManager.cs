@@ -44,10 +44,10 @@ namespace SOLROTIA.Common.Manager
         {
             return new EncryptionConfig
             {
-                TokenStorageKey = UnsafeEncryptionUtils.AesGenerateKey(),
-                PasswordStorageKey = UnsafeEncryptionUtils.AesGenerateKey(),
-                AttachmentStorageKey = UnsafeEncryptionUtils.AesGenerateKey(),
-                DataEncryptionKey = UnsafeEncryptionUtils.AesGenerateKey()
+                TokenStorageKey = EncryptionUtils.AesGenerateKey(),
+                PasswordStorageKey = EncryptionUtils.AesGenerateKey(),
+                AttachmentStorageKey = EncryptionUtils.AesGenerateKey(),
+                DataEncryptionKey = EncryptionUtils.AesGenerateKey()
             };
         }
 
