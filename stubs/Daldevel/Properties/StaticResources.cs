@@ -3,6 +3,9 @@ namespace Daldevel.RemoteDesktopManager.Properties
 {
     public static class StaticResources
     {
+        public static System.Resources.ResourceManager ResourceManager { get; } = new ResourceManagerOverClass(typeof(StaticResources));
+
+        public static string AzureKeyVault => "Azure key vault";
         public static string DaldevelGateway => "Daldevel Gateway";
         public static string Url => "URL";
     }
