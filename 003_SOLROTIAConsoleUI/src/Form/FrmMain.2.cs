@@ -22,7 +22,6 @@ using SOLROTIA.Console.UI.Helper;
 using SOLROTIA.Console.UI.Localization;
 using SOLROTIA.Console.UI.Models;
 using SOLROTIA.SupportPackage.Models;
-using SOLROTIA.SupportPackage.Windows.Form;
 
 using DM = Daldevel.RemoteDesktopManager.Managers;
 using DP = Daldevel.RemoteDesktopManager.Properties;
@@ -31,11 +30,6 @@ namespace SOLROTIA.Console.UI.Form;
 
 public partial class FrmMain
 {
-    /// <summary>
-    /// Forces "empty foreground" custom paint to remain empty, until it is safe to draw its content (first grid load + instance
-    /// sorting). Otherwise,"not installed" briefly flashes while the list of instances is being initially loaded.
-    /// </summary>
-    bool isInitialLoading;
 
     private void butNewBasic_ItemClick(object? sender, ItemClickEventArgs e)
     {

@@ -5,43 +5,28 @@ using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.Layout.Events;
 using SOLROTIA.Console.Common.Business.Argument;
 using SOLROTIA.Console.Common.Business.Argument.DaldevelGateway;
-using SOLROTIA.Console.Common.Business.Cli.Models.CliCommandResult;
-using SOLROTIA.Console.Common.Business.Brarovan.Models;
-using SOLROTIA.Console.Common.Business.Brarovan.Models.EntryDataset;
 using SOLROTIA.Console.Common.Business.Helper;
 using SOLROTIA.Console.Common.Business.Helper.Log;
-using SOLROTIA.Console.Common.Business.Helper.Log.Models;
 using SOLROTIA.Console.Common.Business.Instance;
 using SOLROTIA.Console.Common.Business.Instance.Enums;
 using SOLROTIA.Console.Common.Business.Manager;
-using SOLROTIA.Console.Common.Business.Response.Instances.Iis;
-using SOLROTIA.Console.Common.Business.Response.Instances.Kestrel;
 using SOLROTIA.Console.Common.Business.Response.Interfaces;
-using SOLROTIA.Console.Common.Business.Shared;
 using SOLROTIA.Console.UI.Business.Managers;
 using SOLROTIA.Console.UI.Controls.Attributes;
 using SOLROTIA.Console.UI.Enums;
 using SOLROTIA.Console.UI.Extensions;
 using SOLROTIA.Console.UI.Form.Base;
 using SOLROTIA.Console.UI.Form.DaldevelGateway;
-using SOLROTIA.Console.UI.Form.IISFeatures;
 using SOLROTIA.Console.UI.Form.Instances;
 using SOLROTIA.Console.UI.Form.KeysManagement.ActivateEncryptionAtRest;
 using SOLROTIA.Console.UI.Form.KeysManagement.Export;
-using SOLROTIA.Console.UI.Form.KeysManagement.Import;
-using SOLROTIA.Console.UI.Form.KeysManagement.Regenerate;
 using SOLROTIA.Console.UI.Form.LoadResponseFile;
 using SOLROTIA.Console.UI.Form.RecoveryKit;
 using SOLROTIA.Console.UI.Form.ServerInstall;
 using SOLROTIA.Console.UI.Helper;
-using SOLROTIA.Console.UI.Helper.Resources;
 using SOLROTIA.Console.UI.Localization;
 using SOLROTIA.Console.UI.Models;
 using SOLROTIA.Console.UI.UserControls;
-using SOLROTIA.Console.UI.UserControls.Instances;
-using SOLROTIA.Console.Windows.Business.FileManagers;
-using SOLROTIA.Console.Windows.Helper;
-using SOLROTIA.SupportPackage.Helpers;
 using SOLROTIA.SupportPackage.Models;
 using Daldevel.RemoteDesktopManager.Properties;
 using System;
@@ -165,11 +150,6 @@ namespace SOLROTIA.Console.UI.Form
         private DevExpress.XtraEditors.Repository.RepositoryItemImageComboBox gbInstanceTypeImageCombo;
         private DevExpress.XtraGrid.Columns.GridColumn gbInstanceType;
         private DevExpress.XtraBars.BarButtonItem butExploreGateway;
-        /// <summary>
-        /// Folder that the gateway explore button opens.
-        /// </summary>
-        private readonly string sideBysideGatewayInstallationPath;
-        private static readonly Image NeedUpdateImage;
 
         protected override void OnInitializingComponent()
         {

@@ -1,5 +1,3 @@
-using Microsoft.Web.WebView2.Core;
-using Microsoft.Web.WebView2.WinForms;
 using System.Drawing;
 using SOLROTIA.Console.UI.UserControls;
 

@@ -128,6 +128,19 @@ public partial class FrmWizard : FrmBaseDialog
         return UIResources.lblOk;
     }
 
+    /// <summary>
+    /// The command that the wizard runs, or saves as a response file.
+    /// </summary>
+    protected virtual IConsoleCommand GetConsoleCommand() => null;
+
+    protected virtual IWizardPage GetNextPage() => null;
+
+    protected virtual IWizardPage GetPreviousPage() => null;
+
+    protected virtual bool HasPrev() => false;
+
+    protected virtual bool IsOnLastPage() => true;
+
     protected virtual bool IsActivePageValid()
     {
         if (!this.SkipValidation)

@@ -1,7 +1,6 @@
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Mask;
 using SOLROTIA.Console.Common.Business.Helper;
-using SOLROTIA.Console.Common.Business.Response.interfaces;
 using Daldevel.RemoteDesktopManager.Properties;
 using System;
 using System.Security.Cryptography;

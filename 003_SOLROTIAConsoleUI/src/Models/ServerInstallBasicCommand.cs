@@ -1,12 +1,10 @@
 using SOLROTIA.Console.Common.Business.Action;
 using SOLROTIA.Console.Common.Business.Action.Server.Install;
 using SOLROTIA.Console.Common.Business.Argument;
-using SOLROTIA.Console.Common.Business.Database.Context;
 using SOLROTIA.Console.Common.Business.Helper.Log;
 using SOLROTIA.Console.Common.Business.PreInstallCheck;
 using SOLROTIA.Console.Common.Business.Services;
 using SOLROTIA.Console.UI.Enums;
-using SOLROTIA.Console.UI.Update.Content;
 using Microsoft.Extensions.Configuration;
 using System;
 

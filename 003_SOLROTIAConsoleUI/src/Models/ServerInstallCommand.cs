@@ -1,11 +1,9 @@
 using SOLROTIA.Console.Common.Business.Action;
 using SOLROTIA.Console.Common.Business.Action.Server.Install;
 using SOLROTIA.Console.Common.Business.Argument;
-using SOLROTIA.Console.Common.Business.Database.Context;
 using SOLROTIA.Console.Common.Business.Helper.Log;
 using SOLROTIA.Console.Common.Business.PreInstallCheck;
 using SOLROTIA.Console.UI.Enums;
-using SOLROTIA.Console.UI.Update.Content;
 using Microsoft.Extensions.Configuration;
 
 namespace SOLROTIA.Console.UI.Models;

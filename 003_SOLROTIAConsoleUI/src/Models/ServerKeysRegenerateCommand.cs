@@ -3,7 +3,6 @@ using SOLROTIA.Console.Common.Business.Action.Server.Keys.Regenerate;
 using SOLROTIA.Console.Common.Business.Argument;
 using SOLROTIA.Console.Common.Business.Helper.Log;
 using SOLROTIA.Console.UI.Enums;
-using SOLROTIA.SupportPackage.Interfaces;
 
 namespace SOLROTIA.Console.UI.Models;
 

@@ -1,9 +1,7 @@
 using SOLROTIA.Console.Common.Business.Action;
 using SOLROTIA.Console.Common.Business.Action.Server.Database;
-using SOLROTIA.Console.Common.Business.Action.Server.Database.Backup;
 using SOLROTIA.Console.Common.Business.Action.Server.Database.Update;
 using SOLROTIA.Console.Common.Business.Argument;
-using SOLROTIA.Console.Common.Business.Databases;
 using SOLROTIA.Console.Common.Business.Helper.Log;
 using SOLROTIA.Console.UI.Enums;
 using System;

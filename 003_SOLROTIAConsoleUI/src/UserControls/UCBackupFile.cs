@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using SOLROTIA.Console.Common.Business.Argument;
 using SOLROTIA.Console.UI.Helper;
 using Daldevel.RemoteDesktopManager.Managers;
-using Daldevel.RemoteDesktopManager.Resources;
 
 namespace SOLROTIA.Console.UI.UserControls
 {

@@ -1,9 +1,7 @@
 using DevExpress.XtraLayout.Utils;
 using SOLROTIA.Console.Common.Business.Action.Server.Upgrade.Steps;
 using SOLROTIA.Console.Common.Business.Argument;
-using SOLROTIA.Console.Common.Business.Constants;
 using SOLROTIA.Console.Common.Business.Database;
-using SOLROTIA.Console.Common.Business.Enums;
 using SOLROTIA.Console.Common.Business.Helper;
 using SOLROTIA.Console.Common.Business.Helper.Log;
 using SOLROTIA.Console.Common.Business.Response.Interfaces;
@@ -73,7 +71,7 @@ namespace SOLROTIA.Console.UI.UserControls
             }
 
             richEditControl.Document.CaretPosition = richEditControl.Document.Range.End;
-            CallDataChanged(isChanged: true);
+            CallDataChanged(true);
         }
 
         protected override bool ValidateData()

@@ -4,7 +4,6 @@ using DevExpress.XtraEditors;
 using SOLROTIA.Console.Common.Business.Argument;
 using SOLROTIA.Console.UI.Helper;
 using Daldevel.RemoteDesktopManager.Managers;
-using Daldevel.RemoteDesktopManager.Resources;
 
 namespace SOLROTIA.Console.UI.UserControls
 {

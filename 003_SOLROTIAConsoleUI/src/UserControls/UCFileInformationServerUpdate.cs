@@ -42,7 +42,7 @@ namespace SOLROTIA.Console.UI.UserControls
 
             ucSolrotiaSourceSelection.EditValueChanged += (sender, e) => CallDataChanged();
 
-            CallDataChanged(suppressDataChanged: true);
+            CallDataChanged(true);
         }
 
         protected override void UpdateParameters()

@@ -41,7 +41,7 @@ namespace SOLROTIA.Console.UI.UserControls
             // leave it unchecked.
             chkDisableSendingAnalytics.Checked = parameters?.EnableTelemetry == false;
 
-            CallDataChanged(suppressDataChanged: true);
+            CallDataChanged(true);
         }
 
         protected override void UpdateParameters()

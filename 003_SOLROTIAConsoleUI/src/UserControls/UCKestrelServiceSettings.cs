@@ -2,7 +2,6 @@ using SOLROTIA.Console.Common.Business.Argument;
 using SOLROTIA.Console.UI.Helper;
 using Daldevel.RemoteDesktopManager.Managers;
 using Daldevel.RemoteDesktopManager.Properties;
-using Daldevel.RemoteDesktopManager.Utils;
 using System;
 using System.ServiceProcess;
 

@@ -1,6 +1,5 @@
 using SOLROTIA.Console.Common.Business.Argument;
 using SOLROTIA.Console.Common.Business.Helper;
-using SOLROTIA.Console.Common.Business.Kind;
 using SOLROTIA.Console.Common.Utils;
 using SOLROTIA.Console.UI.Form;
 using SOLROTIA.Console.UI.Form.AccessUri;
@@ -259,7 +258,7 @@ namespace SOLROTIA.Console.UI.UserControls
             }
             
             // Force a change on the parent.
-            CallDataChanged(force: true);
+            CallDataChanged(true);
         }
 
         /// <summary>

@@ -2,7 +2,6 @@ using DevExpress.XtraEditors;
 using SOLROTIA.Console.Common.Business.Argument;
 using SOLROTIA.Console.Common.Business.Helper;
 using SOLROTIA.Console.UI.Helper;
-using SOLROTIA.Console.Windows.Helper;
 using Daldevel.RemoteDesktopManager.Managers;
 using Daldevel.RemoteDesktopManager.Properties;
 using Daldevel.Utils;

@@ -1,7 +1,6 @@
 using System;
 using System.ComponentModel;
 using SOLROTIA.Console.Common.Business.Manager;
-using SOLROTIA.Console.UI.Form.Interface;
 using SOLROTIA.Console.UI.Helper;
 
 namespace SOLROTIA.Console.UI.Form.Base;

@@ -7,7 +7,6 @@ using SOLROTIA.Console.Common.Business;
 using SOLROTIA.Console.UI.Business.Models;
 using SOLROTIA.Console.UI.Form.Base;
 using SOLROTIA.Console.UI.Helper;
-using SOLROTIA.Console.Windows.Business.Helpers;
 
 
 namespace SOLROTIA.Console.UI.Form.DatabaseInformation

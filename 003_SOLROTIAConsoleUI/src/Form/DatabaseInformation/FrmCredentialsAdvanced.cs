@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using SOLROTIA.Console.Common.Business.Argument;
 using SOLROTIA.Console.Common.Business.Database;
-using SOLROTIA.Console.Common.Business.Extensions;
 using SOLROTIA.Console.Common.Business.Helper;
 using SOLROTIA.Console.Common.Business.Instance.Enums;
 using SOLROTIA.Console.Common.Business.Manager;

@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using SOLROTIA.Common.Model.Database;
 using SOLROTIA.Console.Common.Business;
 using SOLROTIA.Console.Common.Business.Argument;
 using SOLROTIA.Console.Common.Business.Database;

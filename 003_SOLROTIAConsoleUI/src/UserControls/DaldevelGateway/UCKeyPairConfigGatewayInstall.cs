@@ -1,7 +1,6 @@
 using DevExpress.XtraEditors;
 using Daldevel.Images;
 using Daldevel.RemoteDesktopManager.Managers;
-using Daldevel.RemoteDesktopManager.Models;
 using Daldevel.RemoteDesktopManager.Properties;
 using SOLROTIA.Console.Common.Business.Argument;
 using SOLROTIA.Console.Common.Business.Argument.DaldevelGateway;

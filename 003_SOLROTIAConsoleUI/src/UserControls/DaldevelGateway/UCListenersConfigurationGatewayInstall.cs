@@ -13,7 +13,6 @@ using System.IO;
 using System.Windows.Forms;
 using Daldevel.RemoteDesktopManager.Managers;
 using Daldevel.RemoteDesktopManager.Properties;
-using Daldevel.Utils.Windows;
 using DevExpress.Utils;
 
 namespace SOLROTIA.Console.UI.UserControls.DaldevelGateway;

@@ -1,4 +1,3 @@
-using Daldevel.RemoteDesktopManager.Business.LanguageEngine;
 using DevExpress.XtraBars.Localization;
 using DevExpress.XtraDialogs;
 using DevExpress.XtraEditors;

@@ -13,7 +13,6 @@ using SOLROTIA.Console.Common.Business.Response.Interfaces;
 using SOLROTIA.Console.UI.Enums;
 using SOLROTIA.Console.UI.Extensions;
 using SOLROTIA.Console.UI.Form.Base;
-using SOLROTIA.Console.UI.Form.Base.Interfaces;
 using SOLROTIA.Console.UI.Helper;
 using SOLROTIA.Console.UI.Models;
 
