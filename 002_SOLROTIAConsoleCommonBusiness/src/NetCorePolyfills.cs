@@ -59,6 +59,17 @@ public static class NetCorePolyfills
         }
     }
 
+    extension(ArgumentNullException)
+    {
+        public static void ThrowIfNull(object argument, [CallerArgumentExpression(nameof(argument))] string paramName = null)
+        {
+            if (argument == null)
+            {
+                throw new ArgumentNullException(paramName);
+            }
+        }
+    }
+
     extension(Path)
     {
         /// <summary>

@@ -1,5 +1,6 @@
 using SOLROTIA.Console.Common.Business;
 using SOLROTIA.Console.Common.Business.Manager;
+using Daldevel.Utils;
 using Microsoft.Extensions.Configuration;
 using System;
 using System.IO;

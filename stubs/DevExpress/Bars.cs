@@ -312,7 +312,10 @@ namespace DevExpress.XtraBars.Ribbon
     public enum RibbonControlStyle { Default, Office2007, Office2010, Office2013, Office2019, Microsoft365 }
     public enum RibbonItemPanelStyle { Default, AutoSize, Classic }
 
-    public class RibbonForm : XtraEditors.XtraForm { }
+    public class RibbonForm : XtraEditors.XtraForm
+    {
+        public RibbonControl Ribbon { get; set; }
+    }
 
     public class RibbonCollection<T> : Collection<T>
     {
@@ -361,14 +364,16 @@ namespace DevExpress.XtraBars.Ribbon
     /// The ribbon: one tab per page, each holding a ToolStrip with the page's groups, separated
     /// and captioned by group, and their item links.
     /// </summary>
-    public class RibbonControl : TabControl, ISupportInitialize
+    public class RibbonControl : Control, ISupportInitialize
     {
+        private readonly TabControl tabs = new TabControl { Dock = DockStyle.Fill };
         private bool building;
 
         public RibbonControl()
         {
             Dock = DockStyle.Top;
             Height = 100;
+            Controls.Add(tabs);
             Pages = new RibbonCollection<RibbonPage>(Rebuild);
             ExpandCollapseItem.Visibility = BarItemVisibility.Never;
             SearchEditItem.Visibility = BarItemVisibility.Never;
@@ -393,8 +398,8 @@ namespace DevExpress.XtraBars.Ribbon
         private void Rebuild()
         {
             if (building) return;
-            var selected = SelectedIndex;
-            foreach (TabPage old in TabPages.Cast<TabPage>().ToList()) { TabPages.Remove(old); old.Dispose(); }
+            var selected = tabs.SelectedIndex;
+            foreach (TabPage old in tabs.TabPages.Cast<TabPage>().ToList()) { tabs.TabPages.Remove(old); old.Dispose(); }
             foreach (var page in Pages)
             {
                 page.Changed = Rebuild;
@@ -412,9 +417,9 @@ namespace DevExpress.XtraBars.Ribbon
                     }
                 }
                 tab.Controls.Add(strip);
-                TabPages.Add(tab);
+                tabs.TabPages.Add(tab);
             }
-            if (selected >= 0 && selected < TabCount) SelectedIndex = selected;
+            if (selected >= 0 && selected < tabs.TabCount) tabs.SelectedIndex = selected;
         }
     }
 }

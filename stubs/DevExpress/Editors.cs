@@ -267,6 +267,9 @@ namespace DevExpress.XtraEditors
 
     public class SplitContainerControl : SplitContainer { }
 
+    /// <summary>A panel of a split container control.</summary>
+    public class SplitGroupPanel : Panel { }
+
     /// <summary>The editor of text; EditValue follows what the user types.</summary>
     public class TextEdit : TextBox
     {
@@ -773,6 +776,7 @@ namespace DevExpress.XtraEditors.Repository
     public class RepositoryItem
     {
         private bool readOnly;
+        public string Name { get; set; }
         internal Action Changed;
 
         public AppearanceObject Appearance { get; } = new AppearanceObject();

@@ -135,6 +135,7 @@ namespace DevExpress.XtraGrid.Columns
         public int MinWidth { get; set; }
         public object Tag { get; set; }
         public UnboundColumnType UnboundType { get; set; }
+        public XtraEditors.Repository.RepositoryItem ColumnEdit { get; set; }
         public OptionsColumn OptionsColumn { get; } = new OptionsColumn();
     }
 
@@ -191,9 +192,25 @@ namespace DevExpress.XtraGrid.Views.Base
 
     public class RowCellCustomDrawEventArgs : EventArgs
     {
+        private readonly DataGridViewCellPaintingEventArgs cell;
+
         public RowCellCustomDrawEventArgs(GridColumn column) { Column = column; }
+
+        internal RowCellCustomDrawEventArgs(GridColumn column, DataGridViewCellPaintingEventArgs cell) : this(column)
+        {
+            this.cell = cell;
+            Cache = new GraphicsCache(cell.Graphics);
+        }
+
         public GridColumn Column { get; }
+        public int RowHandle => cell?.RowIndex ?? -1;
+        public Rectangle Bounds => cell?.CellBounds ?? Rectangle.Empty;
+        public GraphicsCache Cache { get; }
+        public bool Handled { get; set; }
+        public void DefaultDraw() => cell?.Paint(cell.CellBounds, DataGridViewPaintParts.All);
     }
+
+    public delegate void RowCellCustomDrawEventHandler(object sender, RowCellCustomDrawEventArgs e);
 }
 
 namespace DevExpress.XtraGrid.Views.Grid
@@ -237,6 +254,7 @@ namespace DevExpress.XtraGrid.Views.Grid
         public event RowClickEventHandler RowClick;
         public event SelectionChangedEventHandler SelectionChanged;
         public event CustomDrawEventHandler CustomDrawEmptyForeground;
+        public event RowCellCustomDrawEventHandler CustomDrawCell;
 
         protected override void Attach(GridControl grid)
         {
@@ -250,6 +268,22 @@ namespace DevExpress.XtraGrid.Views.Grid
                 RowClick?.Invoke(this, new RowClickEventArgs(new MouseEventArgs(e.Button, e.Clicks, cell.X + e.X, cell.Y + e.Y, e.Delta), e.RowIndex));
             };
             grid.SelectionChanged += (s, e) => SelectionChanged?.Invoke(this, new SelectionChangedEventArgs());
+            grid.CellPainting += (s, e) =>
+            {
+                if (e.RowIndex < 0 || e.ColumnIndex < 0 || grid.Columns[e.ColumnIndex].Tag is not GridColumn column) return;
+                var args = new RowCellCustomDrawEventArgs(column, e);
+                CustomDrawCell?.Invoke(this, args);
+                e.Handled = args.Handled;
+            };
+            // An image combo column shows the description of the item whose value the cell holds.
+            grid.CellFormatting += (s, e) =>
+            {
+                if (e.ColumnIndex < 0 || grid.Columns[e.ColumnIndex].Tag is not GridColumn { ColumnEdit: XtraEditors.Repository.RepositoryItemImageComboBox combo }) return;
+                var item = combo.Items.FirstOrDefault(i => Equals(i.Value, e.Value));
+                if (item == null) return;
+                e.Value = item.Description;
+                e.FormattingApplied = true;
+            };
         }
 
         internal void RaiseCustomDrawEmptyForeground(CustomDrawEventArgs e) => CustomDrawEmptyForeground?.Invoke(this, e);

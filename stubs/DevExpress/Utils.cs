@@ -106,6 +106,7 @@ namespace DevExpress.Utils
     {
         public GraphicsCache(Graphics graphics) { Graphics = graphics; }
         public Graphics Graphics { get; }
+        public void DrawImage(Image image, Rectangle bounds) => Graphics.DrawImage(image, bounds);
     }
 
     public class ImageOptions

@@ -6,6 +6,7 @@ using Daldevel.RemoteDesktopManager.Managers;
 using DevExpress.Utils;
 using DevExpress.Utils.Svg;
 using DevExpress.XtraEditors;
+using Color = System.Drawing.Color;
 
 namespace SOLROTIA.Console.UI.Business
 {

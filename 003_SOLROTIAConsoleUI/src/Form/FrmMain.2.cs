@@ -30,6 +30,7 @@ namespace SOLROTIA.Console.UI.Form;
 
 public partial class FrmMain
 {
+    private readonly Dictionary<ReleaseType, Version> latestVersions = new();
 
     private void butNewBasic_ItemClick(object? sender, ItemClickEventArgs e)
     {
@@ -53,7 +54,7 @@ public partial class FrmMain
 
     private void ButOpenInstallationBackupFolder_ItemClick(object? sender, ItemClickEventArgs e)
     {
-        var tempFolderConfiguration = new TempFolderConfiguration();
+        var tempFolderConfiguration = new TempFolderConfiguration(null);
         var tempRootIISDirectory = tempFolderConfiguration.TempRootServerDirectory;
 
         OpenFile(tempRootIISDirectory);
@@ -133,7 +134,7 @@ public partial class FrmMain
         };
 
         // The direction of the toggle comes from the cached service state of the summary.
-        var cliCommand = currentInstance.IsServiceRunning ? CLICommand.ServerSchedulerServiceStop : CLICommand.ServerSchedulerServiceStart;
+        var cliCommand = currentInstance.IsServiceRunning ? CLICommand.SchedulerStop : CLICommand.SchedulerStart;
         var cmd = ConsoleCommandFactory.Get(cliCommand, arguments);
         await UICommandRunner.Run(cmd, true);
 
@@ -483,5 +484,250 @@ public partial class FrmMain
         gbSchedulerImageCombo.Items.Add(DP.UIResources.lblRunning, InstanceState.Ok, 0); //green
         gbSchedulerImageCombo.Items.Add(DP.UIResources.lblNotInstalled, InstanceState.Unauthorized, 3); //grey
         gbSchedulerImageCombo.Items.Add(DP.UIResources.lblStopped, InstanceState.Unknown, 2); //red
+    }
+
+    /// <summary>
+    /// Draws the version cell, with the update indicator beside the version of an instance that
+    /// has a newer version available.
+    /// </summary>
+    private void VersionCustomDraw(RowCellCustomDrawEventArgs e)
+    {
+        var instance = GetInstanceModel(gridViewInstances.GetDataSourceRowIndex(e.RowHandle));
+        if (instance == null || !instance.NeedUpdate || !instance.ShowNewVersionIndicator)
+        {
+            return;
+        }
+
+        e.DefaultDraw();
+        e.Cache.DrawImage(NeedUpdateImage, new Rectangle(e.Bounds.Right - NeedUpdateImage.Width - 2, e.Bounds.Top + (e.Bounds.Height - NeedUpdateImage.Height) / 2, NeedUpdateImage.Width, NeedUpdateImage.Height));
+        e.Handled = true;
+    }
+
+    /// <summary>
+    /// Loads every instance into the grid, keeping the selected one selected when it is still
+    /// there.
+    /// </summary>
+    private void RefreshList()
+    {
+        var selectedId = currentInstance?.Id;
+        isLoadingList = true;
+        splashScreenManager.ShowWaitForm();
+        try
+        {
+            var instances = GetInstancesSummary().ToList();
+            bindingSourceInstanceSummary.DataSource = instances;
+            var position = instances.FindIndex(i => i.Id == selectedId);
+            bindingSourceInstanceSummary.Position = Math.Max(position, 0);
+        }
+        catch (Exception ex)
+        {
+            LogManager.GetLogger().LogError(ex);
+            MessageHelper.Error(this, ex.Message, false);
+        }
+        finally
+        {
+            splashScreenManager.CloseWaitForm();
+            isLoadingList = false;
+            isInitialLoading = false;
+        }
+
+        gridControlInstances.Invalidate();
+        SetCurrentInstance(true);
+    }
+
+    /// <summary>
+    /// Reads one instance again and replaces its row.
+    /// </summary>
+    private void RefreshEntry(string instanceId)
+    {
+        if (bindingSourceInstanceSummary.DataSource is not List<IInstanceSummary> list)
+        {
+            RefreshList();
+            return;
+        }
+
+        var index = list.FindIndex(i => i.Id == instanceId);
+        var entry = GetInstancesSummary(instanceId).FirstOrDefault();
+        if (index < 0 || entry == null)
+        {
+            RefreshList();
+            return;
+        }
+
+        list[index] = entry;
+        bindingSourceInstanceSummary.ResetItem(index);
+        SetCurrentInstance(true);
+    }
+
+    /// <summary>
+    /// Makes the binding source's current row the current instance, and sets the buttons and the
+    /// details panel for it.
+    /// </summary>
+    private void SetCurrentInstance(bool force = false, IInstanceSummary instance = null, bool ensureValidConnectionString = false)
+    {
+        instance ??= bindingSourceInstanceSummary.Current as IInstanceSummary;
+        if (!force && ReferenceEquals(instance, currentInstance))
+        {
+            return;
+        }
+
+        currentInstance = instance;
+        var hasInstance = instance != null;
+        hasAccessToCurrentInstance = hasInstance && instance.IsValid && instance.State != InstanceState.Unauthorized;
+        var canManage = hasAccessToCurrentInstance && instance.IsConsoleDatabaseConnectionValid;
+
+        ucInstanceDetails.SetInstance(instance);
+
+        foreach (var item in new BarItem[] { butEdit, butUninstall, butNavigateToWebSite, butExplore, butLogs })
+        {
+            item.Enabled = hasInstance;
+        }
+
+        foreach (var item in new BarItem[] { butUpdate, butServerOnlineOffline, butServerStartStop, mnuPassword, butExport, butImport, butRegenerate, butActivateEncryptionAtRest, butGenerateRecoveryKit, butRebuildIndexes, butRemoveSecurityProvider, butGenerateSupportPackage, butInstallDaldevelGatewaySideBySide })
+        {
+            item.Enabled = hasAccessToCurrentInstance;
+        }
+
+        butActivateEncryptionAtRest.Enabled = canManage && !instance.DataAtRestIsEncrypted;
+        butRemoveSecurityProvider.Enabled = canManage && instance.HasSecurityProvider;
+        butRebuildIndexes.Enabled = canManage;
+        butServerOnlineOffline.Caption = hasInstance && instance.IsOnline() ? DP.UIResources.lblGoOffline : DP.UIResources.lblGoOnline;
+        butServerStartStop.Caption = hasInstance && instance.IsApplicationStarted() ? DP.UIResources.lblStop : DP.UIResources.lblStart;
+
+        butSetConsolePassword.Enabled = hasAccessToCurrentInstance && !instance.IsConsolePasswordProtected;
+        butChangeConsolePassword.Enabled = hasAccessToCurrentInstance && instance.IsConsolePasswordProtected;
+        butDisableConsolePassword.Enabled = hasAccessToCurrentInstance && instance.IsConsolePasswordProtected;
+
+        butInstallSchedulerService.Enabled = canManage && !instance.IsServiceInstalled;
+        butUninstallSchedulerService.Enabled = hasInstance && instance.IsServiceInstalled;
+        butStartStopSchedulerService.Enabled = hasInstance && instance.IsServiceInstalled;
+        butStartStopSchedulerService.Caption = hasInstance && instance.IsServiceRunning ? DP.UIResources.lblStop : DP.UIResources.lblStart;
+
+        UpdateDaldevelGatewayMenuState();
+
+        if (ensureValidConnectionString)
+        {
+            EnsureValidConnectionString();
+        }
+    }
+
+    private void UpdateDaldevelGatewayMenuState()
+    {
+        gatewayIsInstalled = DaldevelGatewayHelper.IsInstalled();
+
+        mnuInstallGateway.Enabled = !gatewayIsInstalled;
+        butInstallDaldevelGatewayStandalone.Enabled = !gatewayIsInstalled;
+        butInstallDaldevelGatewaySideBySide.Enabled = !gatewayIsInstalled && hasAccessToCurrentInstance;
+        butUninstallDaldevelGateway.Enabled = gatewayIsInstalled;
+        butUpdateDaldevelGateway.Enabled = gatewayIsInstalled;
+        butEditDaldevelGateway.Enabled = gatewayIsInstalled;
+        butExploreGateway.Enabled = gatewayIsInstalled && System.IO.Directory.Exists(sideBysideGatewayInstallationPath);
+    }
+
+    /// <summary>
+    /// Marks the instances for which the update repository lists a newer version of their
+    /// release type; when the repository cannot be reached, none is marked.
+    /// </summary>
+    private void SetNeedUpdateStatus(IEnumerable<IInstanceSummary> instances)
+    {
+        foreach (var instance in instances)
+        {
+            try
+            {
+                if (!latestVersions.TryGetValue(instance.ReleaseType, out var latest))
+                {
+                    latestVersions[instance.ReleaseType] = latest = SOLROTIAVersionRepository.GetLatestVersion(instance.ReleaseType)?.Version;
+                }
+
+                instance.NeedUpdate = latest != null && Version.TryParse(instance.Version, out var version) && version < latest;
+            }
+            catch (Exception ex)
+            {
+                latestVersions[instance.ReleaseType] = null;
+                LogManager.GetLogger().LogError(ex);
+            }
+        }
+    }
+
+    private bool TryGetCurrentInstanceUrl(out string url)
+    {
+        url = currentInstance?.AccessUri;
+        if (string.IsNullOrWhiteSpace(url))
+        {
+            MessageHelper.Error(this, DP.MsgResources.InvalidAccessUri, false);
+            return false;
+        }
+
+        return true;
+    }
+
+    /// <summary>
+    /// Opens the form of the command a response file holds, as a click on its button would.
+    /// </summary>
+    private bool OpenFormFromResponseFile(CLICommand commandType)
+    {
+        BarButtonItem barButtonItem = commandType switch
+        {
+            CLICommand.ServerInstall => responseFileParameters is KestrelAdvancedInstallArguments ? butKestrelAdvancedInstallation : butAdvancedInstallation,
+            CLICommand.ServerInstallBasic => butBasicInstallation,
+            CLICommand.ServerUpdate => butUpdate,
+            CLICommand.ServerKeysImport => butImport,
+            CLICommand.ServerKeysExport => butExport,
+            CLICommand.ServerKeysRegenerate => butRegenerate,
+            CLICommand.SchedulerInstall => butInstallSchedulerService,
+            CLICommand.DaldevelGatewayInstall => butInstallDaldevelGatewayStandalone,
+            CLICommand.DaldevelGatewayInstallSideBySide => butInstallDaldevelGatewaySideBySide,
+            CLICommand.DaldevelGatewayUpdate => butUpdateDaldevelGateway,
+            CLICommand.DaldevelGatewayEdit => butEditDaldevelGateway,
+            _ => null
+        };
+
+        barButtonItem?.PerformClick();
+        return barButtonItem != null;
+    }
+
+    private void UpgradeInstance(IInstanceSummary instance)
+    {
+        if (instance == null)
+        {
+            return;
+        }
+
+        using var form = new FrmServerUpdate(instance, responseFileParameters as UpgradeArguments);
+        if (form.ShowDialog(this) == DialogResult.OK)
+        {
+            RefreshList();
+        }
+    }
+
+    private SOLROTIACommandArguments GetCurrentInstanceArguments() => new SOLROTIACommandArguments
+    {
+        SOLROTIAPath = currentInstance.InstallationPath,
+        InstanceType = currentInstance.InstanceType,
+        Verbose = true,
+    };
+
+    private Task<CommandOutput> ServerGoOnline() => UICommandRunner.Run(new ServerGoOnlineCommand(GetCurrentInstanceArguments()), true);
+
+    private Task<CommandOutput> ServerGoOffline() => UICommandRunner.Run(new ServerGoOfflineCommand(GetCurrentInstanceArguments()), true);
+
+    private Task<CommandOutput> ServerStartAppPool() => UICommandRunner.Run(new ServerStartAppPoolCommand(GetCurrentInstanceArguments()), true);
+
+    private Task<CommandOutput> ServerStopAppPool() => UICommandRunner.Run(new ServerStopAppPoolCommand(GetCurrentInstanceArguments()), true);
+
+    private Task<CommandOutput> SchedulerUninstall() => UICommandRunner.Run(new SchedulerUnInstallCommand(GetCurrentInstanceArguments()), true);
+
+    private Task<CommandOutput> ServerUninstall() => UICommandRunner.Run(new ServerUninstallCommand(new UninstallServerArguments
+    {
+        SOLROTIAPath = currentInstance.InstallationPath,
+        InstanceType = currentInstance.InstanceType,
+        Verbose = true,
+    }), true);
+
+    private async Task<CommandOutput> UninstallDaldevelGateway()
+    {
+        // Verbose is set so the uninstall command reports detailed output.
+        return await UICommandRunner.Run(
+            new DaldevelGatewayUninstallCommand(new SOLROTIACommandArguments { Verbose = true }), true);
     }
 }

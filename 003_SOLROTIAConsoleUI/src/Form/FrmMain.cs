@@ -12,7 +12,6 @@ using SOLROTIA.Console.Common.Business.Instance.Enums;
 using SOLROTIA.Console.Common.Business.Manager;
 using SOLROTIA.Console.Common.Business.Response.Interfaces;
 using SOLROTIA.Console.UI.Business.Managers;
-using SOLROTIA.Console.UI.Controls.Attributes;
 using SOLROTIA.Console.UI.Enums;
 using SOLROTIA.Console.UI.Extensions;
 using SOLROTIA.Console.UI.Form.Base;
@@ -180,7 +179,7 @@ namespace SOLROTIA.Console.UI.Form
         private async Task ActivateEncryptionAtRest(RegenerateKeysArguments keysArguments)
         {
             var command = new ActivateEncryptionAtRestCommand(keysArguments);
-            await UICommandRunner.Run(command, showOutput: false);
+            await UICommandRunner.Run(command, closeOnSuccess: true);
         }
 
         private void barButtonItemAdministationRoles_ItemClick(object sender, ItemClickEventArgs e)
@@ -584,8 +583,8 @@ namespace SOLROTIA.Console.UI.Form
             // Kestrel. Null-conditional calls give null when there is no current instance or no
             // settings.
             string param = currentInstance?.InstanceType == InstanceType.IIS ?
-                new IISInstanceManager()?.GetInstance(currentInstance?.Id)?.AppSettings?.GatewayPublicKey :
-                new KestrelInstanceManager()?.GetInstance(currentInstance?.Id)?.AppSettings?.GatewayPublicKey;
+                new IISInstanceManager(LogManager.GetLogger())?.GetInstance(currentInstance?.Id)?.AppSettings?.GatewayPublicKey :
+                new KestrelInstanceManager(LogManager.GetLogger())?.GetInstance(currentInstance?.Id)?.AppSettings?.GatewayPublicKey;
 
             using (FrmDaldevelGatewayEdit frm = new FrmDaldevelGatewayEdit(arguments, param, currentInstance?.Name))
             {
@@ -652,8 +651,8 @@ namespace SOLROTIA.Console.UI.Form
             if (string.IsNullOrEmpty(arguments?.GatewayProvisionerPublicKeyBase64))
             {
                 brarovanPublicKey = currentInstance?.InstanceType == InstanceType.IIS ?
-                new IISInstanceManager()?.GetInstance(currentInstance?.Id)?.AppSettings?.GatewayPublicKey :
-                new KestrelInstanceManager()?.GetInstance(currentInstance?.Id)?.AppSettings?.GatewayPublicKey;
+                new IISInstanceManager(LogManager.GetLogger())?.GetInstance(currentInstance?.Id)?.AppSettings?.GatewayPublicKey :
+                new KestrelInstanceManager(LogManager.GetLogger())?.GetInstance(currentInstance?.Id)?.AppSettings?.GatewayPublicKey;
             }
 
             using (var gatewayNew = new FrmDaldevelGatewayInstall(currentInstance?.Name, brarovanPublicKey, currentInstance?.Id, arguments))

@@ -470,12 +470,6 @@ namespace SOLROTIA.Console.UI.Form
                 butStartStopSchedulerService.ImageOptions.Image = ImageResources.GetSvgSmallImage("DaldevelSchedulerStart");
             }
         }
-        private async Task<CommandOutput> UninstallDaldevelGateway()
-        {
-            // Verbose is set so the uninstall command reports detailed output.
-            return await UICommandRunner.Run(
-                new DaldevelGatewayUninstallCommand(new SOLROTIACommandArguments { Verbose = true }), true);
-        }
         #endregion
     }
 }

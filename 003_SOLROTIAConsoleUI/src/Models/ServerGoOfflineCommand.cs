@@ -12,7 +12,7 @@ namespace SOLROTIA.Console.UI.Models;
 /// Takes the server offline using the default server configuration built from base arguments.
 /// </summary>
 public class ServerGoOfflineCommand : BaseCliCommand<SOLROTIACommandArguments> {
-    public ServerGoOfflineCommand( SOLROTIACommandArguments arguments ) : base( CLICommand.ServerGoOnline, arguments ) { }
+    public ServerGoOfflineCommand( SOLROTIACommandArguments arguments ) : base( CLICommand.ServerGoOffline, arguments ) { }
 
     /// <summary>
     /// Wraps a DefaultSOLROTIAServerConfiguration in a GoOfflineAction, building a new one on every

@@ -111,6 +111,8 @@ namespace Daldevel.RemoteDesktopManager
     public enum ProxyCredentialSettingType
     {
         None,
+        CurrentUser,
+        UseCustomCredential,
     }
 
     /// <summary>Local keeps values meant for this machine only; Normal is the shared form.</summary>

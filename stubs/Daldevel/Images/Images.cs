@@ -34,6 +34,12 @@ namespace Daldevel.Images
         Image Convert(string svgText, string name, int size);
     }
 
+    /// <summary>How images are scaled when drawn at another size.</summary>
+    public static class DpiManager
+    {
+        public static System.Drawing.Drawing2D.InterpolationMode InterpolationMode => System.Drawing.Drawing2D.InterpolationMode.HighQualityBicubic;
+    }
+
     public class ImagePaletteDefinition
     {
         public Color Color { get; set; }

@@ -49,6 +49,7 @@ namespace Daldevel.RemoteDesktopManager.Properties
         public static string InstallationZipFileIsEmptyOrDoesntContainsSOLROTIAWebsite => "Installation zip file is empty or doesn't contains SOLROTIA website";
         public static string InstallNewInstance => "Install new instance";
         public static string InstanceWebConfigFileIsNotAccessible => "Instance web config file is not accessible";
+        public static string InvalidAccessUri => "The access URI of this instance is not valid.";
         public static string InvalidConnectionString => "Invalid connection string";
         public static string InvalidContentForXFileData => "Invalid content for {0} file data";
         public static string InvalidFileFormat => "Invalid file format";

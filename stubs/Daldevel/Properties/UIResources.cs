@@ -102,6 +102,7 @@ namespace Daldevel.RemoteDesktopManager.Properties
         public static string lblDatabaseInformationDescription => "Includes the database information.";
         public static string lblDatabaseSchemaExport => "Database schema export";
         public static string lblDatabaseSchemaExportDescription => "Includes the database schema export.";
+        public static string lblDatabaseVersion => "Database version";
         public static string lblDateModified => "Date modified";
         public static string lblDefault => "Default";
         public static string lblDescription => "Description";
@@ -139,6 +140,8 @@ namespace Daldevel.RemoteDesktopManager.Properties
         public static string lblGenerateRecoveryKit => "Generate recovery kit";
         public static string lblGenerateScript => "Generate script";
         public static string lblGenerateSupportPackage => "Generate support package";
+        public static string lblGoOffline => "Go Offline";
+        public static string lblGoOnline => "Go Online";
         public static string lblGroupPanelHide => "Group panel hide";
         public static string lblGroupPanelShow => "Group panel show";
         public static string lblHelp => "Help";
@@ -271,6 +274,7 @@ namespace Daldevel.RemoteDesktopManager.Properties
         public static string lblUser => "User";
         public static string lblUserName => "User name";
         public static string lblUseWindowsAuthentication => "Use windows authentication";
+        public static string lblVersion => "Version";
         public static string lblWebApplication => "Web application";
         public static string lblWebsite => "Website";
         public static string lblYes => "Yes";

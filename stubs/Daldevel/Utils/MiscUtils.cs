@@ -13,14 +13,20 @@ namespace Daldevel.Utils
 {
     public static class ProxyManager
     {
-        /// <summary>A handler that goes through the system proxy with the current user's credentials.</summary>
+        /// <summary>The proxy the application configured; when null, the system proxy is used.</summary>
+        public static IWebProxy CustomProxySettings { get; set; }
+
+        /// <summary>
+        /// A handler that goes through the configured proxy, or else the system proxy with the
+        /// current user's credentials.
+        /// </summary>
         public static HttpClientHandler GetHttpClientHandler()
         {
             return new HttpClientHandler
             {
                 UseProxy = true,
-                Proxy = WebRequest.GetSystemWebProxy(),
-                DefaultProxyCredentials = CredentialCache.DefaultCredentials,
+                Proxy = CustomProxySettings ?? WebRequest.GetSystemWebProxy(),
+                DefaultProxyCredentials = CustomProxySettings == null ? CredentialCache.DefaultCredentials : null,
             };
         }
     }
