@@ -39,13 +39,12 @@ public class WebConfigHelper
         try
         {
             var configuration = ConfigurationManager.OpenMappedExeConfiguration(fileMap, ConfigurationUserLevel.None);
-            if (!configuration.HasFile)
+            if (!File.Exists(fileMap.ExeConfigFilename))
             {
                 return false;
             }
 
-            var section = configuration.GetSection("system.webServer");
-            var webServerElement = XElement.Parse(section.SectionInformation.GetRawXml());
+            var webServerElement = ReadWebServerElement(configuration);
             // Negotiation counts as on only when sslFlags lists SslNegotiateCert; a missing file
             // or any error gives false.
             return GetSslFlags(webServerElement).Any(flag => string.Equals(flag, SslNegotiateCertFlag, StringComparison.OrdinalIgnoreCase));
@@ -62,16 +61,14 @@ public class WebConfigHelper
         try
         {
             var configuration = ConfigurationManager.OpenMappedExeConfiguration(fileMap, ConfigurationUserLevel.None);
-            if (!configuration.HasFile)
+            if (!File.Exists(fileMap.ExeConfigFilename))
             {
                 // With no web.config file there is nothing to change, and this is reported as
                 // success.
                 return true;
             }
 
-            var section = configuration.GetSection("system.webServer");
-            var sectionInformation = section.SectionInformation;
-            var webServerElement = XElement.Parse(sectionInformation.GetRawXml());
+            var webServerElement = ReadWebServerElement(configuration);
             var securityElement = webServerElement.Element("security");
             if (securityElement == null)
             {
@@ -121,9 +118,8 @@ public class WebConfigHelper
                 accessElement.SetAttributeValue("sslFlags", string.Join(", ", sslFlags));
             }
 
-            sectionInformation.SetRawXml(webServerElement.ToString());
             // Only modified settings are saved; errors are logged and reported as false.
-            configuration.Save(ConfigurationSaveMode.Modified);
+            SaveWebServerElement(configuration, webServerElement);
             return true;
         }
         catch (Exception ex)
@@ -147,14 +143,12 @@ public class WebConfigHelper
         try
         {
             var configuration = ConfigurationManager.OpenMappedExeConfiguration(fileMap, ConfigurationUserLevel.None);
-            if (!configuration.HasFile)
+            if (!File.Exists(fileMap.ExeConfigFilename))
             {
                 return;
             }
 
-            var section = configuration.GetSection("system.webServer");
-            var sectionInformation = section.SectionInformation;
-            var webServerElement = XElement.Parse(sectionInformation.GetRawXml());
+            var webServerElement = ReadWebServerElement(configuration);
             // Throws when no rewrite/rules element exists; the exception is only logged, and
             // nothing is saved.
             var rulesElement = webServerElement.Element("rewrite").Element("rules");
@@ -166,13 +160,43 @@ public class WebConfigHelper
             existingRules.Insert(1, XElement.Parse(rule));
             rulesElement.ReplaceAll(existingRules.ToArray());
 
-            sectionInformation.SetRawXml(webServerElement.ToString());
-            configuration.Save(ConfigurationSaveMode.Modified);
+            SaveWebServerElement(configuration, webServerElement);
         }
         catch (Exception ex)
         {
             Logger.LogError(ex.ToString());
         }
+    }
+
+    private XElement ReadWebServerElement(Configuration configuration)
+    {
+        var rawXml = configuration.GetSection("system.webServer").SectionInformation.GetRawXml();
+        if (rawXml != null)
+        {
+            return XElement.Parse(rawXml);
+        }
+
+        // Mono keeps no raw XML for system.webServer (its machine.config declares it an
+        // IgnoreSection): the element is then taken from the file, still attached to its document.
+        var root = XDocument.Load(fileMap.ExeConfigFilename).Root;
+        if (root.Element("system.webServer") == null)
+        {
+            root.Add(new XElement("system.webServer"));
+        }
+
+        return root.Element("system.webServer");
+    }
+
+    private void SaveWebServerElement(Configuration configuration, XElement webServerElement)
+    {
+        if (webServerElement.Document != null)
+        {
+            webServerElement.Document.Save(fileMap.ExeConfigFilename);
+            return;
+        }
+
+        configuration.GetSection("system.webServer").SectionInformation.SetRawXml(webServerElement.ToString());
+        configuration.Save(ConfigurationSaveMode.Modified);
     }
 
     private static List<string> GetSslFlags(XElement webServerElement)
