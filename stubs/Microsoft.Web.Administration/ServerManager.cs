@@ -1,5 +1,6 @@
 // Stand-in for IIS's Microsoft.Web.Administration.ServerManager: the configuration lives in one XML file (SOLROTIA_IIS_CONFIG).
 using System.Xml.Linq;
+using Microsoft.Win32;
 
 namespace Microsoft.Web.Administration
 {
@@ -88,6 +89,13 @@ namespace Microsoft.Web.Administration
             else
             {
                 File.Move(temporary, path);
+            }
+
+            // Installed IIS records its version where Windows programs look for it (IIS 10).
+            using (var inetStp = Registry.LocalMachine.CreateSubKey(@"SOFTWARE\Microsoft\InetStp"))
+            {
+                inetStp.SetValue("MajorVersion", 10, RegistryValueKind.DWord);
+                inetStp.SetValue("MinorVersion", 0, RegistryValueKind.DWord);
             }
         }
     }
