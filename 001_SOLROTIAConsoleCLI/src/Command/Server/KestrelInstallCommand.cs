@@ -265,6 +265,37 @@ namespace SOLROTIA.Console.CLI.Command.Server
             options.Add(arg => arg.CustomSqlProperties,
                 arg => Arguments.CustomSqlProperties = JsonConvert.DeserializeObject<string[]>(arg));
 
+            //Kestrel listener, certificate and service account
+            options.Add(arg => arg.KestrelHttpListenerUri,
+                arg => Arguments.KestrelHttpListenerUri = arg);
+
+            options.Add(arg => arg.StoreCertificateLocation,
+                arg => Arguments.StoreCertificateLocation = arg);
+
+            options.Add(arg => arg.StoreCertificateStore,
+                arg => Arguments.StoreCertificateStore = arg);
+
+            options.Add(arg => arg.StoreCertificateSubject,
+                arg => Arguments.StoreCertificateSubject = arg);
+
+            options.Add(arg => arg.StoreCertificateThumbprint,
+                arg => Arguments.StoreCertificateThumbprint = arg);
+
+            options.Add(arg => arg.AllowInvalidCertificate,
+                arg => Arguments.AllowInvalidCertificate = arg != null);
+
+            options.Add(arg => arg.GenerateSelfSignedCertificate,
+                arg => Arguments.GenerateSelfSignedCertificate = arg != null);
+
+            options.Add(arg => arg.KestrelServiceAccountType,
+                arg => Arguments.KestrelServiceAccountType = arg);
+
+            options.Add(arg => arg.KestrelServiceAccountUsername,
+                arg => Arguments.KestrelServiceAccountUsername = arg);
+
+            options.Add(arg => arg.KestrelServiceAccountPassword,
+                arg => Arguments.KestrelServiceAccountPassword = arg);
+
             // Every option must be added before this call for its handler to be registered.
             SetOptions(options);
         }
