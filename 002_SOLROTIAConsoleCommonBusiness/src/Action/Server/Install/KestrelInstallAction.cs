@@ -49,7 +49,9 @@ namespace SOLROTIA.Console.Common.Business.Action.Server.Install
                 // path, as the IIS application does for InstallAction.
                 new InstallKestrelService(configuration),
                 new ConfigureKestrelServiceUserCertsRight(configuration),
-                new AuthorizeAppInFirewall(configuration),
+                // As the uninstall's removal of the rule, a firewall rule that cannot be added is
+                // reported and does not stop the install (no PowerShell firewall module off Windows).
+                new AuthorizeAppInFirewall(configuration, true),
                 new ImportEncryptionKey(configuration),
                 // Connection strings go to appsettings.json; the web.config parts are skipped when
                 // the content has no web.config.
