@@ -127,6 +127,8 @@ namespace SOLROTIA.Console.Common.Business.Database
 
         bool SaveAppSettings(IEnumerable<AppSetting> appSettings, EncryptionConfig config);
 
+        bool SaveDataSourceSettings(DataSourceSettings settings);
+
         /// <summary>
         /// Has no return value, unlike SaveLicenses and SaveUserInfo, so a failed save cannot be
         /// seen from the result.

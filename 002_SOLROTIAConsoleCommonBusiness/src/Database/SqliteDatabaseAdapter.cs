@@ -984,7 +984,7 @@ namespace SOLROTIA.Console.Common.Business.Database
             this.Logger?.LogError(exception);
         }
 
-        private bool SaveDataSourceSettings(Daldevel.RemoteDesktopManager.Business.DataSourceSettings settings)
+        public bool SaveDataSourceSettings(Daldevel.RemoteDesktopManager.Business.DataSourceSettings settings)
         {
             // Uses the same statement as InitializeDataSourceSettings, but serializes through
             // ToXml in local mode. The cache ids are replaced here as well.

@@ -25,11 +25,13 @@ public class RemoveSecurityProviderConfiguration : SOLROTIAServerConfiguration<R
         });
     }
 
+    private ReEncryptionDatabaseAdapter reEncryptionDatabaseAdapter;
+
     /// <summary>
-    /// Hides the base adapter with the re-encryption type; this is null when
-    /// InitializeDatabaseAdapter returns another adapter type.
+    /// Hides the base adapter with the re-encryption one, made once over the instance's own
+    /// adapter so every step shares its transaction.
     /// </summary>
-    internal new ReEncryptionDatabaseAdapter DatabaseAdapter => base.DatabaseAdapter as ReEncryptionDatabaseAdapter;
+    internal new ReEncryptionDatabaseAdapter DatabaseAdapter => this.reEncryptionDatabaseAdapter ??= new ReEncryptionDatabaseAdapter(base.DatabaseAdapter, this.CurrentInstanceInformation.ConsoleConnectionString);
 
     /// <summary>
     /// Used by the Confirm step to ask the user yes or no.
@@ -54,12 +56,4 @@ public class RemoveSecurityProviderConfiguration : SOLROTIAServerConfiguration<R
     /// settings.
     /// </summary>
     public ServerSecurityProviderConfiguration ServerSecurityProviderConfiguration => this.CurrentInstance.EncryptionConfig.SecurityProviderConfiguration;
-
-    /// <summary>
-    /// The console connection string is used here rather than the application's own connection.
-    /// </summary>
-    protected override IDatabaseAdapter InitializeDatabaseAdapter()
-    {
-        return new ReEncryptionDatabaseAdapter(this.CurrentInstanceInformation.ConsoleConnectionString, Logger);
-    }
 }

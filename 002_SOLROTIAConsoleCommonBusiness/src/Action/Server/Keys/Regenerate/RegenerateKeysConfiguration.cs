@@ -38,14 +38,15 @@ namespace SOLROTIA.Console.Common.Business.Action.Server.Keys.Regenerate
 
         internal EncryptionConfig CurrentEncryptionConfig { get; set; }
         /// <summary>
-        /// Null if the base adapter is not a ReEncryptionDatabaseAdapter; InitializeDatabaseAdapter
-        /// below always creates one.
+        /// Made once, over the instance's own adapter, so every step shares its transaction.
         /// </summary>
-        internal ReEncryptionDatabaseAdapter DatabaseAdapter => base.DatabaseAdapter as ReEncryptionDatabaseAdapter;
+        internal ReEncryptionDatabaseAdapter DatabaseAdapter => reEncryptionDatabaseAdapter ??= new ReEncryptionDatabaseAdapter(base.DatabaseAdapter, CurrentInstanceInformation.ConsoleConnectionString);
         internal bool DecryptDataAtRest => Arguments.DecryptDataAtRest;
         internal IISHelper IISHelper { get; } 
         internal EncryptionConfig NewEncryptionConfig { get; set; }
         internal SchedulerServiceManager SchedulerServiceManager { get; }
+
+        private ReEncryptionDatabaseAdapter reEncryptionDatabaseAdapter;
 
 
         /// <summary>
@@ -56,11 +57,6 @@ namespace SOLROTIA.Console.Common.Business.Action.Server.Keys.Regenerate
         {
             CurrentInstance.AppSettings.DataAtRestIsEncrypted = isActivated;
             DatabaseAdapter.SaveAppSettings(CurrentInstance.AppSettings.SettingManager.DirtyAppSettings, NewEncryptionConfig);
-        }
-
-        protected override IDatabaseAdapter InitializeDatabaseAdapter()
-        {
-            return new ReEncryptionDatabaseAdapter(CurrentInstanceInformation.ConsoleConnectionString, Logger);
         }
     }
 }

@@ -3,7 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Daldevel.Server.EncryptionConfiguration.Models;
-using Microsoft.Data.SqlClient;
+using System.Data.Common;
 
 namespace SOLROTIA.Console.Common.Business.Action.Server.Keys.Regenerate.Steps
 {
@@ -15,13 +15,13 @@ namespace SOLROTIA.Console.Common.Business.Action.Server.Keys.Regenerate.Steps
     {
         private readonly uint batchSize;
         private readonly HashSet<object> doneEntries = new HashSet<object>();
-        private readonly Func<SqlTransaction, IEnumerable<T>> getData;
+        private readonly Func<DbTransaction, IEnumerable<T>> getData;
         private readonly Func<EncryptionConfig, byte[]> keySelector;
         private readonly Action<T[]> save;
 
         protected BaseReEncryptStep(
             RegenerateKeysConfiguration configuration,
-            Func<SqlTransaction, IEnumerable<T>> getData,
+            Func<DbTransaction, IEnumerable<T>> getData,
             Action<T[]> save,
             Func<EncryptionConfig, byte[]> keySelector,
             uint batchSize = 100)

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using Daldevel.Cryptography;
 using Daldevel.Server.EncryptionConfiguration.Models;
 using SOLROTIA.Console.Common.Business.Action.Server.Keys.Regenerate;
-using Microsoft.Data.SqlClient;
+using System.Data.Common;
 
 namespace SOLROTIA.Console.Common.Business.Action.Server.Keys.Regenerate.Steps;
 
@@ -12,7 +12,7 @@ namespace SOLROTIA.Console.Common.Business.Action.Server.Keys.Regenerate.Steps;
 /// </summary>
 internal abstract class ReEncryptDataAtRestStep<T> : BaseReEncryptStep<T>
 {
-    protected ReEncryptDataAtRestStep(RegenerateKeysConfiguration configuration, Func<SqlTransaction?, IEnumerable<T?>> getData, Action<T?[]> save, Func<EncryptionConfig, byte[]?> keySelector, uint batchSize = 100)
+    protected ReEncryptDataAtRestStep(RegenerateKeysConfiguration configuration, Func<DbTransaction?, IEnumerable<T?>> getData, Action<T?[]> save, Func<EncryptionConfig, byte[]?> keySelector, uint batchSize = 100)
         : base(configuration, getData, save, keySelector, batchSize)
     {
         // Without data at rest the stored values are plaintext, so there is nothing to decrypt.
