@@ -119,15 +119,24 @@ namespace SOLROTIA.Common.Manager
         }
 
         /// <summary>
-        /// Writes a new encryption.config with four new keys and a new login key. The keys are
-        /// protected as EncryptionConfig protects them, whatever the secure mode.
+        /// Writes encryption.config with its missing keys generated: the four keys and the login
+        /// key already in the file are kept. The keys are protected as EncryptionConfig protects
+        /// them, whatever the secure mode.
         /// </summary>
         public static EncryptionConfig GenerateEncryptionFile(string folderInstallation, EncryptionConfigSecureMode secureMode = EncryptionConfigSecureMode.AsmKey)
         {
-            var config = GenerateKeys();
-            using (var rsa = new RSACryptoServiceProvider(2048))
+            var config = GetConfig(folderInstallation) ?? new EncryptionConfig();
+            var keys = GenerateKeys();
+            config.TokenStorageKey ??= keys.TokenStorageKey;
+            config.PasswordStorageKey ??= keys.PasswordStorageKey;
+            config.AttachmentStorageKey ??= keys.AttachmentStorageKey;
+            config.DataEncryptionKey ??= keys.DataEncryptionKey;
+            if (string.IsNullOrEmpty(config.SafeLoginKey))
             {
-                config.LoginKey = rsa.ExportParameters(true);
+                using (var rsa = new RSACryptoServiceProvider(2048))
+                {
+                    config.LoginKey = rsa.ExportParameters(true);
+                }
             }
             SaveConfig(folderInstallation, config);
             return config;

@@ -20,6 +20,8 @@ namespace SOLROTIA.Console.Common.Business.Action.Server.Upgrade.Steps
             {
                 LogInfo("Restoring the EncryptionConfig file...");
                 string encryptionConfigFilePath = EncryptionConfigManager.GetConfigFilePath(Configuration.InstallationPath);
+                // Its folder went with the previous content; made again as the install makes it.
+                Directory.CreateDirectory(Path.GetDirectoryName(encryptionConfigFilePath));
                 File.Copy(backupFile, encryptionConfigFilePath, true);
 
                 LogDone();

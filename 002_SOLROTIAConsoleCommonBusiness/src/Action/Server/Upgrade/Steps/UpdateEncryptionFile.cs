@@ -4,8 +4,8 @@ using SOLROTIA.Console.Common.Business.Helper;
 namespace SOLROTIA.Console.Common.Business.Action.Server.Upgrade.Steps
 {
     /// <summary>
-    /// Always regenerates the encryption file with the default secure mode; existence only changes
-    /// the log message.
+    /// Generates the keys the encryption file lacks (all of them when there is no file) with the
+    /// default secure mode; existence only changes the log message.
     /// </summary>
     class UpdateEncryptionFile : TaskChainStep<IUpgradeConfiguration>
     {
