@@ -3,8 +3,8 @@ using SOLROTIA.Console.Common.Business.Instance;
 namespace SOLROTIA.Console.Common.Business.Action.Server.Keys.Regenerate.Steps
 {
 	/// <summary>
-	/// Starts the instance's IIS application pool and fails the chain if the pool cannot be
-	/// started.
+	/// Starts the instance's IIS application pool, or its Kestrel service, and fails the chain if
+	/// it cannot be started.
 	/// </summary>
 	public class StartAppPool : TaskChainStep<RegenerateKeysConfiguration>
 	{
@@ -14,8 +14,12 @@ namespace SOLROTIA.Console.Common.Business.Action.Server.Keys.Regenerate.Steps
 		protected override bool Run()
 		{
 			LogInfo("Starting Application Pool...");
-			// The cast assumes an IIS instance; for any other instance type it yields null and the
-			// name lookup throws.
+			// A Kestrel instance runs as a service, started as the server start command starts it.
+			if (Configuration.CurrentInstanceInformation is KestrelInstance kestrelInstance)
+			{
+				return new Helper.ServiceHelper(kestrelInstance.InternalServiceName).Start();
+			}
+
 			if (!Configuration.IISHelper.StartApplicationPool((Configuration.CurrentInstanceInformation as IISInstance).ApplicationPoolName))
 			{
 				LogError("Could not start application pool.");
