@@ -161,9 +161,8 @@ namespace SOLROTIA.Console.CLI.Command.Server
 
             configuration.Confirm = Confirm;
 
-            // The Lazy is read at once, so an IIS instance manager is always created, even under
-            // Docker.
-            IInstanceManager instanceManager = new Lazy<IInstanceManager>(() => new IISInstanceManager(Logger)).Value;
+            // The instance is looked up by the manager of its type, as the configuration looks it up.
+            IInstanceManager instanceManager = new Lazy<IInstanceManager>(() => Arguments.InstanceType != Common.Business.Instance.Enums.InstanceType.Kestrel ? new IISInstanceManager(Logger) : new KestrelInstanceManager(Logger)).Value;
             configuration.PreInstallCheckContext = new PreInstallCheckContext
             {
                 ShowCheckFailed = Logger.LogError,
