@@ -254,6 +254,23 @@ namespace SOLROTIA.Console.Common.Business.Response
         }
 
         /// <summary>
+        /// What the instance list prints, as IISInstanceSummary prints it.
+        /// </summary>
+        public override string ToString()
+        {
+            return $@"Name: {Name}
+Description: {ServerDescription}
+Version: {Version}
+Database Version: {DatabaseVersion}
+
+Listener: {HttpListenerUri}
+Path: {InstallationPath}
+
+Console password protected: {IsConsolePasswordProtected}
+";
+        }
+
+        /// <summary>
         /// Only these three mode names turn negotiation on; any other value or null counts as off,
         /// and the comparison is case-sensitive.
         /// </summary>
