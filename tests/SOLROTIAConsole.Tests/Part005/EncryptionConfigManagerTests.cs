@@ -27,6 +27,18 @@ public class EncryptionConfigManagerTests : IDisposable
     }
 
     [Fact]
+    public void GeneratingTheFileAgain_KeepsItsKeys()
+    {
+        var site = Folder("site");
+        var original = EncryptionConfigManager.GenerateEncryptionFile(site, EncryptionConfigSecureMode.Custom);
+
+        EncryptionConfigManager.GenerateEncryptionFile(site, EncryptionConfigSecureMode.Custom);
+
+        Assert.Equal(original.DataEncryptionKey, EncryptionConfigManager.GetConfig(site).DataEncryptionKey);
+        Assert.Equal(original.LoginKey.Modulus, EncryptionConfigManager.GetConfig(site).LoginKey.Modulus);
+    }
+
+    [Fact]
     public void ExportedKeys_ImportWithThePassword_AndNotWithAnother()
     {
         var source = Folder("source");
