@@ -4,10 +4,12 @@ using System.Linq;
 using Daldevel.RemoteDesktopManager.Business;
 using Daldevel.RemoteDesktopManager.Managers;
 using Daldevel.Utils;
+using SOLROTIA.Common.Manager;
+using SOLROTIA.Console.Common.Business.Response.Interfaces;
 
 namespace SOLROTIA.Console.Common.Business.Helper;
 
-internal static class LicenseHelper
+public class LicenseHelper
 {
     private const string BRAROVAN_KEY = "<brarovan-license-key>";
     private const string SQL_KEY = "<sql-license-key>";
@@ -19,6 +21,21 @@ internal static class LicenseHelper
     public static ICollection<DataSourceLicense> DeobfustcateBRAROVANLicenses(string obfuscatedString)
     {
         return DeobfustcateLicenses(obfuscatedString, BRAROVAN_KEY);
+    }
+
+    /// <summary>
+    /// What a serial holds: its edition and expiry, and whether it is a Daldevel Server licence.
+    /// Null for a serial that does not verify as a server licence.
+    /// </summary>
+    public ILicenseInformation GetLicense(string serial)
+    {
+        if (!BrarovanRegistrationManager.IsDaldevelServer(serial))
+        {
+            return null;
+        }
+
+        var expiration = BrarovanRegistrationManager.GetExpirationLegacy(serial) ?? BrarovanRegistrationManager.GetExpirationNew(serial);
+        return new LicenseInformation(BrarovanRegistrationManager.GetEdition(serial).ToString(), expiration);
     }
 
     public static ICollection<DataSourceLicense> DeobfustcateSQLLicenses(string obfuscatedString)
@@ -52,5 +69,20 @@ internal static class LicenseHelper
         }
 
         return null;
+    }
+
+    private sealed class LicenseInformation : ILicenseInformation
+    {
+        public LicenseInformation(string editionLabel, System.DateTime? expirationDate)
+        {
+            EditionLabel = editionLabel;
+            ExpirationDate = expirationDate;
+        }
+
+        public string EditionLabel { get; }
+
+        public System.DateTime? ExpirationDate { get; }
+
+        public bool IsDaldeVelerver => true;
     }
 }

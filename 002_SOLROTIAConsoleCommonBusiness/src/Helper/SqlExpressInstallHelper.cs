@@ -115,7 +115,7 @@ public class SqlExpressInstallHelper
         return installArguments;
     }
 
-    private static bool CheckIsSQLInstalledOnLocalhost()
+    public static bool CheckIsSQLInstalledOnLocalhost()
     {
         // Either the registry key or a service alone is not enough; both must be present before
         // the fallback login attempt is skipped.

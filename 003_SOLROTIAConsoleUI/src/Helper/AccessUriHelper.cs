@@ -31,7 +31,7 @@ public static class AccessUriHelper
         System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("https://docs.example/access-uri") { UseShellExecute = true });
     }
 
-    public static bool ValidateAccessUri(Form form, string protocol, string host, string appName, Action<string> action)
+    public static bool ValidateAccessUri(System.Windows.Forms.Form form, string protocol, string host, string appName, Action<string> action)
     {
         host = RemoveURIProtocol(host);
 
@@ -52,7 +52,7 @@ public static class AccessUriHelper
     /// <summary>
     /// Same as the overload above but without the application-name check.
     /// </summary>
-    public static bool ValidateAccessUri(Form form, string protocol, string host, Action<string> action)
+    public static bool ValidateAccessUri(System.Windows.Forms.Form form, string protocol, string host, Action<string> action)
     {
         host = RemoveURIProtocol(host);
 
@@ -68,7 +68,7 @@ public static class AccessUriHelper
         }
     }
 
-    public static void ValidateProtocol(Form form, bool forceHttps, string protocol, Action<string> action)
+    public static void ValidateProtocol(System.Windows.Forms.Form form, bool forceHttps, string protocol, Action<string> action)
     {
         // Only when HTTPS is not forced and the user answers No is the protocol switched back to
         // http; otherwise action is never called.
@@ -89,7 +89,7 @@ public static class AccessUriHelper
         return uri;
     }
     
-    private static bool ValidateAppName(Form form, string appName, Uri uri)
+    private static bool ValidateAppName(System.Windows.Forms.Form form, string appName, Uri uri)
     {
         if (string.IsNullOrEmpty(appName))
         {

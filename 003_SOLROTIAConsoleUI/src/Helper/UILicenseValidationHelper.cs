@@ -1,6 +1,7 @@
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Mask;
 using SOLROTIA.Console.Common.Business.Helper;
+using SOLROTIA.Console.Common.Business.Response.Interfaces;
 using Daldevel.RemoteDesktopManager.Properties;
 using System;
 using System.Security.Cryptography;

@@ -9,7 +9,7 @@ namespace SOLROTIA.Console.UI.Strategies
 {
     /// <summary>
     /// Windows Forms implementation of file lock resolution strategy.
-    /// Shows a dialog asking user to either retry or abort file lock operations.
+    /// Shows a dialog asking the user to end the locking processes, retry or cancel.
     /// </summary>
     public class WinFormsLockResolutionStrategy : ILockResolutionStrategy
     {
@@ -19,14 +19,14 @@ namespace SOLROTIA.Console.UI.Strategies
         /// <param name="lockedFiles">Locked files with lock information</param>
         /// <param name="attemptNumber">Current attempt number</param>
         /// <param name="maxAttempts">Maximum retry attempts</param>
-        /// <returns>User's choice: Retry or Abort</returns>
+        /// <returns>User's choice: Terminate and continue, Retry or Cancel</returns>
         public LockResolutionAction RequestUserAction(Dictionary<string, List<LockingProcessInfo>> lockedFiles, int attemptNumber, int maxAttempts)
         {
-            LockResolutionAction action = LockResolutionAction.Abort;
+            LockResolutionAction action = LockResolutionAction.Cancel;
             try
             {
                 // With no open form there is no UI thread to show the dialog on, so the result
-                // stays Abort.
+                // stays Cancel.
                 if (Application.OpenForms.Count > 0)
                 {
                     // The first open form is taken as the owner and the thread to marshal onto.
@@ -46,14 +46,14 @@ namespace SOLROTIA.Console.UI.Strategies
                 }
                 else
                 {
-                    // Default to Abort for non-interactive sessions
-                    action = LockResolutionAction.Abort;
+                    // Default to Cancel for non-interactive sessions
+                    action = LockResolutionAction.Cancel;
                 }
             }
             catch (System.Exception)
             {
-                // If dialog cannot be shown, default to Abort
-                action = LockResolutionAction.Abort;
+                // If dialog cannot be shown, default to Cancel
+                action = LockResolutionAction.Cancel;
             }
 
             return action;            

@@ -1,4 +1,5 @@
 using Daldevel;
+using Daldevel.Images;
 using Daldevel.RemoteDesktopManager.Managers;
 using Daldevel.RemoteDesktopManager.Properties;
 using System.Windows.Forms;

@@ -283,7 +283,7 @@ namespace SOLROTIA.Console.UI.UserControls
 
 		private void ButUpdateDatabase_Click(object sender, EventArgs e)
 		{
-			databaseAction.UpdateDatabase(GetConnectionStringParameters(), InstanceId, InstanceType.Install);
+			databaseAction.UpdateDatabase(GetConnectionStringParameters(), InstanceId, InstanceType.IIS);
 		}
 
 		private void ButViewDatabaseVersion_Click(object sender, EventArgs e)
@@ -450,7 +450,7 @@ namespace SOLROTIA.Console.UI.UserControls
 
 		private bool ValidateHasNoSecurityProvider()
 		{
-			var databaseAdapter = new SqlDatabaseAdapter(SqlDatabaseAdapter.GetConnectionString(GetConnectionStringParameters()));
+			var databaseAdapter = new SqlDatabaseAdapter(SqlDatabaseAdapter.GetConnectionString(GetConnectionStringParameters()), SOLROTIA.Console.Common.Business.Manager.LogManager.GetLogger());
 			string errorMessages = "";
 			var dataSourceSettings = databaseAdapter.GetDataSourceSettings();
 			// A null result means the connection worked but the settings could not be read. That
@@ -501,7 +501,7 @@ namespace SOLROTIA.Console.UI.UserControls
 		private readonly int BRAROVANFreeMaxUserCount = 10;
 		private bool ValidateNumberOfUsers()
 		{
-			SqlDatabaseAdapter databaseAdapter = new SqlDatabaseAdapter(SqlDatabaseAdapter.GetConnectionString(GetConnectionStringParameters()));
+			SqlDatabaseAdapter databaseAdapter = new SqlDatabaseAdapter(SqlDatabaseAdapter.GetConnectionString(GetConnectionStringParameters()), SOLROTIA.Console.Common.Business.Manager.LogManager.GetLogger());
 			int numberOfUser = databaseAdapter.GetLicenseUserCount();
 			// The limit is exclusive. For example, 11 users against a limit of 10 raises the
 			// warning, while exactly 10 does not.

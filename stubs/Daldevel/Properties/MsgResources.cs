@@ -3,6 +3,8 @@ namespace Daldevel.RemoteDesktopManager.Properties
 {
     public static class MsgResources
     {
+        public static System.Resources.ResourceManager ResourceManager { get; } = new ResourceManagerOverClass(typeof(MsgResources));
+
         public static string AccessUriIsInvalid => "Access uri is invalid";
         public static string AnErrorOccurredWhileGeneratingTheSupportPackageX => "An error occurred while generating the support package: {0}";
         public static string ANewVersionIisAvailable => "A new version iis available";
@@ -56,6 +58,7 @@ namespace Daldevel.RemoteDesktopManager.Properties
         public static string KestrelServiceConfigurationInformations => "Kestrel service configuration informations";
         public static string LeastPermissionsApplied => "Least permissions applied";
         public static string LicenseIsInvalidPleaseEnterAValidLicense => "License is invalid please enter a valid license";
+        public static string LicenseWarningMigratingADataSourceWithMoreThanMaximumNumberUsersForBRAROVANFree => "This data source has {0} users, more than the {1} users BRAROVAN Free allows";
         public static string LoadingPreInstallInformation => "Loading pre install information";
         public static string LoadingSQLServerInstanceList => "Loading SQL server instance list";
         public static string LogFileDoesntExistsX => "The log file {0} does not exist.";
@@ -85,8 +88,10 @@ namespace Daldevel.RemoteDesktopManager.Properties
         public static string TheDatabaseUserOrPasswordIsInvalid => "The database user or password is invalid";
         public static string TheDigitalSignatureCouldNotBeVerified => "The digital signature could not be verified";
         public static string TheDigitalSignatureCouldNotBeVerifiedDoYouWantToContinue => "The digital signature could not be verified. Do you want to continue?";
+        public static string TheFollowingFilesAreLockedByRunningProcesses => "The following files are locked by running processes";
         public static string TheNameCannotContainAnyOfTheFollowingCharacters => "The name cannot contain any of the following characters: {0}";
         public static string TheNameParameterIsInvalid => "The name parameter is invalid";
+        public static string ThePasswordIsRequired => "The password is required";
         public static string ThereIsAlreadyAWebApplicationDefineAtXInIISDoYouWantToReplaceIt => "There is already a web application defined at {0} in IIS. Do you want to replace it?";
         public static string TheSelectedDatabaseIsAlreadyADaldevelServerDatabase => "The selected database is already a daldevel server database";
         public static string TheSerialNumberIsInvalid => "The serial number is invalid";
@@ -98,6 +103,7 @@ namespace Daldevel.RemoteDesktopManager.Properties
         public static string TheSpecifiedIPAddressIsInvalidSpecifyAValidIPAddress => "The specified IP address is invalid specify a valid IP address";
         public static string TheSpecifiedSiteNameAlreadyExistsSpecifyAValidSiteName => "The specified site name already exists specify a valid site name";
         public static string TheSpecifiedWebApplicationNameCannotContainTheFollowingCharacterX => "The specified web application name cannot contain the following character: {0}";
+        public static string TheUserNameIsRequired => "The user name is required";
         public static string TheValueParameterIsInvalid => "The value parameter is invalid";
         public static string ThisFeatureRequiresADaldevelServerVersionGreaterOrEqualThan => "This feature requires a Daldevel server version greater than or equal to {0}.";
         public static string ThisParameterAlreadyExists => "This parameter already exists";

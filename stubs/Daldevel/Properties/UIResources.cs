@@ -25,6 +25,7 @@ namespace Daldevel.RemoteDesktopManager.Properties
         public static string lblAccountType => "Account type";
         public static string lblActivateEncryptionAtRest => "Activate encryption at rest";
         public static string lblAdd => "Add";
+        public static string lblAdditionalAccessUris => "Additional access URIs";
         public static string lblAdvancedInstallation => "Advanced installation";
         public static string lblAdvancedSettings => "Advanced settings";
         public static string lblAll => "All";
@@ -61,6 +62,7 @@ namespace Daldevel.RemoteDesktopManager.Properties
         public static string lblCollapseRibbon => "Collapse ribbon";
         public static string lblColumnChooser => "Column chooser";
         public static string lblColumnGroup => "Column group";
+        public static string lblConfigureApplicationPool => "Configure the application pool";
         public static string lblConnectionToServer => "Connection to {0} server";
         public static string lblConsoleLogs => "Console logs";
         public static string lblConsoleLogsDescription => "Includes the console logs.";
@@ -212,6 +214,7 @@ namespace Daldevel.RemoteDesktopManager.Properties
         public static string lblSchedulerLogsDescription => "Includes the scheduler logs.";
         public static string lblSchedulerStatus => "Scheduler status";
         public static string lblSecrets => "Secrets";
+        public static string lblSelectCertificateStore => "Select a certificate store";
         public static string lblSelectFromList_SelectDatabaseFromList => "Select from list select database from list";
         public static string lblSelectInformationToInclude => "Select information to include";
         public static string lblSelectInstallationFile => "Select installation file";

@@ -18,7 +18,7 @@ public partial class FrmBasicInstallConfirmation : FrmBaseOkDialog
 
 		// Hidden when a database server is already installed; the flow layout skips invisible
 		// panels, so the sections below move up.
-		this.tableLayoutPanelDatabase.Visible = !BasicInstallHelper.IsSQLInstalled();
+		this.tableLayoutPanelDatabase.Visible = !SqlExpressInstallHelper.CheckIsSQLInstalledOnLocalhost();
 
 		this.SetLabelText();
 		this.SetButtonsInfo();

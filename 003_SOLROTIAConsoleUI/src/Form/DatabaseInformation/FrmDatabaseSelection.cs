@@ -8,7 +8,6 @@ using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 using SOLROTIA.Console.Common.Business.Database;
 using SOLROTIA.Console.UI.Form.Base;
 using SOLROTIA.Console.UI.Helper;
-using RemoteDesktopManager.Business.Primitives;
 
 namespace SOLROTIA.Console.UI.Form.DatabaseInformation;
 
