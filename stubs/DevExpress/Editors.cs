@@ -225,7 +225,7 @@ namespace DevExpress.XtraEditors
         }
     }
 
-    public class PanelControl : Panel
+    public class PanelControl : Panel, ISupportInitialize
     {
         private BorderStyles borderStyle = BorderStyles.Default;
 
@@ -243,9 +243,12 @@ namespace DevExpress.XtraEditors
             get => borderStyle;
             set { borderStyle = value; base.BorderStyle = value == BorderStyles.NoBorder ? System.Windows.Forms.BorderStyle.None : System.Windows.Forms.BorderStyle.FixedSingle; }
         }
+
+        public void BeginInit() { }
+        public void EndInit() { }
     }
 
-    public class GroupControl : GroupBox
+    public class GroupControl : GroupBox, ISupportInitialize
     {
         private string caption = string.Empty;
         private bool showCaption = true;
@@ -263,6 +266,9 @@ namespace DevExpress.XtraEditors
             get => caption;
             set { caption = value ?? string.Empty; base.Text = showCaption ? caption : string.Empty; }
         }
+
+        public void BeginInit() { }
+        public void EndInit() { }
     }
 
     public class SplitContainerControl : SplitContainer { }
@@ -770,7 +776,7 @@ namespace DevExpress.XtraEditors.Repository
 {
     using DevExpress.XtraEditors.Mask;
 
-    public class RepositoryItem
+    public class RepositoryItem : ISupportInitialize
     {
         private bool readOnly;
         internal Action Changed;

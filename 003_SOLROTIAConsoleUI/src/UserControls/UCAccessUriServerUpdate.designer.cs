@@ -133,7 +133,7 @@ namespace SOLROTIA.Console.UI.UserControls
             this.lblInfoAddBRAROVANAccessUri.Name = "lblInfoAddBRAROVANAccessUri";
             this.lblInfoAddBRAROVANAccessUri.Size = new System.Drawing.Size(433, 26);
             this.lblInfoAddBRAROVANAccessUri.TabIndex = 0;
-            this.lblInfoAddBRAROVANAccessUri.Text = resources.GetString("lblInfoAddBRAROVANAccessUri.Text");
+            this.lblInfoAddBRAROVANAccessUri.Text = Daldevel.RemoteDesktopManager.Properties.UIResources.lblInfoAddBRAROVANAccessUri;
             this.lblInfoAddBRAROVANAccessUri.HyperlinkClick += new DevExpress.Utils.HyperlinkClickEventHandler(this.lblInfoAddBRAROVANAccessUri_HyperlinkClick);
             // 
             // lblUri

@@ -171,7 +171,7 @@ namespace SOLROTIA.Console.UI.UserControls
             lblInfoAddBRAROVANAccessUri.Name = "lblInfoAddBRAROVANAccessUri";
             lblInfoAddBRAROVANAccessUri.Size = new System.Drawing.Size(554, 26);
             lblInfoAddBRAROVANAccessUri.TabIndex = 0;
-            lblInfoAddBRAROVANAccessUri.Text = resources.GetString("lblInfoAddBRAROVANAccessUri.Text");
+            lblInfoAddBRAROVANAccessUri.Text = Daldevel.RemoteDesktopManager.Properties.UIResources.lblInfoAddBRAROVANAccessUri;
             lblInfoAddBRAROVANAccessUri.HyperlinkClick += lblInfoAddBRAROVANAccessUri_HyperlinkClick;
             // 
             // butCreateNewWebsite

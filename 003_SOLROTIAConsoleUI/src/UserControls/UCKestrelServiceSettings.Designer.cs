@@ -85,7 +85,7 @@ namespace SOLROTIA.Console.UI.UserControls
             KestrelServiceConfigurationInformations.Size = new System.Drawing.Size(539, 39);
             KestrelServiceConfigurationInformations.TabIndex = 0;
             KestrelServiceConfigurationInformations.Tag = "[Value]";
-            KestrelServiceConfigurationInformations.Text = resources.GetString("KestrelServiceConfigurationInformations.Text");
+            KestrelServiceConfigurationInformations.Text = Daldevel.RemoteDesktopManager.Properties.MsgResources.KestrelServiceConfigurationInformations;
             // 
             // rbThisAccount
             // 

@@ -809,7 +809,7 @@ namespace SOLROTIA.Console.UI.UserControls
             this.lblInfoAddBRAROVANAccessUriAndListener.Name = "lblInfoAddBRAROVANAccessUriAndListener";
             this.lblInfoAddBRAROVANAccessUriAndListener.Size = new System.Drawing.Size(554, 39);
             this.lblInfoAddBRAROVANAccessUriAndListener.TabIndex = 0;
-            this.lblInfoAddBRAROVANAccessUriAndListener.Text = resources.GetString("lblInfoAddBRAROVANAccessUriAndListener.Text");
+            this.lblInfoAddBRAROVANAccessUriAndListener.Text = Daldevel.RemoteDesktopManager.Properties.UIResources.lblInfoAddBRAROVANAccessUriAndListener;
             this.lblInfoAddBRAROVANAccessUriAndListener.HyperlinkClick += new DevExpress.Utils.HyperlinkClickEventHandler(this.lblInfoAddBRAROVANAccessUri_HyperlinkClick);
             // 
             // tableLayoutPanel1

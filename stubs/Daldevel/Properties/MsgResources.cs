@@ -92,6 +92,7 @@ namespace Daldevel.RemoteDesktopManager.Properties
         public static string TheNameCannotContainAnyOfTheFollowingCharacters => "The name cannot contain any of the following characters: {0}";
         public static string TheNameParameterIsInvalid => "The name parameter is invalid";
         public static string ThePasswordIsRequired => "The password is required";
+        public static string TheRecordingPathMustBeAFullPath => "The recording path must be a full path";
         public static string ThereIsAlreadyAWebApplicationDefineAtXInIISDoYouWantToReplaceIt => "There is already a web application defined at {0} in IIS. Do you want to replace it?";
         public static string TheSelectedDatabaseIsAlreadyADaldevelServerDatabase => "The selected database is already a daldevel server database";
         public static string TheSerialNumberIsInvalid => "The serial number is invalid";

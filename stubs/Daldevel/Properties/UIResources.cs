@@ -149,6 +149,8 @@ namespace Daldevel.RemoteDesktopManager.Properties
         public static string lblIgnore => "Ignore";
         public static string lblIISSettings => "IIS settings";
         public static string lblIncludePassword => "Include password";
+        public static string lblInfoAddBRAROVANAccessUri => "The Access URI is the address users reach the server at; it ends with the web application name. <href=access-uri>Learn more</href>";
+        public static string lblInfoAddBRAROVANAccessUriAndListener => "The listener is the address the service listens on; the Access URI is the address users reach the server at. <href=access-uri>Learn more</href>";
         public static string lblInstall => "Install";
         public static string lblInstallationDestination => "Installation destination";
         public static string lblInstallationInformation => "Installation information";

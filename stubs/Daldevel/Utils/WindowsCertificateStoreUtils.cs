@@ -20,7 +20,8 @@ namespace SOLROTIA.Console.Common.Utils
             try
             {
                 store.Open(OpenFlags.ReadOnly | OpenFlags.OpenExistingOnly);
-                certificates = store.Certificates;
+                // Copied, as closing the store empties its own collection.
+                certificates = new X509Certificate2Collection(store.Certificates);
             }
             catch (CryptographicException)
             {
@@ -61,7 +62,12 @@ namespace SOLROTIA.Console.Common.Utils
                     }) { Tag = certificate });
                 }
 
-                list.Items[0].Selected = true;
+                // Selected once the list is shown, so the first certificate is the default choice.
+                form.Shown += (sender, e) =>
+                {
+                    list.Items[0].Selected = true;
+                    list.Focus();
+                };
 
                 var buttons = new FlowLayoutPanel { Dock = DockStyle.Bottom, FlowDirection = FlowDirection.RightToLeft, Height = 34 };
                 var cancel = new Button { Text = "Cancel", DialogResult = DialogResult.Cancel };
