@@ -365,7 +365,8 @@ namespace DevExpress.XtraEditors
             base.ApplyProperties();
             var p = Properties;
             ReadOnly = p.ReadOnly || p.TextEditStyle != TextEditStyles.Standard;
-            foreach (var old in buttons) old.Dispose();
+            // Taken out of the parent first: a disposed button left there breaks the next show.
+            foreach (var old in buttons) { old.Parent?.Controls.Remove(old); old.Dispose(); }
             buttons.Clear();
             foreach (var editorButton in p.Buttons)
             {
