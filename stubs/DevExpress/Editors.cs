@@ -225,7 +225,7 @@ namespace DevExpress.XtraEditors
         }
     }
 
-    public class PanelControl : Panel
+    public class PanelControl : Panel, ISupportInitialize
     {
         private BorderStyles borderStyle = BorderStyles.Default;
 
@@ -243,9 +243,12 @@ namespace DevExpress.XtraEditors
             get => borderStyle;
             set { borderStyle = value; base.BorderStyle = value == BorderStyles.NoBorder ? System.Windows.Forms.BorderStyle.None : System.Windows.Forms.BorderStyle.FixedSingle; }
         }
+
+        public void BeginInit() { }
+        public void EndInit() { }
     }
 
-    public class GroupControl : GroupBox
+    public class GroupControl : GroupBox, ISupportInitialize
     {
         private string caption = string.Empty;
         private bool showCaption = true;
@@ -263,6 +266,9 @@ namespace DevExpress.XtraEditors
             get => caption;
             set { caption = value ?? string.Empty; base.Text = showCaption ? caption : string.Empty; }
         }
+
+        public void BeginInit() { }
+        public void EndInit() { }
     }
 
     public class SplitContainerControl : SplitContainer { }
@@ -362,7 +368,8 @@ namespace DevExpress.XtraEditors
             base.ApplyProperties();
             var p = Properties;
             ReadOnly = p.ReadOnly || p.TextEditStyle != TextEditStyles.Standard;
-            foreach (var old in buttons) old.Dispose();
+            // Taken out of the parent first: a disposed button left there breaks the next show.
+            foreach (var old in buttons) { old.Parent?.Controls.Remove(old); old.Dispose(); }
             buttons.Clear();
             foreach (var editorButton in p.Buttons)
             {
@@ -773,7 +780,7 @@ namespace DevExpress.XtraEditors.Repository
 {
     using DevExpress.XtraEditors.Mask;
 
-    public class RepositoryItem
+    public class RepositoryItem : ISupportInitialize
     {
         private bool readOnly;
         public string Name { get; set; }
