@@ -9,7 +9,7 @@ namespace SOLROTIA.Console.Common.Business.Helper;
 /// </summary>
 public static class TranslationHelper
 {
-    public static string GetEnumText<T>(T value)
+    public static string GetEnumText<T>(this T value)
     {
         return EnumExtensions.GetEnumText(value);
     }

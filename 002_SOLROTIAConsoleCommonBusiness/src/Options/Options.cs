@@ -21,6 +21,11 @@ namespace SOLROTIA.Console.Common.Business.Options
         public bool EnableFormBorderEffectsInTerminalServices { get; set; }
 
         /// <summary>
+        /// The version the user chose to skip when it was offered.
+        /// </summary>
+        public string SkippedVersion { get; set; }
+
+        /// <summary>
         /// The default value means "follow the Windows setting".
         /// </summary>
         public WindowsUITheme Theme { get; set; }

@@ -38,11 +38,12 @@ public class SupportPackageContext : ISupportPackageContext
         // The adapter tolerates a null config.Logger, so logging from providers then becomes a
         // silent no-op.
         var logger = new ProviderLoggerAdapter(config.Logger);
-        var connectionString = config.CurrentInstanceInformation?.ConsoleConnectionString;
-        var installPath = config.CurrentInstanceInformation?.InstallationPath;
-        var version = config.CurrentInstanceInformation?.Version;
-        var instanceName = config.CurrentInstanceInformation?.InstanceName;
-        var instanceInfo = config.CurrentInstanceInformation;
+        // Without an instance path there is no instance to look up (the lookup would throw).
+        var instanceInfo = string.IsNullOrEmpty(config.Arguments.SOLROTIAPath) ? null : config.CurrentInstanceInformation;
+        var connectionString = instanceInfo?.ConsoleConnectionString;
+        var installPath = instanceInfo?.InstallationPath;
+        var version = instanceInfo?.Version;
+        var instanceName = instanceInfo?.InstanceName;
 
         return new SupportPackageContext(
             logger, connectionString, installPath, version, instanceName, instanceInfo,

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using System.Windows.Forms;
 using Daldevel.RemoteDesktopManager.Properties;
 using SOLROTIA.Console.Common.Business;
@@ -206,6 +207,26 @@ public class FrmOptions : FrmBaseOkDialog
 
     public FrmOptions()
     {
+    }
+
+    protected override void OnInitializingComponent()
+    {
+        base.OnInitializingComponent();
+        InitializeComponent();
+
+        // The combos show the saved options; filling them raises their change handlers, so the
+        // restart flag is cleared afterwards.
+        var options = Common.Business.OptionManager.Options;
+        this.OptionRestart = new Common.Business.Options.OptionRestart(options);
+        this.cbxLanguage.FillCombo(Business.Managers.Localization.LanguageManager.Languages.Select(l => (l.CultureName, l.Name)));
+        this.cbxLanguage.SetValue(options.CurrentLanguage);
+        this.cbxReleaseType.FillCombo(GetReleaseTypes());
+        this.cbxReleaseType.SetValue(options.AutoUpdateReleaseType);
+        this.cbxTheme.FillEnumCombo(options.Theme);
+        this.RestartRequired = false;
+
+        OkClick += SaveOptions;
+        Translating += OnLocalizationTranslating;
     }
 
     private void OnLocalizationTranslating(object sender, TranslatingArgs e)

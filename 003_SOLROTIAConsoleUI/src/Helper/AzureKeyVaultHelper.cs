@@ -16,7 +16,7 @@ public static class AzureKeyVaultHelper
     /// Asks only when the entered settings differ from the saved options, and saves only if the
     /// user agrees.
     /// </summary>
-    public static void SaveAzureKeyVaultParameters(Form form, AzureKeyVaultSettings settings)
+    public static void SaveAzureKeyVaultParameters(System.Windows.Forms.Form form, AzureKeyVaultSettings settings)
     {
         if (!AreAzureKeyVaultSettingsDifferent(settings))
         {

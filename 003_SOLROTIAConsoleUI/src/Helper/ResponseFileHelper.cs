@@ -70,10 +70,10 @@ public static class ResponseFileHelper
 			return null;
 		}
 
-		// Instance types other than Basic and Kestrel keep the base arguments from the first read.
+		// Instance types other than IIS and Kestrel keep the base arguments from the first read.
 		return commandArguments.InstanceType switch
 		{
-			InstanceType.Basic => JsonConvert.DeserializeObject<InstallArguments>( processedFile ),
+			InstanceType.IIS => JsonConvert.DeserializeObject<InstallArguments>( processedFile ),
 			InstanceType.Kestrel => JsonConvert.DeserializeObject<KestrelAdvancedInstallArguments>( processedFile ),
 			_ => commandArguments
 		};

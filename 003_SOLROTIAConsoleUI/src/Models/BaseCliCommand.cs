@@ -42,6 +42,6 @@ public abstract class BaseCliCommand<T> : IConsoleCommand where T : SOLROTIAComm
     public string GetResponseFile(bool serializeSensitiveInformation)
     {
         // The sensitive flag decides whether secrets are written into the JSON response file.
-        return this.Arguments.ToJson(indented: true, serializeSensitiveInformation);
+        return this.Arguments.ToJson(formatted: true, serializeSensitiveInformation);
     }
 }

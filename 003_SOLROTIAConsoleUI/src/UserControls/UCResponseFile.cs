@@ -7,7 +7,7 @@ namespace SOLROTIA.Console.UI.UserControls
     public partial class UCResponseFile : UCBaseWizardPage<SOLROTIACommandArguments>
     {
         public UCResponseFile() : base(UIPageType.RESPONSEFILE, Daldevel.RemoteDesktopManager.Properties.UIResources.lblResponseFile,
-            Daldevel.RemoteDesktopManager.Managers.ImageResources.GetSvgLargeImage(SOLROTIACommandType.SOLROTIA.ToString()))
+            Daldevel.RemoteDesktopManager.Managers.ImageResources.GetSvgLargeImage(Daldevel.RemoteDesktopManager.Managers.SvgNames.SOLROTIA))
         {
             InitializeComponent();
         }
@@ -18,9 +18,9 @@ namespace SOLROTIA.Console.UI.UserControls
         protected override void SetParameters(SOLROTIACommandArguments parameters)
         {
             base.SetParameters(parameters);
-            // Serialized with requiresPassword false so the read-only JSON shown on this page
+            // Serialized with serializeSensitiveInformation false so the read-only JSON shown on this page
             // leaves out the password.
-            memoEdit1.Text = parameters.ToJson(writeIndented: true, requiresPassword: false);
+            memoEdit1.Text = parameters.ToJson(formatted: true, serializeSensitiveInformation: false);
             // Marks the page as changed once the JSON is filled, since this page has nothing to
             // edit.
             CallDataChanged(true);

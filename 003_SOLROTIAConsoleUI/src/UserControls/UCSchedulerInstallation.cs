@@ -14,11 +14,11 @@ namespace SOLROTIA.Console.UI.UserControls
     public partial class UCSchedulerInstallation : UCBaseWizardPage<InstallArguments>
     {
         public UCSchedulerInstallation() : base(UIPageType.SCHEDULERSERVICE, Daldevel.RemoteDesktopManager.Properties.UIResources.lblSchedulerStatus,
-            Daldevel.RemoteDesktopManager.Managers.ImageResources.GetSvgLargeImage(SOLROTIACommandType.SOLROTIA.ToString()))
+            Daldevel.RemoteDesktopManager.Managers.ImageResources.GetSvgLargeImage(SvgNames.SOLROTIA))
         {       
             InitializeComponent();
             UCSchedulerParameters.ParametersChanged = (isValid) => CallDataChanged();
-            imgInformation.Image = Daldevel.RemoteDesktopManager.Managers.ImageResources.GetSvgLargeImage(ImageResourceLibrary.Information, Daldevel.Images.ImagePaletteType.Error);
+            imgInformation.Image = Daldevel.RemoteDesktopManager.Managers.ImageResources.GetSvgLargeImage(SvgNames.Information, Daldevel.Images.ImagePaletteType.Error);
         }
 
         public override bool CanMoveNext() => base.CanMoveNext() && this.ValidateSchedulerInstall();

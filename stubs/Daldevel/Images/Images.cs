@@ -70,6 +70,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
         public const string EncryptionKey = "EncryptionKey";
         public const string Error = "Error";
         public const string Export = "Export";
+        public const string Information = "Information";
         public const string Lock = "Lock";
         public const string New = "New";
         public const string SOLROTIA = "SOLROTIA";

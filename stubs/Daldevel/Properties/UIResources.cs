@@ -142,9 +142,11 @@ namespace Daldevel.RemoteDesktopManager.Properties
         public static string lblGroupPanelHide => "Group panel hide";
         public static string lblGroupPanelShow => "Group panel show";
         public static string lblHelp => "Help";
+        public static string lblHide => "Hide";
         public static string lblHost => "Host";
         public static string lblHttpListeningPort => "HTTP listening port";
         public static string lblIgnore => "Ignore";
+        public static string lblIISFeatures => "IIS features";
         public static string lblIISSettings => "IIS settings";
         public static string lblIncludePassword => "Include password";
         public static string lblInstall => "Install";
@@ -195,6 +197,7 @@ namespace Daldevel.RemoteDesktopManager.Properties
         public static string lblRecordingStoragePath => "Recording storage path";
         public static string lblRecover => "Recover";
         public static string lblRecoveryKit => "Recovery kit";
+        public static string lblRefresh => "Refresh";
         public static string lblReleaseNotes => "Release notes";
         public static string lblRemove => "Remove";
         public static string lblRemoveColumn => "Remove column";

@@ -1,5 +1,6 @@
 // Stand-in for the maker's library (Daldevel.Utils): HTTP proxy, compression and Azure Key Vault helpers.
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.IO.Compression;
 using System.Net;
@@ -44,6 +45,24 @@ namespace Daldevel.Utils
         public async Task<KeyVaultSecret> GetSecret(string name)
         {
             return (await client.GetSecretAsync(name).ConfigureAwait(false)).Value;
+        }
+
+        /// <summary>
+        /// The names of the secrets tagged as recovery kits (tag "RecoveryKit" set to true), the tag
+        /// the install puts on the kits it saves in a vault.
+        /// </summary>
+        public async Task<List<string>> GetAllRecoveryKitSecrets()
+        {
+            var names = new List<string>();
+            await foreach (var properties in client.GetPropertiesOfSecretsAsync().ConfigureAwait(false))
+            {
+                if (properties.Tags.TryGetValue("RecoveryKit", out var value) && bool.TryParse(value, out var isKit) && isKit)
+                {
+                    names.Add(properties.Name);
+                }
+            }
+
+            return names;
         }
     }
 }

@@ -207,6 +207,7 @@ public static partial class UpdateManager
 				switch (updateAction)
 				{
 					case UpdateAction.Ignore:
+					case UpdateAction.DoNotUpdate:
 						return true;
 					case UpdateAction.Skip:
 						SkipVersion();

@@ -271,10 +271,10 @@ public class FrmDaldevelGatewayEdit : FrmBaseCommandDialog
 		// A missing source is treated as a local file.
 		if (string.IsNullOrWhiteSpace(text))
 		{
-			text = GatewayCertificateSource.LocalFile.ToString();
+			text = GatewayCertificateSource.Custom.ToString();
 		}
-		bool flag = text == GatewayCertificateSource.LocalFile.ToString();
-		bool flag2 = text == GatewayCertificateSource.WindowsCertificateStore.ToString();
+		bool flag = text == GatewayCertificateSource.Custom.ToString();
+		bool flag2 = text == GatewayCertificateSource.WindowsStore.ToString();
 		rbCustomCertificate.Checked = flag;
 		rbWindowsStoreCertificate.Checked = flag2;
 		if (flag)
@@ -436,7 +436,7 @@ public class FrmDaldevelGatewayEdit : FrmBaseCommandDialog
 		bool num = flag && certificateHasChanged;
 		if (num)
 		{
-			parameters.GatewayCertificateSource = (checked3 ? GatewayCertificateSource.WindowsCertificateStore.ToString() : GatewayCertificateSource.LocalFile.ToString());
+			parameters.GatewayCertificateSource = (checked3 ? GatewayCertificateSource.WindowsStore.ToString() : GatewayCertificateSource.Custom.ToString());
 		}
 		else
 		{

@@ -5,6 +5,7 @@ using SOLROTIA.Console.UI.Business.Models;
 using SOLROTIA.Console.UI.Form.Base;
 using SOLROTIA.Console.UI.Helper;
 using Daldevel.RemoteDesktopManager.Properties;
+using Daldevel.Utils;
 using System;
 using System.Collections.Generic;
 using System.Linq;

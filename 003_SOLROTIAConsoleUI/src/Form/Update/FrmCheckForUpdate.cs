@@ -11,6 +11,7 @@ using SOLROTIA.Console.UI.Business.Managers;
 using SOLROTIA.Console.UI.Form.Base;
 using SOLROTIA.Console.UI.Helper;
 using SOLROTIA.Console.UI.UserControls;
+using Daldevel.RemoteDesktopManager.Managers;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

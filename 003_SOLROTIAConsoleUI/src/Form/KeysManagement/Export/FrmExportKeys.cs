@@ -302,7 +302,7 @@ namespace SOLROTIA.Console.UI.Form.KeysManagement.Export
             // 
             // FrmExportKeys
             // 
-            this.Appearance.BackColor = Color.FromArgb(0xf0, 0xf0, 0xf0);
+            this.Appearance.BackColor = System.Drawing.Color.FromArgb(0xf0, 0xf0, 0xf0);
             this.Appearance.Options.UseBackColor = true;
             this.Appearance.Options.UseFont = true;
             this.AutoScaleDimensions = new System.Drawing.SizeF(7F, 15F);

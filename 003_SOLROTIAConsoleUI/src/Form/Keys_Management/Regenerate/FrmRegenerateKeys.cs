@@ -1,7 +1,9 @@
+using Daldevel.Images;
 using Daldevel.RemoteDesktopManager.Managers;
 using Daldevel.RemoteDesktopManager.Properties;
 using SOLROTIA.Console.Common.Business.Argument;
 using SOLROTIA.Console.Common.Business.Response;
+using SOLROTIA.Console.Common.Business.Response.Interfaces;
 using SOLROTIA.Console.UI.Enums;
 using SOLROTIA.Console.UI.Extensions;
 using SOLROTIA.Console.UI.Form.Base;
@@ -10,7 +12,7 @@ using System;
 using System.Windows.Forms;
 
 
-namespace SOLROTIA.Console.UI.Form.Keys_Management.Regenerate
+namespace SOLROTIA.Console.UI.Form.KeysManagement.Regenerate
 {
     /// <summary>
     /// Collects the backup file path and file password. The command is built only after a separate
@@ -20,7 +22,7 @@ namespace SOLROTIA.Console.UI.Form.Keys_Management.Regenerate
     {
         #region Properties
 
-        public InstanceSummary InstanceSummary { get; set; }
+        public IInstanceSummary InstanceSummary { get; set; }
 
         #endregion
         #region Fields
@@ -30,7 +32,7 @@ namespace SOLROTIA.Console.UI.Form.Keys_Management.Regenerate
         #endregion
         #region Constructors
 
-        public FrmRegenerateKeys(RegenerateKeysArguments arguments, InstanceSummary instanceSummary)
+        public FrmRegenerateKeys(RegenerateKeysArguments arguments, IInstanceSummary instanceSummary)
         {
             CloseWindowOnSuccess = false;
 
@@ -143,7 +145,6 @@ namespace SOLROTIA.Console.UI.Form.Keys_Management.Regenerate
         }
         private void InitializeComponent()
         {
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FrmRegenerateKeys));
             this.lblBackupFile = new DevExpress.XtraEditors.LabelControl();
             this.textEditFilepath = new DevExpress.XtraEditors.ButtonEdit();
             this.lblFilePassword = new DevExpress.XtraEditors.LabelControl();
@@ -239,8 +240,6 @@ namespace SOLROTIA.Console.UI.Form.Keys_Management.Regenerate
             this.Controls.Add(this.lblFilePassword);
             this.Controls.Add(this.textEditFilepath);
             this.Controls.Add(this.lblBackupFile);
-            this.IconOptions.Icon = ((System.Drawing.Icon)(resources.GetObject("FrmRegenerateKeys.IconOptions.Icon")));
-            this.IconOptions.Image = ((System.Drawing.Image)(resources.GetObject("FrmRegenerateKeys.IconOptions.Image")));
             this.MinimumSize = new System.Drawing.Size(565, 431);
             this.Name = "FrmRegenerateKeys";
             this.Text = "Regenerate Keys";

@@ -1,10 +1,11 @@
+using Daldevel.Images;
 using Daldevel.RemoteDesktopManager.Managers;
 using Daldevel.RemoteDesktopManager.Properties;
 using SOLROTIA.Console.UI.Form.Base;
 using System;
 using System.Drawing;
 
-namespace SOLROTIA.Console.UI.Form.Keys_Management.Regenerate
+namespace SOLROTIA.Console.UI.Form.KeysManagement.Regenerate
 {
     /// <summary>
     /// Warning dialog shown before key regeneration. Only an OK result lets FrmRegenerateKeys build
@@ -55,7 +56,6 @@ namespace SOLROTIA.Console.UI.Form.Keys_Management.Regenerate
         /// </summary>
         private void InitializeComponent()
         {
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FrmRegenerateKeysConfirmation));
             this.layoutControl1 = new DevExpress.XtraLayout.LayoutControl();
             this.labelControlMessage = new DevExpress.XtraEditors.LabelControl();
             this.Root = new DevExpress.XtraLayout.LayoutControlGroup();
@@ -118,8 +118,6 @@ namespace SOLROTIA.Console.UI.Form.Keys_Management.Regenerate
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.ClientSize = new System.Drawing.Size(467, 220);
             this.Controls.Add(this.layoutControl1);
-            this.IconOptions.Icon = ((System.Drawing.Icon)(resources.GetObject("FrmRegenerateKeysConfirmation.IconOptions.Icon")));
-            this.IconOptions.Image = ((System.Drawing.Image)(resources.GetObject("FrmRegenerateKeysConfirmation.IconOptions.Image")));
             this.MinimumSize = new System.Drawing.Size(469, 252);
             this.Name = "FrmRegenerateKeysConfirmation";
             this.Text = "Confim key regeneration";
