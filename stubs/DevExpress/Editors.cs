@@ -225,7 +225,7 @@ namespace DevExpress.XtraEditors
         }
     }
 
-    public class PanelControl : Panel
+    public class PanelControl : Panel, ISupportInitialize
     {
         private BorderStyles borderStyle = BorderStyles.Default;
 
@@ -243,10 +243,16 @@ namespace DevExpress.XtraEditors
             get => borderStyle;
             set { borderStyle = value; base.BorderStyle = value == BorderStyles.NoBorder ? System.Windows.Forms.BorderStyle.None : System.Windows.Forms.BorderStyle.FixedSingle; }
         }
+
+        void ISupportInitialize.BeginInit() { }
+        void ISupportInitialize.EndInit() { }
     }
 
-    public class GroupControl : GroupBox
+    public class GroupControl : GroupBox, ISupportInitialize
     {
+        void ISupportInitialize.BeginInit() { }
+        void ISupportInitialize.EndInit() { }
+
         private string caption = string.Empty;
         private bool showCaption = true;
 
@@ -362,7 +368,7 @@ namespace DevExpress.XtraEditors
             base.ApplyProperties();
             var p = Properties;
             ReadOnly = p.ReadOnly || p.TextEditStyle != TextEditStyles.Standard;
-            foreach (var old in buttons) old.Dispose();
+            foreach (var old in buttons) { old.Parent?.Controls.Remove(old); old.Dispose(); }
             buttons.Clear();
             foreach (var editorButton in p.Buttons)
             {
@@ -773,7 +779,7 @@ namespace DevExpress.XtraEditors.Repository
 {
     using DevExpress.XtraEditors.Mask;
 
-    public class RepositoryItem
+    public class RepositoryItem : ISupportInitialize
     {
         private bool readOnly;
         public string Name { get; set; }
@@ -830,7 +836,10 @@ namespace DevExpress.XtraEditors.Repository
             Items = new ComboBoxItemCollection(owner.Items);
             Changed = () =>
             {
+                // A value the designer set as text before the list was closed stays selected.
+                var text = owner.Text;
                 owner.DropDownStyle = TextEditStyle == TextEditStyles.Standard ? ComboBoxStyle.DropDown : ComboBoxStyle.DropDownList;
+                if (owner.SelectedIndex < 0 && text.Length > 0 && owner.FindStringExact(text) is int index && index >= 0) owner.SelectedIndex = index;
                 Appearance.ApplyTo(owner);
             };
         }

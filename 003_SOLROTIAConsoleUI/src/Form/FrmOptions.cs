@@ -90,7 +90,7 @@ public class FrmOptions : FrmBaseOkDialog
         this.tableLayoutPanel.ColumnStyles.Add(new ColumnStyle());
         this.tableLayoutPanel.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 50F));
         this.tableLayoutPanel.Controls.Add(this.lblTheme, 0, 2);
-        this.tableLayoutPanel.Controls.Add(this.cbxTheme, 0, 2);
+        this.tableLayoutPanel.Controls.Add(this.cbxTheme, 1, 2);
         this.tableLayoutPanel.Controls.Add(this.lblLanguage, 0, 0);
         this.tableLayoutPanel.Controls.Add(this.lblCheckForNewReleaseOfType, 0, 1);
         this.tableLayoutPanel.Controls.Add(this.cbxLanguage, 1, 0);

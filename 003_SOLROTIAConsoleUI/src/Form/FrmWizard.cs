@@ -444,7 +444,7 @@ public partial class FrmWizard : FrmBaseDialog
         {
             // Starts true and is only ever cleared, so it is still true if no command ran.
             CommandRanSuccessfully = false;
-            MessageHelper.Error(this, this.OperationFailedMessage, exception: false);
+            MessageHelper.Error(this, this.OperationFailedMessage, smartTextWrap: false);
         }
 
         // Leave buttons in the correct state
@@ -478,7 +478,7 @@ public partial class FrmWizard : FrmBaseDialog
         {
             // Any failure, including building the command or writing the file, is shown to the
             // user and not rethrown.
-            MessageHelper.Error(this, MsgResources.CannotSaveTheResponseFile + Environment.NewLine + exception.Message, exception: false);
+            MessageHelper.Error(this, MsgResources.CannotSaveTheResponseFile + Environment.NewLine + exception.Message, smartTextWrap: false);
         }
     }
 

@@ -138,6 +138,8 @@ namespace Daldevel.RemoteDesktopManager
     /// </summary>
     public enum WindowsUITheme
     {
+        /// <summary>Follows the Windows setting.</summary>
+        Default = 0,
         Light = 1,
         Dark = 4,
     }
