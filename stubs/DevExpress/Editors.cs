@@ -250,6 +250,9 @@ namespace DevExpress.XtraEditors
 
     public class GroupControl : GroupBox, ISupportInitialize
     {
+        void ISupportInitialize.BeginInit() { }
+        void ISupportInitialize.EndInit() { }
+
         private string caption = string.Empty;
         private bool showCaption = true;
 
@@ -837,7 +840,10 @@ namespace DevExpress.XtraEditors.Repository
             Items = new ComboBoxItemCollection(owner.Items);
             Changed = () =>
             {
+                // A value the designer set as text before the list was closed stays selected.
+                var text = owner.Text;
                 owner.DropDownStyle = TextEditStyle == TextEditStyles.Standard ? ComboBoxStyle.DropDown : ComboBoxStyle.DropDownList;
+                if (owner.SelectedIndex < 0 && text.Length > 0 && owner.FindStringExact(text) is int index && index >= 0) owner.SelectedIndex = index;
                 Appearance.ApplyTo(owner);
             };
         }
