@@ -54,11 +54,10 @@ namespace DevExpress.XtraGrid
             Columns.Clear();
             foreach (var c in view.Columns.Where(c => c.Visible).OrderBy(c => c.VisibleIndex))
             {
-                Columns.Add(new DataGridViewTextBoxColumn
+                Columns.Add(new DataGridViewColumn(new BoundItemCell())
                 {
                     Name = c.Name ?? c.FieldName,
                     HeaderText = c.Caption ?? c.FieldName,
-                    DataPropertyName = c.FieldName,
                     MinimumWidth = Math.Max(2, c.MinWidth),
                     Resizable = c.OptionsColumn.AllowSize && (view as GridView)?.OptionsCustomization.AllowColumnResizing != false ? DataGridViewTriState.True : DataGridViewTriState.False,
                     ReadOnly = !c.OptionsColumn.AllowEdit || (view as GridView)?.OptionsBehavior.Editable == false,
@@ -103,6 +102,20 @@ namespace DevExpress.XtraGrid
                 var top = ColumnHeadersVisible ? ColumnHeadersHeight : 0;
                 view.RaiseCustomDrawEmptyForeground(new CustomDrawEventArgs(new GraphicsCache(e.Graphics), new Rectangle(0, top, ClientSize.Width, ClientSize.Height - top)));
             }
+        }
+    }
+
+    /// <summary>
+    /// Reads its value from the row's item by the column's field name. Mono's grid reads every row
+    /// with the properties of the first item's type, which fails on a list of interface items of
+    /// several classes.
+    /// </summary>
+    internal class BoundItemCell : DataGridViewTextBoxCell
+    {
+        protected override object GetValue(int rowIndex)
+        {
+            var item = rowIndex >= 0 ? DataGridView.Rows[rowIndex].DataBoundItem : null;
+            return item == null ? null : TypeDescriptor.GetProperties(item)[((GridColumn)OwningColumn.Tag).FieldName]?.GetValue(item);
         }
     }
 

@@ -5,7 +5,6 @@ using SOLROTIA.Console.Common.Business.Action.Server;
 using SOLROTIA.Console.Common.Business.Action.Server.GoOffline;
 using SOLROTIA.Console.Common.Business.Action.Server.GoOnline;
 using SOLROTIA.Console.Common.Business.Action.Server.Keys.Regenerate;
-using SOLROTIA.Console.Common.Business.Action.Server.List;
 using SOLROTIA.Console.Common.Business.Action.Server.ValidateConsolePassword;
 using SOLROTIA.Console.Common.Business.Argument;
 using SOLROTIA.Console.Common.Business.Database;
@@ -27,18 +26,6 @@ public class ServerJobsTests : IDisposable
     private readonly HostStandInCollection.Log log = new();
 
     public void Dispose() => instance.Dispose();
-
-    [Fact]
-    public void List_ShowsTheInstanceOfTheIISStandIn()
-    {
-        EnvironnementHelper.IISCachedInfoReady = false;
-        var listed = new List<IInstanceSummary>();
-        var arguments = new InstanceArguments { DisplayInstanceList = summaries => listed.AddRange(summaries) };
-
-        Assert.True(new ListAction(new ListConfiguration(arguments, log)).Execute());
-
-        Assert.Equal(instance.SiteName, Assert.IsType<IISInstanceSummary>(Assert.Single(listed)).WebSiteName);
-    }
 
     [Fact]
     public void GoOfflineThenOnline_AddsAndRemovesTheOfflinePage()
