@@ -194,6 +194,34 @@ namespace DevExpress.XtraEditors
         }
 
         public Size CalcBestSize() => GetPreferredSize(Size.Empty);
+
+        private static readonly System.Reflection.FieldInfo FormResult =
+            typeof(Form).GetField("dialog_result", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+
+        /// <summary>
+        /// A button with a DialogResult closes its modal form after the Click handlers, with the result
+        /// they leave, so a handler can keep the form open by setting DialogResult to None. Mono's Button
+        /// closes the form before the handlers run, so the result is put in place here without closing.
+        /// </summary>
+        protected override void OnClick(EventArgs e)
+        {
+            var form = FindForm();
+            var result = DialogResult;
+            if (result == DialogResult.None || form == null || !form.Modal || FormResult == null)
+            {
+                base.OnClick(e);
+                return;
+            }
+
+            var closing = false;
+            FormClosingEventHandler seen = (s, a) => closing |= !a.Cancel;
+            FormResult.SetValue(form, result);
+            form.FormClosing += seen;
+            DialogResult = DialogResult.None;
+            try { base.OnClick(e); }
+            finally { DialogResult = result; form.FormClosing -= seen; }
+            if (!closing && !form.IsDisposed && form.DialogResult != DialogResult.None) form.DialogResult = form.DialogResult;
+        }
     }
 
     /// <summary>A button that opens its drop-down menu when its arrow part (the right edge) is clicked.</summary>

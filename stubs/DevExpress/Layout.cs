@@ -188,9 +188,11 @@ namespace DevExpress.XtraTab
         }
     }
 
-    public class XtraTabControl : TabControl
+    public class XtraTabControl : TabControl, ISupportInitialize
     {
         private readonly List<XtraTabPage> pages = new List<XtraTabPage>();
+        void ISupportInitialize.BeginInit() { }
+        void ISupportInitialize.EndInit() { }
         private DefaultBoolean showTabHeader = DefaultBoolean.Default;
         private Size itemSize;
 
