@@ -511,10 +511,11 @@ namespace SOLROTIA.Console.UI.Form
                 return;
             }
 
-            // The path comes from the selected instance and overrides any SOLROTIAPath set in the
+            // The path and type come from the selected instance and override any set in the
             // confirmation form.
             var argument = confirmation.KeysArguments;
             argument.SOLROTIAPath = currentInstance.InstallationPath;
+            argument.InstanceType = currentInstance.InstanceType;
             await ActivateEncryptionAtRest(argument);
             RefreshEntry(currentInstance.Id);
         }

@@ -248,7 +248,8 @@ public class SolrotiaIISHelper
         }
 
         //The first string is always the website name but on .net core /mysite/myapp maps to /myapp
-        if ( id.Contains( SEPARATOR ) )
+        // An existing folder is a physical path, even where the folder separator is also "/".
+        if ( id.Contains( SEPARATOR ) && !Directory.Exists( id ) )
         {
             string[] splitedName = id.Split( SEPARATOR.ToCharArray() );
 

@@ -117,6 +117,7 @@ namespace SOLROTIA.Console.UI.Form.KeysManagement.Regenerate
                 ConsolePassword = arguments.ConsolePassword,
 
                 SOLROTIAPath = InstanceSummary.InstallationPath,
+                InstanceType = InstanceSummary.InstanceType,
 
                 Verbose = true,
 
