@@ -1,3 +1,4 @@
+using SOLROTIA.Console.Common.Business.Argument;
 using SOLROTIA.Console.Common.Business.Helper;
 using SOLROTIA.Console.Common.Business.Response;
 using SOLROTIA.Console.UI.Models;
@@ -25,5 +26,15 @@ public class MainWindowJobsTests : IDisposable
 
         Assert.Equal(instance.SiteName, summary.WebSiteName);
         Assert.Equal(instance.InstallationPath, summary.InstallationPath);
+    }
+
+    [Fact]
+    public void GoOffline_ReachesTheIISInstanceByItsInstallationFolder_AsTheMainWindowPassesIt()
+    {
+        var log = new HostStandInCollection.Log();
+        var arguments = new SOLROTIACommandArguments { SOLROTIAPath = instance.InstallationPath };
+
+        Assert.True(new ServerGoOfflineCommand(arguments).ToConsoleAction(log).Execute(), string.Join("\n", log.Errors));
+        Assert.True(File.Exists(Path.Combine(instance.InstallationPath, "app_offline.htm")));
     }
 }
