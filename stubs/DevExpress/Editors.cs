@@ -47,6 +47,10 @@ namespace DevExpress.XtraEditors
 
         public AppearanceObject Appearance { get; } = new AppearanceObject();
 
+        /// <summary>Not applied: under Mono an auto-sized form lays out none of its docked controls
+        /// (the wizards' header, pages and buttons), so the form keeps its designed size.</summary>
+        public override bool AutoSize { get => false; set { } }
+
         public FormBorderEffect FormBorderEffect { get; set; }
         public Color ActiveGlowColor { get; set; }
         public ImageOptions IconOptions { get; } = new ImageOptions();
@@ -96,10 +100,11 @@ namespace DevExpress.XtraEditors
             set { autoSizeMode = value; AutoSize = value == LabelAutoSizeMode.Default || value == LabelAutoSizeMode.Horizontal; FitHeight(); }
         }
 
-        /// <summary>Vertical mode keeps the width and grows the height to the wrapped text.</summary>
+        /// <summary>Vertical mode keeps the width and grows the height to the wrapped text, unless the
+        /// label is docked so that its parent sets the height.</summary>
         private void FitHeight()
         {
-            if (autoSizeMode != LabelAutoSizeMode.Vertical || Width <= 0) return;
+            if (autoSizeMode != LabelAutoSizeMode.Vertical || Width <= 0 || Dock is DockStyle.Fill or DockStyle.Left or DockStyle.Right) return;
             var h = GetPreferredSize(new Size(Width, 0)).Height;
             if (h > 0 && h != Height) Height = h;
         }

@@ -33,11 +33,11 @@ namespace DevExpress.XtraLayout
         internal virtual void Arrange(Control host, Point origin, bool visible) { }
     }
 
-    public class EmptySpaceItem : BaseLayoutItem
+    /// <summary>As in DevExpress, a control item without a control whose text is hidden.</summary>
+    public class EmptySpaceItem : LayoutControlItem
     {
+        public EmptySpaceItem() { TextVisible = false; }
         public bool AllowHotTrack { get; set; }
-        public Size MinSize { get; set; }
-        public SizeConstraintsType SizeConstraintsType { get; set; }
     }
 
     public class LayoutControlItem : BaseLayoutItem
