@@ -433,7 +433,7 @@ namespace DevExpress.XtraEditors
     /// <summary>A combo box; EditValue is the selected item, or the typed text when typing is allowed.</summary>
     public class ComboBoxEdit : ComboBox
     {
-        private bool settingValue;
+        internal bool settingValue;
 
         public ComboBoxEdit()
         {
@@ -842,7 +842,7 @@ namespace DevExpress.XtraEditors.Repository
         internal RepositoryItemComboBox(ComboBoxEdit owner)
         {
             this.owner = owner;
-            Items = new ComboBoxItemCollection(owner.Items);
+            Items = new ComboBoxItemCollection(owner);
             Changed = () =>
             {
                 // A value the designer set as text before the list was closed stays selected.
@@ -856,18 +856,37 @@ namespace DevExpress.XtraEditors.Repository
         public ComboBoxItemCollection Items { get; }
     }
 
+    /// <summary>As in DevExpress, the editor keeps its value when the list is cleared and filled again.</summary>
     public class ComboBoxItemCollection
     {
+        private readonly ComboBoxEdit owner;
         private readonly ComboBox.ObjectCollection items;
-        internal ComboBoxItemCollection(ComboBox.ObjectCollection items) { this.items = items; }
+        private object kept;
+        internal ComboBoxItemCollection(ComboBoxEdit owner) { this.owner = owner; items = owner.Items; }
 
         public int Count => items.Count;
         public object this[int index] { get => items[index]; set => items[index] = value; }
-        public void AddRange(System.Collections.ICollection values) { foreach (var v in values) items.Add(v); }
-        public int Add(object item) => items.Add(item);
-        public void Insert(int index, object item) => items.Insert(index, item);
+        public void AddRange(System.Collections.ICollection values) { foreach (var v in values) items.Add(v); Restore(); }
+        public int Add(object item) { var index = items.Add(item); Restore(); return index; }
+        public void Insert(int index, object item) { items.Insert(index, item); Restore(); }
         public void RemoveAt(int index) => items.RemoveAt(index);
-        public void Clear() => items.Clear();
+        public void Clear()
+        {
+            kept = owner.EditValue ?? kept;
+            owner.settingValue = true;
+            try { items.Clear(); } finally { owner.settingValue = false; }
+        }
+
+        private void Restore()
+        {
+            if (kept == null || owner.SelectedIndex >= 0) return;
+            var index = items.IndexOf(kept);
+            if (index < 0) index = owner.FindStringExact(kept.ToString());
+            if (index < 0) return;
+            owner.settingValue = true;
+            try { owner.SelectedIndex = index; } finally { owner.settingValue = false; }
+            kept = null;
+        }
         public int IndexOf(object item) => items.IndexOf(item);
         public bool Contains(object item) => items.Contains(item);
         public System.Collections.IEnumerator GetEnumerator() => items.GetEnumerator();

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using SOLROTIA.Console.Common.Business.Argument;
+using SOLROTIA.Console.Common.Business.Instance.Enums;
 
 
 namespace SOLROTIA.Console.Common.Business.Helper.Kestrel;
@@ -22,6 +23,7 @@ public class KestrelInstallHelper
         var installArguments = new KestrelAdvancedInstallArguments
         {
             KestrelInstallation = true,
+            InstanceType = InstanceType.Kestrel,
             SOLROTIAServerName = "Northwind Server",
             EnableTelemetry = true,
             EnableInternetAccess = true,
