@@ -515,6 +515,9 @@ public partial class FrmMain
         try
         {
             var instances = GetInstancesSummary().ToList();
+            // The grid reads the old position when the list is replaced, which is past the end of
+            // a shorter list (after an uninstall), so the first row is made current first.
+            bindingSourceInstanceSummary.Position = 0;
             bindingSourceInstanceSummary.DataSource = instances;
             var position = instances.FindIndex(i => i.Id == selectedId);
             bindingSourceInstanceSummary.Position = Math.Max(position, 0);

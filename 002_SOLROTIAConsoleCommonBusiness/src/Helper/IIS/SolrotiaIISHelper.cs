@@ -236,8 +236,8 @@ public class SolrotiaIISHelper
     }
 
     /// <summary>
-    /// Example: "Default/App" gives ("Default", "/App", null); "C:\\x" gives only a full path;
-    /// "App" gives ("", "/App", full path of "App").
+    /// Example: "Default/App" gives ("Default", "/App", null); "C:\\x" or an existing "/srv/x"
+    /// gives only a full path; "App" gives ("", "/App", full path of "App").
     /// </summary>
     private ( string siteName, string appName, string physicalPath ) SplitId( string id )
     {
@@ -245,6 +245,13 @@ public class SolrotiaIISHelper
         if ( string.IsNullOrWhiteSpace( id ) )
         {
             return ( null, null, GetFullPath( id ) );
+        }
+
+        // A folder that exists is a physical path, also where the folder separator is the same
+        // character as the site separator ("/srv/app" on Linux).
+        if ( Path.IsPathRooted( id ) && Directory.Exists( id ) )
+        {
+            return ( string.Empty, string.Empty, GetFullPath( id ) );
         }
 
         //The first string is always the website name but on .net core /mysite/myapp maps to /myapp
