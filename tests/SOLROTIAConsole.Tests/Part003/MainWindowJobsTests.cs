@@ -1,3 +1,4 @@
+using Microsoft.Web.Administration;
 using SOLROTIA.Console.Common.Business.Argument;
 using SOLROTIA.Console.Common.Business.Helper;
 using SOLROTIA.Console.Common.Business.Response;
@@ -29,12 +30,22 @@ public class MainWindowJobsTests : IDisposable
     }
 
     [Fact]
-    public void GoOffline_ReachesTheIISInstanceByItsInstallationFolder_AsTheMainWindowPassesIt()
+    public void ServerUninstall_AsTheMainWindowBuildsIt_RemovesTheSiteFoundByItsInstallationFolder()
     {
+        EnvironnementHelper.IISCachedInfoReady = false;
+        var summary = Assert.Single(new ServerListCommand().GetInstanceSummaries());
         var log = new HostStandInCollection.Log();
-        var arguments = new SOLROTIACommandArguments { SOLROTIAPath = instance.InstallationPath };
 
-        Assert.True(new ServerGoOfflineCommand(arguments).ToConsoleAction(log).Execute(), string.Join("\n", log.Errors));
-        Assert.True(File.Exists(Path.Combine(instance.InstallationPath, "app_offline.htm")));
+        // As FrmMain.ServerUninstall: the instance's installation folder, a Linux path written with '/'.
+        var uninstalled = new ServerUninstallCommand(new UninstallServerArguments
+        {
+            SOLROTIAPath = summary.InstallationPath,
+            InstanceType = summary.InstanceType,
+            Verbose = true,
+        }).ToConsoleAction(log).Execute();
+
+        Assert.True(uninstalled, string.Join("; ", log.Errors));
+        using var serverManager = new ServerManager();
+        Assert.DoesNotContain(serverManager.Sites, site => site.Name == instance.SiteName);
     }
 }

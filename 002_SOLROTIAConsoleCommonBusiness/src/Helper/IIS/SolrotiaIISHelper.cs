@@ -236,8 +236,8 @@ public class SolrotiaIISHelper
     }
 
     /// <summary>
-    /// Example: "Default/App" gives ("Default", "/App", null); "C:\\x" gives only a full path;
-    /// "App" gives ("", "/App", full path of "App").
+    /// Example: "Default/App" gives ("Default", "/App", null); "C:\\x" or an existing "/srv/x"
+    /// gives only a full path; "App" gives ("", "/App", full path of "App").
     /// </summary>
     private ( string siteName, string appName, string physicalPath ) SplitId( string id )
     {
