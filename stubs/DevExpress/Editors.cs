@@ -194,6 +194,31 @@ namespace DevExpress.XtraEditors
         }
 
         public Size CalcBestSize() => GetPreferredSize(Size.Empty);
+
+        private static readonly System.Reflection.FieldInfo FormDialogResult =
+            typeof(Form).GetField("dialog_result", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+
+        /// <summary>
+        /// As in WinForms, a modal form holds the button's DialogResult while the Click handlers
+        /// run and closes after them unless one set it back to None. Mono closes the form as soon
+        /// as the value is set, so it is held in Mono's field and set once the handlers are done.
+        /// </summary>
+        protected override void OnClick(EventArgs e)
+        {
+            var form = FindForm();
+            var result = DialogResult;
+            if (result == DialogResult.None || form == null || !form.Modal || FormDialogResult == null)
+            {
+                base.OnClick(e);
+                return;
+            }
+
+            FormDialogResult.SetValue(form, result);
+            DialogResult = DialogResult.None;
+            try { base.OnClick(e); }
+            finally { DialogResult = result; }
+            if (!form.IsDisposed && form.DialogResult != DialogResult.None) form.DialogResult = form.DialogResult;
+        }
     }
 
     /// <summary>A button that opens its drop-down menu when its arrow part (the right edge) is clicked.</summary>
