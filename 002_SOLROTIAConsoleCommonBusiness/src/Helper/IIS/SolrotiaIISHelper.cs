@@ -248,7 +248,8 @@ public class SolrotiaIISHelper
         }
 
         //The first string is always the website name but on .net core /mysite/myapp maps to /myapp
-        if ( id.Contains( SEPARATOR ) )
+        // A full folder path is not split, since on Linux its separator is the same "/".
+        if ( id.Contains( SEPARATOR ) && !Path.IsPathFullyQualified( id ) )
         {
             string[] splitedName = id.Split( SEPARATOR.ToCharArray() );
 
