@@ -77,7 +77,8 @@ public class DaldevelGatewayManager
         settings["TcpListenerPort"] = configuration.GatewayTcpListenerPort;
         settings["ListenerEnableHttps"] = configuration.GatewayListenerEnableHttps;
         settings["RecordingPath"] = configuration.GatewayRecordingPath;
-        settings["ProvisionerPublicKeyFile"] = SaveProvisionerPublicKey(configuration);
+        // An edit that names no key keeps the one the gateway has.
+        settings["ProvisionerPublicKeyFile"] = SaveProvisionerPublicKey(configuration) ?? (string)settings["ProvisionerPublicKeyFile"];
 
         var certificateSettings = new[] { "CertificateSource", "CertificateFile", "CertificatePassword", "CertificatePrivateKeyFile", "CertificateSubjectName", "CertificateStoreName", "CertificateStoreLocation" };
         foreach (var name in certificateSettings)

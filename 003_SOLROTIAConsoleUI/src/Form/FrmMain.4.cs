@@ -24,11 +24,10 @@ namespace SOLROTIA.Console.UI.Form
     public partial class FrmMain : FrmBaseRibbon
     {
         /// <summary>
-        /// Environment.ExpandEnvironmentVariables resolves %ProgramData% when the form is
-        /// constructed, so the path points at the machine's actual ProgramData folder rather than
-        /// the literal token.
+        /// The gateway's folder, Daldevel\Gateway under the common application data folder
+        /// (%ProgramData% on Windows), where the gateway jobs keep its settings.
         /// </summary>
-        private readonly string sideBysideGatewayInstallationPath = Environment.ExpandEnvironmentVariables(@"%ProgramData%\Daldevel\Gateway");
+        private readonly string sideBysideGatewayInstallationPath = new SOLROTIA.Console.Common.Business.Manager.DaldevelGatewayManager().GatewayFolder;
         /// <summary>
         /// Starts true on construction, so the form treats itself as being in its first load until
         /// this is reset.
