@@ -593,9 +593,29 @@ namespace DevExpress.XtraEditors
         }
     }
 
-    public class CheckedListBoxControl : CheckedListBox
+    public class CheckedListBoxControl : CheckedListBox, ISupportInitialize
     {
+        private string displayMember = string.Empty;
+
+        public CheckedListBoxControl() { FormattingEnabled = true; }
+
         public int ItemCount => Items.Count;
+
+        /// <summary>
+        /// Read from each item's own type: Mono's list control reads the member through the first
+        /// item's type, which fails for items of other types in one list.
+        /// </summary>
+        public new string DisplayMember { get => displayMember; set { displayMember = value ?? string.Empty; Refresh(); } }
+
+        protected override void OnFormat(ListControlConvertEventArgs e)
+        {
+            if (displayMember.Length > 0 && e.ListItem != null)
+                e.Value = e.ListItem.GetType().GetProperty(displayMember)?.GetValue(e.ListItem) ?? e.Value;
+            base.OnFormat(e);
+        }
+
+        void ISupportInitialize.BeginInit() { }
+        void ISupportInitialize.EndInit() { }
     }
 
     public class XtraOpenFileDialog : Component
