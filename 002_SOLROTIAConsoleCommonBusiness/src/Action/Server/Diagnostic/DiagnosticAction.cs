@@ -39,7 +39,9 @@ namespace SOLROTIA.Console.Common.Business.Action.Server.Diagnostic
                     builder.RegisterProvider(registration.Provider);
                 }
                 
-                var success = builder.GenerateAsync(filePath).GetAwaiter().GetResult();
+                // Run off the caller's synchronization context: the desktop program runs actions
+                // on its UI thread, where waiting here for continuations posted back to it hangs.
+                var success = Task.Run(() => builder.GenerateAsync(filePath)).GetAwaiter().GetResult();
                 
                 if (!success)
                 {
