@@ -85,6 +85,24 @@ public class GatewayTests : IDisposable
     }
 
     [Fact]
+    public void Edit_NamingNoKey_KeepsTheProvisionerKey()
+    {
+        var key = Path.Combine(Path.GetTempPath(), "provisioner-" + Guid.NewGuid().ToString("N") + ".pem");
+        File.WriteAllText(key, "key");
+        try
+        {
+            Assert.True(Edit(new InstallDaldevelGatewayArguments { GatewayExternalUrl = "https://gw.example.com/", GatewayProvisionerPublicKeyFilePath = key }), string.Join("; ", log.Errors));
+            Assert.True(Edit(new InstallDaldevelGatewayArguments { GatewayExternalUrl = "https://gw.example.com/", GatewayHttpListenerPort = 7373 }), string.Join("; ", log.Errors));
+
+            Assert.Equal(key, new DaldevelGatewayManager().GetDaldevelGatewayArguments().GatewayProvisionerPublicKeyFilePath);
+        }
+        finally
+        {
+            File.Delete(key);
+        }
+    }
+
+    [Fact]
     public void Edit_WritesTheSettings_AndRestartsTheService()
     {
         var id = Guid.NewGuid().ToString();
