@@ -195,29 +195,32 @@ namespace DevExpress.XtraEditors
 
         public Size CalcBestSize() => GetPreferredSize(Size.Empty);
 
-        private static readonly System.Reflection.FieldInfo FormDialogResult =
-            typeof(Form).GetField("dialog_result", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+        private static readonly System.Reflection.FieldInfo FormResult =
+            typeof(Form).GetField("dialog_result", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
 
         /// <summary>
-        /// As in WinForms, a modal form holds the button's DialogResult while the Click handlers
-        /// run and closes after them unless one set it back to None. Mono closes the form as soon
-        /// as the value is set, so it is held in Mono's field and set once the handlers are done.
+        /// A button with a DialogResult closes its modal form after the Click handlers, with the result
+        /// they leave, so a handler can keep the form open by setting DialogResult to None. Mono's Button
+        /// closes the form before the handlers run, so the result is put in place here without closing.
         /// </summary>
         protected override void OnClick(EventArgs e)
         {
             var form = FindForm();
             var result = DialogResult;
-            if (result == DialogResult.None || form == null || !form.Modal || FormDialogResult == null)
+            if (result == DialogResult.None || form == null || !form.Modal || FormResult == null)
             {
                 base.OnClick(e);
                 return;
             }
 
-            FormDialogResult.SetValue(form, result);
+            var closing = false;
+            FormClosingEventHandler seen = (s, a) => closing |= !a.Cancel;
+            FormResult.SetValue(form, result);
+            form.FormClosing += seen;
             DialogResult = DialogResult.None;
             try { base.OnClick(e); }
-            finally { DialogResult = result; }
-            if (!form.IsDisposed && form.DialogResult != DialogResult.None) form.DialogResult = form.DialogResult;
+            finally { DialogResult = result; form.FormClosing -= seen; }
+            if (!closing && !form.IsDisposed && form.DialogResult != DialogResult.None) form.DialogResult = form.DialogResult;
         }
     }
 

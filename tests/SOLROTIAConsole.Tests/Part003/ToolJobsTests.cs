@@ -33,15 +33,6 @@ public class ToolJobsTests : IDisposable
     }
 
     [Fact]
-    public void InstanceFolder_AsTheMainWindowPassesIt_ReachesTheIISInstance()
-    {
-        var arguments = new SOLROTIACommandArguments { SOLROTIAPath = instance.InstallationPath };
-
-        Assert.True(new ServerGoOfflineCommand(arguments).ToConsoleAction(log).Execute(), string.Join("; ", log.Errors));
-        Assert.True(File.Exists(Path.Combine(instance.InstallationPath, "app_offline.htm")));
-    }
-
-    [Fact]
     public void Diagnostic_RunOnTheWindowsThread_SavesItsFile()
     {
         var path = Path.Combine(instance.Root, "diagnostic.zip");

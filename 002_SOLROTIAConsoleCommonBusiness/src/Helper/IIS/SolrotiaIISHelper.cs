@@ -248,8 +248,8 @@ public class SolrotiaIISHelper
         }
 
         //The first string is always the website name but on .net core /mysite/myapp maps to /myapp
-        // A full folder path is not split, since on Linux its separator is the same "/".
-        if ( id.Contains( SEPARATOR ) && !Path.IsPathFullyQualified( id ) )
+        // An existing folder is a physical path, even where the folder separator is also "/".
+        if ( id.Contains( SEPARATOR ) && !Directory.Exists( id ) )
         {
             string[] splitedName = id.Split( SEPARATOR.ToCharArray() );
 
