@@ -35,32 +35,11 @@ namespace SOLROTIA.Console.UI.Form.Instances
         /// </summary>
         private void InitializeComponent()
         {
-            var resources = new System.ComponentModel.ComponentResourceManager(typeof(FrmSolrotiaDatabaseInformation));
             this.ucDatabaseInformation = new UCDatabaseInformation();
             ((System.ComponentModel.ISupportInitialize)(this.panelControlFooter)).BeginInit();
             this.panelControlFooter.SuspendLayout();
             this.flowLayoutPanel.SuspendLayout();
             this.SuspendLayout();
-            // 
-            // butOk
-            // 
-            resources.ApplyResources(this.butOk, "butOk");
-            // 
-            // panelControlFooter
-            // 
-            resources.ApplyResources(this.panelControlFooter, "panelControlFooter");
-            // 
-            // flowLayoutPanel
-            //
-            resources.ApplyResources(this.flowLayoutPanel, "flowLayoutPanel");
-            // 
-            // butCancel
-            // 
-            resources.ApplyResources(this.butCancel, "butCancel");
-            // 
-            // butOptions
-            // 
-            resources.ApplyResources(this.butOptions, "butOptions");
             // 
             // ucDatabaseInformation
             // 
@@ -69,7 +48,7 @@ namespace SOLROTIA.Console.UI.Form.Instances
             this.ucDatabaseInformation.DisplaySolrotiaDatabaseButtons = false;
             this.ucDatabaseInformation.DisplayNewDatabaseMessage = true;
             this.ucDatabaseInformation.DisplayVaultCredentials = false;
-            resources.ApplyResources(this.ucDatabaseInformation, "ucDatabaseInformation");
+            this.ucDatabaseInformation.Dock = System.Windows.Forms.DockStyle.Fill;
             this.ucDatabaseInformation.Host = "";
             this.ucDatabaseInformation.Id = "DB";
             this.ucDatabaseInformation.Image = null;
@@ -86,9 +65,8 @@ namespace SOLROTIA.Console.UI.Form.Instances
             // FrmSolrotiaDatabaseInformation
             // 
             this.AcceptButton = this.butOk;
-            this.Appearance.BackColor = ((System.Drawing.Color)(resources.GetObject("FrmSolrotiaDatabaseInformation.Appearance.BackColor")));
             this.Appearance.Options.UseBackColor = true;
-            resources.ApplyResources(this, "$this");
+            this.ClientSize = new System.Drawing.Size(586, 447);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.Controls.Add(this.ucDatabaseInformation);
             this.Name = "FrmSolrotiaDatabaseInformation";

@@ -42,8 +42,7 @@ namespace SOLROTIA.Console.UI.Form.Instances
 
             InitializeComponent();
 
-            // Replaces the back color that the designer loads from resources with the current
-            // theme color.
+            // The back color follows the current theme.
             Appearance.BackColor = ThemeManager.FormBackColor;
         }
 
