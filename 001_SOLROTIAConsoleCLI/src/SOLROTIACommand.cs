@@ -11,6 +11,7 @@ using SOLROTIA.Console.Common.Business.Exceptions;
 using SOLROTIA.Console.Common.Business.Helper;
 using SOLROTIA.Console.Common.Business.Helper.Log;
 using SOLROTIA.Console.Common.Business.Instance.Enums;
+using SOLROTIA.Console.Common.Business.Instance.Interfaces;
 using SOLROTIA.Console.Common.Business.Manager;
 using Daldevel.RemoteDesktopManager.Properties;
 using SOLROTIA.Console.Common.Extensions;
@@ -39,6 +40,11 @@ namespace SOLROTIA.Console.CLI
 
         protected T Arguments { get; }
         protected ILogger Logger => logger;
+
+        /// <summary>
+        /// The instance that the path option names, looked up as the actions' configurations do.
+        /// </summary>
+        protected IInstanceInformation CurrentInstanceInformation => new SOLROTIAServerConfiguration<T>(Arguments, Logger).CurrentInstanceInformation;
 
         public override int Invoke(IEnumerable<string> arguments)
         {

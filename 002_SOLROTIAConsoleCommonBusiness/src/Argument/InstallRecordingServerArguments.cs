@@ -150,6 +150,12 @@ namespace SOLROTIA.Console.Common.Business.Argument
         [HiddenArgument("serviceUser")]
         public string ServiceUserName { get; set; }
 
+        /// <summary>
+        /// Set by a caller that cannot answer questions: the argument wizard then asks nothing.
+        /// </summary>
+        [JsonIgnore]
+        public bool SuppressInteraction { get; set; }
+
         [JsonProperty(PropertyName = "zip-path")]
         [Description("Service installation zip file location (optional)")]
         [Argument("zip-path", "z")]

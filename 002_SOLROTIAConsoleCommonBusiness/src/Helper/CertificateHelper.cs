@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Security;
 using System.Security.Cryptography.X509Certificates;
 using Daldevel.Crypto;
 using Daldevel.Utils;
@@ -52,6 +53,14 @@ namespace SOLROTIA.Console.Common.Business.Helper
             (StoreLocation location, string name) x = this.InstallCertificate(certificate);
 
             return (certificate.GetCertHash(), x.name, x.location);
+        }
+
+        /// <summary>
+        /// Writes the certificate with its private key to a PFX file protected by the password.
+        /// </summary>
+        public void ExportCertificate(X509Certificate2 certificate, string path, SecureString password)
+        {
+            File.WriteAllBytes(path, certificate.Export(X509ContentType.Pfx, password));
         }
 
         public (string thumbprint, X509Certificate2 certificate) GetCertificate(byte[] certificateHash)
@@ -130,7 +139,7 @@ namespace SOLROTIA.Console.Common.Business.Helper
         /// </summary>
         private static readonly (string name, StoreLocation location)[] STORES = [("My", StoreLocation.LocalMachine), ("WebHosting", StoreLocation.LocalMachine)];
 
-        private X509Certificate2 CreateSelfSignedCertificate(string distinguishedName, string friendlyName)
+        public X509Certificate2 CreateSelfSignedCertificate(string distinguishedName, string friendlyName)
         {
             using (CryptContext cryptContext = new())
             {

@@ -98,6 +98,19 @@ namespace Daldevel.RemoteDesktopManager.Business
 
         public SecureString Passphrase { get; set; }
 
+        /// <summary>The passphrase form of a text for this provider: the text as typed, kept secure.</summary>
+        public static SecureString PreparePassphrase(string text)
+        {
+            var secure = new SecureString();
+            foreach (char c in text ?? string.Empty)
+            {
+                secure.AppendChar(c);
+            }
+
+            secure.MakeReadOnly();
+            return secure;
+        }
+
         public static bool Validate(string passphraseStamp, SecureString passphrase)
         {
             return passphrase != null && UnsafeAdvancedEncryptionManager.VerifyHashedPassword(passphraseStamp, SecureText.ToPlain(passphrase));

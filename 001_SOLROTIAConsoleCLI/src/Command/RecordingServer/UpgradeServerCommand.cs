@@ -1,19 +1,19 @@
 using System;
 using System.Collections.Generic;
-using SOLROTIA.Console.Common.Business.Action.RecordingServer.UpgradeRecordingServer;
+using SOLROTIA.Console.Common.Business.Action.RecordingServer.UpdateRecordingServer;
 using SOLROTIA.Console.Common.Business.Argument;
 using SOLROTIA.Console.Common.Business.Exceptions;
 
 namespace SOLROTIA.Console.CLI.Command.RecordingServer
 {
-    class UpgradeServerCommand : SOLROTIACommand<UpgradeRecordingServerArguments>
+    class UpgradeServerCommand : SOLROTIACommand<UpdateRecordingServerArguments>
     {
         public UpgradeServerCommand() : base("upgrade", "Upgrade recording server installation")
         {
-            var option = new ArgumentOptionSet<UpgradeRecordingServerArguments>();
+            var option = new ArgumentOptionSet<UpdateRecordingServerArguments>();
             // Any non-empty value counts as acceptance; an empty or missing value leaves it false.
             option.Add(a => a.AcceptEula, a => Arguments.AcceptEula = !String.IsNullOrEmpty(a));
-            option.Add(a => a.UpgradeZipPath, a => Arguments.UpgradeZipPath = a);
+            option.Add(a => a.UpdateZipPath, a => Arguments.UpdateZipPath = a);
             SetOptions(option);
         }
 
@@ -21,7 +21,7 @@ namespace SOLROTIA.Console.CLI.Command.RecordingServer
         {
             // Checked before the action is built, so nothing runs without acceptance.
             EnsureAcceptEula();
-            UpgradeRecordingServerAction action = new UpgradeRecordingServerAction(new UpgradeRecordingServerConfiguration(Logger, Arguments));
+            UpdateRecordingServerAction action = new UpdateRecordingServerAction(new UpdateRecordingServerConfiguration(Logger, Arguments));
             
             var success = action.Execute();
 

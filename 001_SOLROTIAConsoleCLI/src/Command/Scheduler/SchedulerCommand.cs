@@ -1,6 +1,7 @@
-using SOLROTIA.Console.CLI.Business;
+using SOLROTIA.Console.Common.Business.Action.Scheduler;
 using SOLROTIA.Console.Common.Business.Exceptions;
 using SOLROTIA.Console.Common.Business.Instance;
+using SOLROTIA.Console.Common.Business.Instance.Interfaces;
 using Daldevel.Utils;
 using SOLROTIA.Console.Common.Business.Argument;
 
@@ -22,7 +23,7 @@ namespace SOLROTIA.Console.CLI.Command.Scheduler
         /// </summary>
         protected bool CheckServiceInstalled(SchedulerSettings schedulerSettings)
         {
-            if (ServiceUtils.ServiceIsInstalled(schedulerSettings.ServiceName))
+            if (ServiceUtils.ServiceIsInstalled(schedulerSettings.ServiceName()))
             {
                 Logger.LogInfo("Scheduler service is already installed.");
                 return true;
@@ -37,7 +38,7 @@ namespace SOLROTIA.Console.CLI.Command.Scheduler
             {
                 throw new SolrotiaInstanceNullException
                 {
-                    InstallationPath = Arguments.SOLROTIAInstallationPath
+                    InstallationPath = Arguments.SOLROTIAPath
                 };
             }
 

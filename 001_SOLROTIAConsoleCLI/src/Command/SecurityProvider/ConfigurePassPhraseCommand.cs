@@ -3,14 +3,17 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Security;
+using SOLROTIA.Console.Common.Business.Action;
 using SOLROTIA.Console.Common.Business.Argument;
 using SOLROTIA.Console.Common.Business.Exceptions;
 using SOLROTIA.Console.Common.Business.Instance;
+using SOLROTIA.Console.Common.Business.Instance.Interfaces;
 using SOLROTIA.Console.Common.Business.Database;
 using SOLROTIA.Cli.Parser;
 using Daldevel.RemoteDesktopManager.Business.SecurityProviders;
 using Daldevel.RemoteDesktopManager.Managers;
 using Daldevel.Utils;
+using SOLROTIA.Common.Manager;
 
 
 namespace SOLROTIA.Console.CLI.Command.SecurityProvider
@@ -38,11 +41,11 @@ namespace SOLROTIA.Console.CLI.Command.SecurityProvider
         {
             // Confirmation happens before any work, so declining leaves the configuration
             // untouched.
-            ValidateConsolePassword();
+            ValidateConsolePassword(new SOLROTIAServerConfiguration<ConfigurePassPhraseArguments>(Arguments, Logger));
 
             if (!ConfirmAppPoolRecycle())
             {
-                throw new UserCancelConnectionException("App pool recycling declined by the user.");
+                throw new CancelledByUserException();
             }
 
             var instanceSettings = GetInstanceSettings();
@@ -84,7 +87,7 @@ namespace SOLROTIA.Console.CLI.Command.SecurityProvider
         /// </summary>
         private static bool ValidateSharedPassphrase(string passPhrase, DataSourceSettings settings)
         {
-            if (!(SecurityProviderManager.CreateSecurityProvider(settings.SecurityProviderName) is SharedPasswordSecurityProvider sharedProvider))
+            if (!(SecurityProviderManager.FindSecurityProvider(settings.SecurityProviderName, false) is SharedPasswordSecurityProvider sharedProvider))
             {
                 return false;
             }
@@ -96,7 +99,7 @@ namespace SOLROTIA.Console.CLI.Command.SecurityProvider
             // The passphrase is prepared the same way as when it is saved, so validation and
             // storage see the same value.
             return sharedProvider.Validate(settingsConfiguration,
-                StringUtils.ToSecureString(SharedPasswordSecurityProvider.PreparePassphrase(passPhrase)), false);
+                StringUtils.ToSecureString(SharedPasswordSecurityProvider.PreparePassphrase(passPhrase)));
         }
 
         /// <summary>
@@ -137,7 +140,7 @@ namespace SOLROTIA.Console.CLI.Command.SecurityProvider
                 throw new SolrotiaException("Unable to encrypt passphrase.");
             }
 
-            string path = Arguments.GetSolrotiaFullPath();
+            string path = CurrentInstanceInformation.InstallationPath;
             if (path == null)
             {
                 throw new SolrotiaRootFolderCannotBeNullException();
@@ -175,7 +178,7 @@ namespace SOLROTIA.Console.CLI.Command.SecurityProvider
             {
                 throw new SolrotiaInstanceNullException
                 {
-                    InstallationPath = Arguments.SOLROTIAInstallationPath
+                    InstallationPath = Arguments.SOLROTIAPath
                 };
             }
 
@@ -185,7 +188,7 @@ namespace SOLROTIA.Console.CLI.Command.SecurityProvider
                 throw new SolrotiaException("Unable to get data source settings.")
                 {
                     InstanceName = instance.WebSiteName + instance.WebApplicationFullName,
-                    InstallationPath = Arguments.SOLROTIAInstallationPath
+                    InstallationPath = Arguments.SOLROTIAPath
                 };
             }
 
@@ -217,7 +220,7 @@ namespace SOLROTIA.Console.CLI.Command.SecurityProvider
         private void RecycleAppPool(IInstanceInformation instance)
         {
             Logger.LogInfo("Recycling application pool...");
-            if (new SOLROTIA.Console.Common.Business.Helper.IISHelper().RecycleAppPool(instance.ApplicationPoolName))
+            if (new SOLROTIA.Console.Common.Business.Helper.IIS.IISHelper().RecycleAppPool((instance as IISInstance)?.ApplicationPoolName))
                 Logger.LogInfo("Done");
             else
                 Logger.LogError("Unable to recycle app pool.");

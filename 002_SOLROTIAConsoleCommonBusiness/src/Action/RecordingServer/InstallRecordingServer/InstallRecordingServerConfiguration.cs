@@ -3,7 +3,6 @@ using System.IO;
 using System.Net;
 using System.Security;
 using Daldevel.Utils;
-using Daldevel.Utils.Windows;
 using SOLROTIA.Cli.ApiWrapper.Models;
 using SOLROTIA.Console.Common.Business.Argument;
 using SOLROTIA.Console.Common.Business.Helper.Log;

@@ -23,6 +23,11 @@ namespace SOLROTIA.Cli.ApiWrapper
 			return DeleteRequest(apiUrl);
 		}
 
+		public InfoDataEntity<RecordingServerSettings> GetRecordingServerSettings()
+		{
+			return GetInfoDataRequest<RecordingServerSettings>("settings/recordingserver");
+		}
+
 		public InfoDataEntity<LoginEntity> Login(string userName, string password)
 		{
 			// Throws if there is no entry assembly, as when hosted from unmanaged code.
@@ -65,6 +70,20 @@ namespace SOLROTIA.Cli.ApiWrapper
 			var applicationUserJObject = GenerateApplicationUserJson(applicationUser.Key, applicationUser.Name, applicationUser.Secret, applicationUser.CanSaveRecordings);
 
 			return PutRequest<JObject, InfoDataEntity<UserEntity>>("security/user/application/save?csToXml=true", applicationUserJObject);
+		}
+
+		public SaveInfoEntity SetRecordingServerSettings(RecordingServerSettings settings)
+		{
+			return PutRequest("settings/recordingserver", settings);
+		}
+
+		/// <summary>
+		/// The address is valid when the server answers its information request; an address that
+		/// does not answer throws.
+		/// </summary>
+		public bool ValidateUrl()
+		{
+			return GetInfoDataRequest<ServerInformation>("server/information")?.IsSuccessful ?? false;
 		}
 
 		/// <summary>

@@ -214,6 +214,27 @@ namespace SOLROTIA.Common.Manager
             return config;
         }
 
+        /// <summary>
+        /// Keeps the server's copy of the security-provider passphrase in the installation's
+        /// encryption.config. A missing file throws when throwIfMissing is set; otherwise nothing
+        /// is written.
+        /// </summary>
+        public static void SaveSecurityProviderConfiguration(string folderInstallation, ServerSecurityProviderConfiguration configuration, bool throwIfMissing)
+        {
+            var config = GetConfig(folderInstallation);
+            if (config == null)
+            {
+                if (throwIfMissing)
+                {
+                    throw new FileNotFoundException("The encryption file was not found.", GetConfigFilePath(folderInstallation));
+                }
+                return;
+            }
+
+            config.SecurityProviderConfiguration = configuration;
+            SaveConfig(folderInstallation, config);
+        }
+
         public static bool CanReadFile(string filePath, string password)
         {
             return ReadKeysFile(filePath, password) != null;

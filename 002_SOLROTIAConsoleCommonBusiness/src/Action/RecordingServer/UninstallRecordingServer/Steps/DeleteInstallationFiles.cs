@@ -33,7 +33,7 @@ namespace SOLROTIA.Console.Common.Business.Action.RecordingServer.UninstallRecor
             // Removes the whole folder holding the collector executable, not only the executable
             // file.
             if (!FileUtils.DeleteDirectory(Path.GetDirectoryName(Configuration.CollectorServicePath), true, true, true,
-                false, null, null, null))
+                false, null, null))
             {
                 LogError("Unable to delete collector installation files");
                 return false;
@@ -53,7 +53,7 @@ namespace SOLROTIA.Console.Common.Business.Action.RecordingServer.UninstallRecor
             LogInfo("Deleting processor installation files...");
 
             if (!FileUtils.DeleteDirectory(Path.GetDirectoryName(Configuration.ProcessorServicePath), true, true, true,
-                false, null, null, null))
+                false, null, null))
             {
                 LogError("Unable to delete processor installation files");
                 return false;
@@ -82,7 +82,7 @@ namespace SOLROTIA.Console.Common.Business.Action.RecordingServer.UninstallRecor
             // Deleted only when already empty, so anything else left inside is kept; failure only
             // logs and never fails the step.
             if (directory != null && !Directory.EnumerateFileSystemEntries(directory.FullName).Any() && !FileUtils.DeleteDirectory(directory.FullName, true, false, false,
-                false, null, null, null))
+                false, null, null))
             {
                 LogInfo("Unable to delete service output folder");
             }

@@ -33,7 +33,7 @@ namespace SOLROTIA.Console.Common.Business.Action.RecordingServer.UninstallRecor
 
             LogInfo("Deleting collector output folder...");
 
-            if (!FileUtils.DeleteDirectory(Configuration.CollectorOutputPath, true, true, true, false, null, null, null))
+            if (!FileUtils.DeleteDirectory(Configuration.CollectorOutputPath, true, true, true, false, null, null))
             {
                 LogError("Unable to delete collector output folder");
                 return false;
@@ -53,7 +53,7 @@ namespace SOLROTIA.Console.Common.Business.Action.RecordingServer.UninstallRecor
             LogInfo("Deleting processor output folder...");
 
             // Removes the folder and everything under it, including recorded sessions.
-            if (!FileUtils.DeleteDirectory(Configuration.ProcessorOutputFolderPath, true, true, true, false, null, null, null))
+            if (!FileUtils.DeleteDirectory(Configuration.ProcessorOutputFolderPath, true, true, true, false, null, null))
             {
                 LogError("Unable to delete processor output folder");
                 return false;

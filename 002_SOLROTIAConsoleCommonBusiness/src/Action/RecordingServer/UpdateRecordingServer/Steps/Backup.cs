@@ -2,8 +2,6 @@ using System.IO;
 using System.ServiceProcess;
 using Daldevel.Utils;
 using SOLROTIA.Console.Common.Business.Helper.IIS;
-using SOLROTIA.Console.Common.Business.Helper.ServiceHelper;
-using SOLROTIA.Console.Common.Business.Helper.WebHelper;
 using Microsoft.Web.Administration;
 
 namespace SOLROTIA.Console.Common.Business.Action.RecordingServer.UpdateRecordingServer.Steps

@@ -2,7 +2,6 @@ using System;
 using System.Security;
 using Daldevel.RemoteDesktopManager.Business;
 using Daldevel.Utils;
-using Daldevel.Cli.ApiWrapper.Exception;
 
 namespace SOLROTIA.Console.Common.Business.Action.RecordingServer.InstallRecordingServer.Steps.WizardQuestions
 {

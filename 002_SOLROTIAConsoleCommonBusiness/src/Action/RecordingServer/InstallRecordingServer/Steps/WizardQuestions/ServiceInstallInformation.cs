@@ -62,7 +62,7 @@ namespace SOLROTIA.Console.Common.Business.Action.RecordingServer.InstallRecordi
 
                 if (Arguments.ServicePassword.IsNullOrEmpty())
                 {
-                    Arguments.ServicePassword = SensitiveQueryUser($"Enter service account password:");
+                    Arguments.ServicePassword = SensitiveQueryUser($"Enter service account password:").FromSecureString();
                 }
             }
         }

@@ -1,5 +1,4 @@
 using System;
-using Daldevel.Cli.ApiWrapper.Exception;
 using SOLROTIA.Console.Common.Business.Manager;
 using SOLROTIA.Console.Common.Business.Action.Server;
 using Daldevel.Utils;
@@ -73,7 +72,7 @@ namespace SOLROTIA.Console.Common.Business.Action.RecordingServer.InstallRecordi
 
             while (Arguments.SOLROTIAPassword.IsNullOrEmpty())
             {
-                Arguments.SOLROTIAPassword = SensitiveQueryUser($"Enter SOLROTIA admin password:");
+                Arguments.SOLROTIAPassword = SensitiveQueryUser($"Enter SOLROTIA admin password:").FromSecureString();
             }
         }
 
