@@ -205,5 +205,23 @@ namespace SOLROTIA.Console.UI.Enums
         /// </summary>
         [CLICommand("download recovery kit")]
         DownloadRecoveryKit,
+
+        /// <summary>
+        /// Install the Recording Server
+        /// </summary>
+        [CLICommand("recording install")]
+        RecordingInstall,
+
+        /// <summary>
+        /// Update the Recording Server
+        /// </summary>
+        [CLICommand("recording update")]
+        RecordingUpdate,
+
+        /// <summary>
+        /// Uninstall the Recording Server
+        /// </summary>
+        [CLICommand("recording uninstall")]
+        RecordingUninstall,
     }
 }

@@ -51,6 +51,9 @@ public static class ConsoleCommandFactory {
             CLICommand.GenerateRecoveryKit => new GenerateRecoveryKitCommand( arguments as GenerateRecoveryKitArguments ),
             CLICommand.ServerInstallBasic => new ServerInstallBasicCommand( arguments as BasicInstallArguments ),
             CLICommand.DownloadRecoveryKit => new DownloadRecoveryKitCommand( arguments as DownloadRecoveryKitArguments ),
+            CLICommand.RecordingInstall => new RecordingInstallCommand( arguments as InstallRecordingServerArguments ),
+            CLICommand.RecordingUpdate => new RecordingUpdateCommand( arguments as UpdateRecordingServerArguments ),
+            CLICommand.RecordingUninstall => new RecordingUninstallCommand( arguments as UninstallRecordingServerArguments ),
             _ => null,
         };
 }

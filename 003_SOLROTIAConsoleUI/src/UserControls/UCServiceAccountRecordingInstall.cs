@@ -1,10 +1,7 @@
 using SOLROTIA.Console.Common.Business.Argument;
-using SOLROTIA.Console.UI.ExceptionMessages;
 using SOLROTIA.Console.UI.Helper;
 using SOLROTIA.Console.UI.Interfaces;
 using SOLROTIA.Console.UI.Localization;
-using SOLROTIA.Console.UI.UserControls.Server;
-using Daldevel.RemoteDesktopManager.Business.Settings;
 using Daldevel.RemoteDesktopManager.Managers;
 using Daldevel.RemoteDesktopManager.Properties;
 using System;

@@ -19,6 +19,7 @@ namespace Daldevel.RemoteDesktopManager.Properties
         public static string gbSelectUpdateSourceFile => "Select update source file";
         public static string gbSOLROTIA => "SOLROTIA";
         public static string gbSOLROTIAConsolePasswordSetup => "SOLROTIA console password setup";
+        public static string gbUpdateRecordingServer => "Update recording server";
         public static string lblAbort => "Abort";
         public static string lblAbove => "Above";
         public static string lblAccessUri => "Access uri";
@@ -286,5 +287,6 @@ namespace Daldevel.RemoteDesktopManager.Properties
         public static string lblWebApplication => "Web application";
         public static string lblWebsite => "Website";
         public static string lblYes => "Yes";
+        public static string mnuInstallRecordingServer => "Install recording server";
     }
 }

@@ -1,11 +1,8 @@
 using SOLROTIA.Console.Common.Business.Argument;
-using SOLROTIA.Console.UI.Extension;
 using SOLROTIA.Console.UI.Interfaces;
 using SOLROTIA.Console.UI.Localization;
 using SOLROTIA.Console.UI.Models;
 using SOLROTIA.Console.UI.UserControls;
-using SOLROTIA.Console.UI.UserControls.Pages;
-using SOLROTIA.Console.UI.UserControls.Server;
 using Daldevel.RemoteDesktopManager.Properties;
 using System.ComponentModel;
 
