@@ -727,7 +727,7 @@ public partial class FrmMain
         Verbose = true,
     }), true);
 
-    private async Task<CommandOutput> UninstallDaldevelGateway()
+    internal static async Task<CommandOutput> UninstallDaldevelGateway()
     {
         // Verbose is set so the uninstall command reports detailed output.
         return await UICommandRunner.Run(

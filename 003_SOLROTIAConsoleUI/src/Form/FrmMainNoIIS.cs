@@ -198,7 +198,7 @@ namespace SOLROTIA.Console.UI.Form
 
             // The action is chosen from the same helper state that set the button caption, so
             // clicking "Stop" stops and clicking "Start" starts.
-            ConsoleCommand consoleCommand = ConsoleCommandFactory.Get(IsSchedulerRunning ?
+            IConsoleCommand consoleCommand = ConsoleCommandFactory.Get(IsSchedulerRunning ?
                     CLICommand.SchedulerStopStandalone : CLICommand.SchedulerStartStandalone,
                     args);
             await UICommandRunner.Run(consoleCommand, true);
@@ -214,7 +214,7 @@ namespace SOLROTIA.Console.UI.Form
                 return;
             }
 
-            await UninstallDaldevelGateway();
+            await FrmMain.UninstallDaldevelGateway();
 
             SetDaldevelGatewayMenuState();
             RefreshServiceDetails();
