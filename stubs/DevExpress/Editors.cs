@@ -458,7 +458,10 @@ namespace DevExpress.XtraEditors
         }
     }
 
-    /// <summary>A combo box; EditValue is the selected item, or the typed text when typing is allowed.</summary>
+    /// <summary>
+    /// A combo box; EditValue is the selected item, or, when typing is allowed, the text (the item
+    /// only while the text is that item's, since Mono keeps an item selected after the text changes).
+    /// </summary>
     public class ComboBoxEdit : ComboBox
     {
         internal bool settingValue;
@@ -474,7 +477,7 @@ namespace DevExpress.XtraEditors
 
         public object EditValue
         {
-            get => SelectedIndex >= 0 ? SelectedItem : DropDownStyle == ComboBoxStyle.DropDownList || Text.Length == 0 ? null : Text;
+            get => DropDownStyle == ComboBoxStyle.DropDownList || TextIsSelectedItem ? SelectedItem : Text.Length == 0 ? null : Text;
             set
             {
                 if (Equals(EditValue, value)) return;
@@ -493,8 +496,10 @@ namespace DevExpress.XtraEditors
         protected override void OnTextChanged(EventArgs e)
         {
             base.OnTextChanged(e);
-            if (!settingValue && SelectedIndex < 0 && DropDownStyle != ComboBoxStyle.DropDownList) EditValueChanged?.Invoke(this, EventArgs.Empty);
+            if (!settingValue && !TextIsSelectedItem && DropDownStyle != ComboBoxStyle.DropDownList) EditValueChanged?.Invoke(this, EventArgs.Empty);
         }
+
+        private bool TextIsSelectedItem => SelectedIndex >= 0 && GetItemText(SelectedItem) == Text;
     }
 
     public class SpinEdit : NumericUpDown
