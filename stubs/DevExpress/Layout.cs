@@ -54,8 +54,9 @@ namespace DevExpress.XtraLayout
         internal override void Arrange(Control host, Point origin, bool visible)
         {
             visible &= Visibility != LayoutVisibility.Never;
-            var bounds = new Rectangle(origin.X + Location.X + Padding.Left, origin.Y + Location.Y + Padding.Top,
-                Size.Width - Padding.Left - Padding.Right, Size.Height - Padding.Top - Padding.Bottom);
+            var outer = LayoutControl.Place(host, new Rectangle(origin.X + Location.X, origin.Y + Location.Y, Size.Width, Size.Height));
+            var bounds = new Rectangle(outer.X + Padding.Left, outer.Y + Padding.Top,
+                outer.Width - Padding.Left - Padding.Right, outer.Height - Padding.Top - Padding.Bottom);
             if (TextVisible && !string.IsNullOrEmpty(Text))
             {
                 if (label == null) { label = new Label { AutoSize = false, TextAlign = ContentAlignment.MiddleLeft }; host.Controls.Add(label); }
@@ -68,6 +69,8 @@ namespace DevExpress.XtraLayout
             else if (label != null) label.Visible = false;
             if (Control == null) return;
             if (Control.Parent != host) host.Controls.Add(Control);
+            // As in DevExpress, the item places its control: a Dock set on the control does nothing.
+            Control.Dock = DockStyle.None;
             if (ContentHorzAlignment == HorzAlignment.Center && Control.AutoSize)
             {
                 var w = Control.PreferredSize.Width;
@@ -112,7 +115,7 @@ namespace DevExpress.XtraLayout
             {
                 if (frame == null) { frame = new GroupBox(); host.Controls.Add(frame); frame.SendToBack(); }
                 frame.Text = TextVisible ? Text : string.Empty;
-                frame.Bounds = new Rectangle(at, Size);
+                frame.Bounds = LayoutControl.Place(host, new Rectangle(at, Size));
                 frame.Visible = visible;
                 top += TextVisible ? 15 : 0;
             }
@@ -120,7 +123,10 @@ namespace DevExpress.XtraLayout
         }
     }
 
-    /// <summary>A panel that puts each item's control at the item's place in the Root group.</summary>
+    /// <summary>
+    /// A panel that puts each item's control at the item's place in the Root group; as in DevExpress,
+    /// the Root group fills the panel, so the designed places grow in proportion with it.
+    /// </summary>
     public class LayoutControl : Panel, ISupportInitialize, XtraEditors.IStyleController
     {
         private LayoutControlGroup root;
@@ -136,6 +142,16 @@ namespace DevExpress.XtraLayout
 
         public void BeginInit() => initializing = true;
         public void EndInit() { initializing = false; Arrange(); }
+
+        protected override void OnResize(EventArgs e) { base.OnResize(e); Arrange(); }
+
+        /// <summary>Designed bounds in the Root group, stretched as the panel is larger than the group.</summary>
+        internal static Rectangle Place(Control host, Rectangle designed)
+        {
+            if (host is not LayoutControl { root: { Size: { Width: > 0, Height: > 0 } size } } layout) return designed;
+            float sx = Math.Max(1f, layout.ClientSize.Width / (float)size.Width), sy = Math.Max(1f, layout.ClientSize.Height / (float)size.Height);
+            return Rectangle.FromLTRB((int)(designed.Left * sx), (int)(designed.Top * sy), (int)(designed.Right * sx), (int)(designed.Bottom * sy));
+        }
 
         internal void Arrange()
         {

@@ -1,8 +1,12 @@
 using DevExpress.XtraEditors;
 using SOLROTIA.Console.Common.Business.Argument;
+using SOLROTIA.Console.UI.Form.ServerInstall;
 using SOLROTIA.Console.UI.Interfaces;
 using SOLROTIA.Console.UI.UserControls;
+using SOLROTIA.Console.Windows;
 using SOLROTIAConsole.Tests.Part002;
+using System.Drawing;
+using System.Windows.Forms;
 using Xunit;
 
 namespace SOLROTIAConsole.Tests.Part003;
@@ -33,5 +37,33 @@ public class WizardStandInJobsTests : IDisposable
         }
 
         Assert.Equal("uiiis", arguments.AppPoolName);
+    }
+
+    [Fact]
+    public void KestrelAdvancedInstall_WithoutSqlServer_CanLeaveSqlExpressForTheDatabaseSettings()
+    {
+        BrarovanConsoleServiceRegistry.Register();
+        using var wizard = new FrmKestrelAdvancedServerInstall();
+        wizard.Show();
+        var toggle = (Button)wizard.Controls.Find("btnToggleSqlInstall", true).Single();
+
+        Assert.True(Reachable(toggle), "the 'Use existing sql instance' button is hidden");
+        toggle.PerformClick();
+        Application.DoEvents();
+
+        Assert.True(Reachable(wizard.Controls.Find("txtPasswordDatabase", true).Single()), "the database password box is hidden");
+    }
+
+    /// <summary>Shown inside each parent's visible area, and the topmost control at its centre.</summary>
+    private static bool Reachable(Control control)
+    {
+        var area = control.RectangleToScreen(control.ClientRectangle);
+        var centre = control.Parent.PointToClient(new Point(area.X + area.Width / 2, area.Y + area.Height / 2));
+        for (var parent = control.Parent; parent != null; parent = parent.Parent)
+        {
+            if (!parent.RectangleToScreen(parent.ClientRectangle).Contains(area)) return false;
+        }
+
+        return control.Visible && control.Parent.GetChildAtPoint(centre) == control;
     }
 }
