@@ -5,11 +5,14 @@ namespace SOLROTIA.Console.Common.Business
     /// The engines an instance can store its data in. Names that callers spell differently for
     /// the same engine are aliases of one value: SqlExpress and the Microsoft/MySql/Mssql names
     /// stand where the parallel code paths use SqlServer (default port, SQL Express install),
-    /// SqlLite/SQLite for Sqlite, PostgreSQL for PostgreSql. The default (0) is SQL Server.
+    /// SqlLite/SQLite for Sqlite, PostgreSQL for PostgreSql. The default (0) is SQL Server. Each
+    /// engine is shown under its first name.
     /// </summary>
     public enum DatabaseEngine
     {
+        [System.ComponentModel.Description("SQL Server")]
         SqlServer = 0,
+        [System.ComponentModel.Description("PostgreSQL")]
         PostgreSql = 1,
         Sqlite = 2,
         MongoDB = 3,
@@ -32,11 +35,11 @@ namespace SOLROTIA.Console.Common.Business
     /// </summary>
     public enum DatabaseAuthenticationType
     {
-        SQLServer = 0,
+        Custom = 0,
         Integrated = 1,
 
-        SQL = SQLServer,
-        Custom = SQLServer,
+        SQL = Custom,
+        SQLServer = Custom,
         SQLServerIntegratedSecurity = Integrated,
         IntegratedSecurity = Integrated
     }

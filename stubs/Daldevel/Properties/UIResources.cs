@@ -220,7 +220,7 @@ namespace Daldevel.RemoteDesktopManager.Properties
         public static string lblSaveSupportPackage => "Save support package";
         public static string lblSchedulerLogs => "Scheduler logs";
         public static string lblSchedulerLogsDescription => "Includes the scheduler logs.";
-        public static string lblSchedulerStatus => "Scheduler status";
+        public static string lblSchedulerStatus => "Scheduler service";
         public static string lblSecrets => "Secrets";
         public static string lblSelectCertificateStore => "Select a certificate store";
         public static string lblSelectFromList_SelectDatabaseFromList => "Select from list select database from list";

@@ -41,7 +41,8 @@ namespace Daldevel.Resources.Extensions
     {
         /// <summary>
         /// The display text of an enum value: its [Description] when it has one, otherwise its
-        /// name with spaces between words. Other values give their ToString().
+        /// name with spaces between words; a value with several names shows its first declared one.
+        /// Other values give their ToString().
         /// </summary>
         public static string GetEnumText<T>(T value)
         {
@@ -56,8 +57,8 @@ namespace Daldevel.Resources.Extensions
                 return value.ToString();
             }
 
-            string name = value.ToString();
-            FieldInfo field = type.GetField(name);
+            FieldInfo field = type.GetFields(BindingFlags.Public | BindingFlags.Static).FirstOrDefault(f => value.Equals(f.GetValue(null)));
+            string name = field?.Name ?? value.ToString();
             var description = field?.GetCustomAttributes(typeof(DescriptionAttribute), false).OfType<DescriptionAttribute>().FirstOrDefault();
             if (description != null)
             {

@@ -1,11 +1,15 @@
 using DevExpress.XtraEditors;
+using SOLROTIA.Console.Common.Business.Action.Scheduler;
 using SOLROTIA.Console.Common.Business.Argument;
+using SOLROTIA.Console.Common.Business.Helper;
+using SOLROTIA.Console.UI.Form;
 using SOLROTIA.Console.UI.Form.ServerInstall;
 using SOLROTIA.Console.UI.Interfaces;
 using SOLROTIA.Console.UI.UserControls;
 using SOLROTIA.Console.Windows;
 using SOLROTIAConsole.Tests.Part002;
 using System.Drawing;
+using System.ServiceProcess;
 using System.Windows.Forms;
 using Xunit;
 
@@ -52,6 +56,36 @@ public class WizardStandInJobsTests : IDisposable
         Application.DoEvents();
 
         Assert.True(Reachable(wizard.Controls.Find("txtPasswordDatabase", true).Single()), "the database password box is hidden");
+    }
+
+    [Fact]
+    public void DatabasePage_OffersSqlServerFirst_UnderItsOwnName()
+    {
+        using var page = new UCDatabaseInformation();
+
+        Assert.Equal("SQL Server", page.Controls.Find("cbDatabaseEngine", true).Single().Text);
+    }
+
+    [Fact]
+    public void MainWindow_ShowsAStoppedSchedulerAsStopped()
+    {
+        BrarovanConsoleServiceRegistry.Register();
+        EnvironnementHelper.IISCachedInfoReady = false;
+        var scheduler = new ServiceHelper(new SchedulerSettings(instance.SiteName, instance.InstallationPath).ServiceName());
+        scheduler.Register("Scheduler", "test scheduler", Path.Combine(instance.Root, "scheduler.exe"), ServiceAccount.LocalService);
+        try
+        {
+            using var main = new FrmMain();
+            main.Show();
+            Application.DoEvents();
+            var grid = (DataGridView)main.Controls.Find("gridControlInstances", true).Single();
+
+            Assert.Equal("Stopped", grid.Rows[0].Cells["gbScheduler"].FormattedValue);
+        }
+        finally
+        {
+            scheduler.Unregister();
+        }
     }
 
     /// <summary>Shown inside each parent's visible area, and the topmost control at its centre.</summary>
