@@ -150,6 +150,7 @@ namespace Daldevel.RemoteDesktopManager.Properties
         public static string lblHide => "Hide";
         public static string lblHost => "Host";
         public static string lblHttpListeningPort => "HTTP listening port";
+        public static string lblId => "Id";
         public static string lblIgnore => "Ignore";
         public static string lblIISFeatures => "IIS features";
         public static string lblIISSettings => "IIS settings";
@@ -167,7 +168,9 @@ namespace Daldevel.RemoteDesktopManager.Properties
         public static string lblInstallNewSqlExpressInstance => "Install new sql express instance";
         public static string lblInstallScheduler => "Install scheduler";
         public static string lblInstanceName => "Instance name";
+        public static string lblInstanceType => "Type";
         public static string lblIntegratedSecurity => "Integrated security";
+        public static string lblKeysManagement => "Keys Management";
         public static string lblLargeItems => "Large items";
         public static string lblLatest => "Latest";
         public static string lblLatestServerLogs => "Latest server logs";
@@ -185,6 +188,7 @@ namespace Daldevel.RemoteDesktopManager.Properties
         public static string lblMoreSettings => "More settings";
         public static string lblNA => "N/A";
         public static string lblName => "Name";
+        public static string lblNew => "New";
         public static string lblNewFolder => "New folder";
         public static string lblNext => "Next";
         public static string lblNo => "No";
@@ -218,10 +222,13 @@ namespace Daldevel.RemoteDesktopManager.Properties
         public static string lblSaveAsResponseFile => "Save as response file";
         public static string lblSaveAsResponseFileWithPassword => "Save as response file with password";
         public static string lblSaveSupportPackage => "Save support package";
+        public static string lblScheduler => "Scheduler";
         public static string lblSchedulerLogs => "Scheduler logs";
         public static string lblSchedulerLogsDescription => "Includes the scheduler logs.";
+        public static string lblSchedulerService => "Scheduler Service";
         public static string lblSchedulerStatus => "Scheduler service";
         public static string lblSecrets => "Secrets";
+        public static string lblSecurityProvider => "Security Provider";
         public static string lblSelectCertificateStore => "Select a certificate store";
         public static string lblSelectFromList_SelectDatabaseFromList => "Select from list select database from list";
         public static string lblSelectInformationToInclude => "Select information to include";
@@ -258,6 +265,7 @@ namespace Daldevel.RemoteDesktopManager.Properties
         public static string lblSslMode => "Ssl mode";
         public static string lblStandardInstallation => "Standard installation";
         public static string lblStart => "Start";
+        public static string lblState => "State";
         public static string lblStatus => "Status";
         public static string lblStop => "Stop";
         public static string lblStopped => "Stopped";
@@ -286,5 +294,8 @@ namespace Daldevel.RemoteDesktopManager.Properties
         public static string lblWebApplication => "Web application";
         public static string lblWebsite => "Website";
         public static string lblYes => "Yes";
+        public static string ribbonPageGroup1 => "Administration";
+        public static string ribbonPageGroupExistingServer => "Instance";
+        public static string ribbonPageGroupSupport => "Support";
     }
 }

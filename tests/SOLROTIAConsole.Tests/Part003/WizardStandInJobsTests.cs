@@ -2,6 +2,7 @@ using DevExpress.XtraEditors;
 using SOLROTIA.Console.Common.Business.Action.Scheduler;
 using SOLROTIA.Console.Common.Business.Argument;
 using SOLROTIA.Console.Common.Business.Helper;
+using SOLROTIA.Console.UI.Business.Managers;
 using SOLROTIA.Console.UI.Form;
 using SOLROTIA.Console.UI.Form.ServerInstall;
 using SOLROTIA.Console.UI.Interfaces;
@@ -86,6 +87,26 @@ public class WizardStandInJobsTests : IDisposable
         {
             scheduler.Unregister();
         }
+    }
+
+    [Fact]
+    public void MainWindow_StartsWithoutWritingToStandardOutput()
+    {
+        BrarovanConsoleServiceRegistry.Register();
+        LocalizationManager.Initialize(true);
+        var output = new StringWriter();
+        var standardOutput = System.Console.Out;
+        System.Console.SetOut(output);
+        try
+        {
+            using var main = new FrmMain();
+        }
+        finally
+        {
+            System.Console.SetOut(standardOutput);
+        }
+
+        Assert.Equal(string.Empty, output.ToString());
     }
 
     /// <summary>Shown inside each parent's visible area, and the topmost control at its centre.</summary>
