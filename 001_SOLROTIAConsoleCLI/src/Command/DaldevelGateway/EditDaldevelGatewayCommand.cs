@@ -44,8 +44,7 @@ namespace SOLROTIA.Console.CLI.Command.DaldevelGateway
             options.Add(a => a.GatewayProvisionerPublicKeyBase64,
                 a => Arguments.GatewayProvisionerPublicKeyBase64 = a);
 
-            // Assigns Options directly instead of calling SetOptions as the other commands do.
-            Options = options;
+            SetOptions(options);
         }
 
         protected override int RunCommand(IEnumerable<string> args)

@@ -35,7 +35,7 @@ internal class InstallDaldevelGatewayCommand : SOLROTIACommand<InstallDaldevelGa
         options.Add(x => x.GatewayMsiFilePath, a => Arguments.GatewayMsiFilePath = a);
         options.Add(x => x.GatewayReleaseType, a => Arguments.GatewayReleaseType = a);
 
-        Options = options;
+        SetOptions(options);
     }
 
     protected override int RunCommand(IEnumerable<string> args)

@@ -18,7 +18,6 @@ internal class InstallSideBySideDaldevelGatewayCommand : SOLROTIACommand<Install
     {
         ArgumentOptionSet<InstallDaldevelGatewaySideBySideArguments> options =
             new ArgumentOptionSet<InstallDaldevelGatewaySideBySideArguments>();
-        options.Add(x => x.SOLROTIAPath, a => Arguments.SOLROTIAPath = a);
         options.Add(x => x.GatewayServerName, a => Arguments.GatewayServerName = a);
         options.Add(x => x.GatewayServerDescription, a => Arguments.GatewayServerDescription = a);
         // Input that does not parse as an integer falls back to 7171 instead of being rejected.
@@ -31,7 +30,7 @@ internal class InstallSideBySideDaldevelGatewayCommand : SOLROTIACommand<Install
         options.Add(x => x.GatewayMsiFilePath, a => Arguments.GatewayMsiFilePath = a);
         options.Add(x => x.GatewayReleaseType, a => Arguments.GatewayReleaseType = a);
 
-        Options = options;
+        SetOptions(options);
     }
 
     protected override int RunCommand(IEnumerable<string> args)

@@ -10,9 +10,8 @@ namespace SOLROTIA.Console.CLI.Command.DaldevelGateway;
         public UninstallDaldevelGatewayCommand() : base("uninstall", "Uninstall a Daldevel Gateway server")
         {
             // Exit code is 0 on success and 1 on failure. The option set is built for the install
-            // arguments type yet gets no options, so the command reads no gateway-specific
-            // options.
-            Options = new ArgumentOptionSet<InstallDaldevelGatewayArguments>();
+            // arguments type yet gets no options, so the command reads only the common options.
+            SetOptions(new ArgumentOptionSet<InstallDaldevelGatewayArguments>());
         }
 
         protected override int RunCommand(IEnumerable<string> args)

@@ -21,7 +21,7 @@ internal class UpdateDaldevelGatewayCommand : SOLROTIACommand<InstallMsiDaldevel
         options.Add(x => x.GatewayMsiFilePath, a => Arguments.GatewayMsiFilePath = a);
         options.Add(x => x.GatewayReleaseType, a => Arguments.GatewayReleaseType = a);
 
-        Options = options;
+        SetOptions(options);
     }
 
     protected override int RunCommand(IEnumerable<string> args)
