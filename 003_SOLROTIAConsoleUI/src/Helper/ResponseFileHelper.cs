@@ -70,11 +70,19 @@ public static class ResponseFileHelper
 			return null;
 		}
 
+		if( commandArguments.InstanceType == InstanceType.Kestrel )
+		{
+			// The file does not hold KestrelInstallation: its instance type says it, as the Kestrel
+			// install's defaults do, so the install runs the Kestrel action.
+			var kestrelArguments = JsonConvert.DeserializeObject<KestrelAdvancedInstallArguments>( processedFile );
+			kestrelArguments.KestrelInstallation = true;
+			return kestrelArguments;
+		}
+
 		// Instance types other than IIS and Kestrel keep the base arguments from the first read.
 		return commandArguments.InstanceType switch
 		{
 			InstanceType.IIS => JsonConvert.DeserializeObject<InstallArguments>( processedFile ),
-			InstanceType.Kestrel => JsonConvert.DeserializeObject<KestrelAdvancedInstallArguments>( processedFile ),
 			_ => commandArguments
 		};
 	}
