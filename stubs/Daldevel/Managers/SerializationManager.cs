@@ -8,8 +8,8 @@ using System.Xml.Serialization;
 namespace Daldevel.RemoteDesktopManager.Managers
 {
     /// <summary>
-    /// XmlSerializer to and from strings and UTF-8 bytes. With <c>throwOnError</c> false a load
-    /// that fails (bad or empty XML) returns null instead of throwing.
+    /// XmlSerializer to and from strings and UTF-8 bytes. Empty text loads as null; with
+    /// <c>throwOnError</c> false a load of bad XML returns null instead of throwing.
     /// </summary>
     public static class SerializationManager
     {
@@ -53,13 +53,10 @@ namespace Daldevel.RemoteDesktopManager.Managers
 
         internal static object LoadObjectFromString(string xml, Type type, bool throwOnError)
         {
+            // No stored text is no object, also where a malformed one throws: callers read a
+            // column that holds nothing yet (a database with no licences) as no list.
             if (string.IsNullOrWhiteSpace(xml))
             {
-                if (throwOnError)
-                {
-                    throw new ArgumentException("There is no XML to load.", nameof(xml));
-                }
-
                 return null;
             }
 
