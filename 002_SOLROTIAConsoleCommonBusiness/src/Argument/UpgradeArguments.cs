@@ -56,5 +56,11 @@ namespace SOLROTIA.Console.Common.Business.Argument
         [HiddenArgument("upgradeZip")]
         [JsonProperty(PropertyName = "upgrade-zip")]
         public string UpgradeZipPath { get; set; }
+
+        /// <summary>
+        /// The summary the desktop program's confirmation page shows, as the upgrade's response
+        /// parameters build it.
+        /// </summary>
+        public override string ToString() => new Response.Upgrade { SOLROTIAInstallationPath = SOLROTIAPath, UpgradeZipPath = UpgradeZipPath }.ToString();
     }
 }
