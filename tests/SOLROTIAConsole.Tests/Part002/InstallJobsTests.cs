@@ -62,6 +62,7 @@ public class InstallJobsTests : IDisposable
         finally
         {
             Directory.Delete(configuration.TempFolder.TempServerDirectory, true);
+            Directory.Delete(configuration.TempFolder.TempInstallationDirectory, true);
         }
 
         Assert.Equal(connectionStrings, JObject.Parse(File.ReadAllText(appSettings))["ConnectionStrings"].ToString());
