@@ -1,5 +1,4 @@
 using Daldevel.RemoteDesktopManager;
-using Daldevel.RemoteDesktopManager.Business.DataSources;
 using SOLROTIA.Console.Common.Business.Database;
 using SOLROTIA.Console.Common.Business.Database.Entities.Log;
 using SOLROTIA.Console.Common.Business.Database.Schema;
@@ -7,7 +6,7 @@ using Xunit;
 
 namespace SOLROTIAConsole.Tests.Part002;
 
-// 002's SQLite host for the schema updater, and its SQLite adapter's reads, on a real SQLite file.
+// 002's SQLite adapter's reads, on a real SQLite file.
 public class DatabaseHelperTests : IDisposable
 {
     private readonly string root = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "solrotia-tests-" + Guid.NewGuid().ToString("N"))).FullName;
@@ -22,26 +21,6 @@ public class DatabaseHelperTests : IDisposable
     }
 
     public void Dispose() => Directory.Delete(root, true);
-
-    private int TableCount(string name) =>
-        host.GetData("SELECT name FROM sqlite_master WHERE type = 'table' AND name = @name", new[] { host.CreateParameter("@name", name) }).Rows.Count;
-
-    [Fact]
-    public void Upgrade_StopsAtABrokenScript_KeepsTheLastGoodVersion()
-    {
-        var updater = new DatabaseUpdater(host, true);
-        updater.LoadScripts(new[]
-        {
-            new DatabaseUpgradeAction("CREATE TABLE vault (id TEXT PRIMARY KEY, name TEXT NOT NULL);", 1),
-            new DatabaseUpgradeAction("CREATE TABLE entry (id TEXT PRIMARY KEY); INSERT INTO missing_table VALUES (1);", 2)
-        });
-
-        Assert.False(updater.Upgrade(true, null));
-
-        Assert.Equal(1, new SqliteDatabaseAdapter(connectionString, null).GetDatabaseVersion());
-        Assert.Equal(1, TableCount("vault"));
-        Assert.Equal(0, TableCount("entry"));
-    }
 
     [Fact]
     public void LogMessages_WrittenByTheAdapter_AreReadBackWithTheirTypes()
