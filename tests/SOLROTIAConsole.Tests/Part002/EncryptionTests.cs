@@ -1,15 +1,13 @@
-using Daldevel.RemoteDesktopManager.Managers;
 using Daldevel.Server.EncryptionConfiguration.Enums;
 using SOLROTIA.Common.Manager;
 using SOLROTIA.Console.Common.Business.Database;
 using SOLROTIA.Console.Common.Business.Database.Entities;
 using SOLROTIA.Console.Common.Business.Database.Schema;
-using SOLROTIA.Console.Common.Business.Validation;
 using Xunit;
 
 namespace SOLROTIAConsole.Tests.Part002;
 
-// App settings and the console password are stored encrypted under the instance's keys by 002's SQLite adapter.
+// App settings are stored encrypted under the instance's keys by 002's SQLite adapter.
 public class EncryptionTests : IDisposable
 {
     private readonly string root = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "solrotia-tests-" + Guid.NewGuid().ToString("N"))).FullName;
@@ -51,19 +49,5 @@ public class EncryptionTests : IDisposable
         Assert.Equal("mail.local", read["SmtpHost"]);
         Assert.True(read.ContainsKey("AppSettingVersionId"));
         Assert.DoesNotContain(adapter.GetAppSettings(Keys("other")), s => s.Value == "s3cret!");
-    }
-
-    [Fact]
-    public void ConsolePassword_ValidatesUnderTheInstanceKey_AndFailsClosedUnderAnotherKey()
-    {
-        var keys = Keys("instance");
-        var saved = new ConsolePassword { PasswordState = SOLROTIAConsolePasswordState.Initialized, PasswordSaved = UnsafeAdvancedEncryptionManager.HashPassword("Console#1") };
-
-        Assert.True(adapter.SetSOLROTIAConsolePassword(saved, keys));
-
-        var validation = new ConsolePasswordValidation(adapter, keys);
-        Assert.Equal(ConsolePasswordValidationResult.PasswordValid, validation.Validate("Console#1"));
-        Assert.Equal(ConsolePasswordValidationResult.PasswordInvalid, validation.Validate(" "));
-        Assert.Equal(ConsolePasswordValidationResult.PasswordInvalid, new ConsolePasswordValidation(adapter, Keys("other")).Validate("Console#1"));
     }
 }

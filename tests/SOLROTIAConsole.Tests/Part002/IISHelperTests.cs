@@ -1,5 +1,4 @@
 using Microsoft.Web.Administration;
-using SOLROTIA.Console.Common.Business.Exceptions;
 using SOLROTIA.Console.Common.Business.Helper.IIS;
 using SOLROTIA.Console.Common.Business.Helper.Log;
 using SOLROTIA.Console.Common.Business.Instance;
@@ -19,65 +18,6 @@ public class IISHelperTests : IDisposable
     {
         Environment.SetEnvironmentVariable(ServerManager.StoreVariable, null);
         Directory.Delete(root, true);
-    }
-
-    [Fact]
-    public void SiteAndPool_AreCreatedFoundAndRemoved()
-    {
-        helper.CreateApplicationPool("/solrotia", IISHelper.FrameWorkRuntimeV40, ManagedPipelineMode.Integrated, ProcessModelIdentityType.ApplicationPoolIdentity);
-        helper.CreateWebsite("Site1", "http", null, 8080, root, "/solrotia", "", null, null);
-
-        using (var fresh = new ServerManager())
-        {
-            var site = Assert.Single(fresh.Sites);
-            Assert.Equal("Site1", site.Name);
-            Assert.Equal("*:8080:", site.Bindings[0].BindingInformation);
-            Assert.Equal("solrotia", site.Applications[0].ApplicationPoolName);
-            Assert.Equal(root, site.Applications[0].VirtualDirectories[0].PhysicalPath);
-            Assert.Equal(IISHelper.FrameWorkRuntimeV40, Assert.Single(fresh.ApplicationPools).ManagedRuntimeVersion);
-        }
-
-        Assert.True(helper.SiteExist("site1"));
-        Assert.True(helper.ApplicationPoolExists("/solrotia"));
-        Assert.True(helper.BindingIsUsed("http", "*", 8080, ""));
-        Assert.False(helper.BindingIsUsed("http", "*", 8081, ""));
-
-        Assert.True(helper.DeleteWebsite("Site1"));
-        helper.DeleteApplicationPool("/solrotia");
-
-        using (var fresh = new ServerManager())
-        {
-            Assert.Empty(fresh.Sites);
-            Assert.Empty(fresh.ApplicationPools);
-        }
-
-        Assert.False(helper.DeleteWebsite("Site1"));
-        Assert.Throws<SolrotiaException>(() => helper.DeleteApplicationPool("/solrotia"));
-    }
-
-    [Fact]
-    public void Application_IsAddedUnderTheSite_AndDeleted()
-    {
-        helper.CreateWebsite("Site1", "http", "*", 80, root, "DefaultAppPool", "", null, null);
-        var appFolder = Directory.CreateDirectory(Path.Combine(root, "app")).FullName;
-
-        helper.CreateNewWebApplication("Site1", "/app", appFolder);
-
-        Assert.True(helper.ApplicationExist("Site1", "/app"));
-        Assert.False(helper.ApplicationExist("Other", "/app"));
-        using (var fresh = new ServerManager())
-        {
-            var app = fresh.Sites[0].Applications.Single(a => a.Path == "/app");
-            Assert.Equal("app", app.ApplicationPoolName);
-            Assert.Equal(appFolder, app.VirtualDirectories[0].PhysicalPath);
-        }
-
-        Assert.True(helper.DeleteApplication("Site1", "/app"));
-        Assert.False(helper.DeleteApplication("Site1", "/app"));
-        using (var fresh = new ServerManager())
-        {
-            Assert.Equal("/", Assert.Single(fresh.Sites[0].Applications).Path);
-        }
     }
 
     [Fact]

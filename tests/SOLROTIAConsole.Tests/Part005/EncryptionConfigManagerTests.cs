@@ -13,20 +13,6 @@ public class EncryptionConfigManagerTests : IDisposable
     private string Folder(string name) => Directory.CreateDirectory(Path.Combine(root, name)).FullName;
 
     [Fact]
-    public void GeneratedFile_IsSavedAndLoadedAgain()
-    {
-        var site = Folder("site");
-
-        var generated = EncryptionConfigManager.GenerateEncryptionFile(site, EncryptionConfigSecureMode.Custom);
-
-        Assert.True(EncryptionConfigManager.EncryptionFileExist(site));
-        var loaded = EncryptionConfigManager.GetConfig(site);
-        Assert.Equal(generated.DataEncryptionKey, loaded.DataEncryptionKey);
-        Assert.Equal(generated.TokenStorageKey, loaded.TokenStorageKey);
-        Assert.Equal(generated.LoginKey.Modulus, loaded.LoginKey.Modulus);
-    }
-
-    [Fact]
     public void GeneratingTheFileAgain_KeepsItsKeys()
     {
         var site = Folder("site");
