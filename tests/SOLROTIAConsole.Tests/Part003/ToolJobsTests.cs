@@ -1,5 +1,7 @@
 using SOLROTIA.Console.Common.Business.Argument;
 using SOLROTIA.Console.Common.Business.Argument.DaldevelGateway;
+using SOLROTIA.Console.Common.Business.Helper;
+using SOLROTIA.Console.Common.Business.SupportPackage;
 using SOLROTIA.Console.UI.Enums;
 using SOLROTIA.Console.UI.Helper;
 using SOLROTIA.Console.UI.Models;
@@ -33,7 +35,7 @@ public class ToolJobsTests : IDisposable
     }
 
     [Fact]
-    public void Diagnostic_RunOnTheWindowsThread_SavesItsFile()
+    public void Diagnostic_RunOnTheWindowsThread_SavesThePackageOfEveryProvider()
     {
         var path = Path.Combine(instance.Root, "diagnostic.zip");
         var done = false;
@@ -46,7 +48,11 @@ public class ToolJobsTests : IDisposable
         thread.Start();
 
         Assert.True(thread.Join(TimeSpan.FromMinutes(2)), "the diagnostic hung");
-        Assert.True(done && File.Exists(path), string.Join("; ", log.Errors));
+        Assert.True(done, string.Join("; ", log.Errors));
+        var unzipped = Path.Combine(instance.Root, "diagnostic");
+        Assert.True(ZipHelper.UnzipFile(path, unzipped, false));
+        Assert.Contains($"Successful: {ProviderRegistry.GetAllProviders().Count}", File.ReadAllText(Path.Combine(unzipped, "Summary.txt")));
+        Assert.Contains("SERVER INFORMATION", File.ReadAllText(Path.Combine(unzipped, "server-information", "Server Information.txt")));
     }
 
     private sealed class BusyWindowThread : SynchronizationContext
