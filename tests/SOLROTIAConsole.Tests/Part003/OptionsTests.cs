@@ -1,0 +1,42 @@
+using Daldevel.RemoteDesktopManager;
+using SOLROTIA.Console.Common.Business;
+using SOLROTIA.Console.Common.Business.Helper;
+using SOLROTIA.Console.Windows;
+using Xunit;
+
+namespace SOLROTIAConsole.Tests.Part003;
+
+/// <summary>
+/// The options window's values, saved as FrmOptions saves them. The options file is the program's own, beside it, so the
+/// test puts back what was there.
+/// </summary>
+public class OptionsTests
+{
+    [Fact]
+    public async Task Options_SavedAsTheOptionsWindowSavesThem_AreReadBack()
+    {
+        BrarovanConsoleServiceRegistry.Register();
+        var saved = File.Exists(FileLocationHelper.OptionsFileName);
+        var previous = OptionManager.Options;
+        var options = OptionManager.Options;
+        options.AutoUpdateReleaseType = ReleaseType.Beta;
+        options.CurrentLanguage = "fr-FR";
+        options.Theme = WindowsUITheme.Dark;
+
+        try
+        {
+            await OptionManager.SaveOptions(options);
+
+            var read = OptionManager.Options;
+            Assert.Equal((ReleaseType.Beta, "fr-FR", WindowsUITheme.Dark), (read.AutoUpdateReleaseType, read.CurrentLanguage, read.Theme));
+        }
+        finally
+        {
+            await OptionManager.SaveOptions(previous);
+            if (!saved)
+            {
+                File.Delete(FileLocationHelper.OptionsFileName);
+            }
+        }
+    }
+}
