@@ -1,16 +1,15 @@
-namespace SOLROTIA.Console.Common.Business.Action
+namespace SOLROTIA.Console.Common.Business.Action;
+
+/// <summary>
+/// Configuration of the steps that download or unpack a package and copy it into place.
+/// </summary>
+public interface IDeployContentConfiguration : IActionConfiguration
 {
-    /// <summary>
-    /// Configuration of the steps that download or unpack a package and copy it into place.
-    /// </summary>
-    public interface IDeployContentConfiguration : IActionConfiguration
-    {
-        string InstallationPath { get; }
+    string InstallationPath { get; }
 
-        SOLROTIAProductVersion LatestVersion { get; }
+    SOLROTIAProductVersion LatestVersion { get; }
 
-        string SourceZipPath { get; }
+    string SourceZipPath { get; }
 
-        TempFolderConfiguration TempFolder { get; }
-    }
+    TempFolderConfiguration TempFolder { get; }
 }

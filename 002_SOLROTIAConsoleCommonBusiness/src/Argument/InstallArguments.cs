@@ -688,11 +688,6 @@ namespace SOLROTIA.Console.Common.Business.Argument
         public string WebsiteProtocol { get; set; }
 
         /// <summary>
-        /// A blank or whitespace-only SOLROTIAPath resolves to the process working directory, which
-        /// makes the result depend on where the console was started from. Any other value is
-        /// expanded to a full path.
-        /// </summary>
-        /// <summary>
         /// Connection string of these database options, with the given credentials in place of
         /// the shared ones when they are set.
         /// </summary>
@@ -701,6 +696,11 @@ namespace SOLROTIA.Console.Common.Business.Argument
             return ConnectionStringFactory.BuildConnectionString(ConnectionStringFactory.CreateConnectionStringParameters(this, username, password));
         }
 
+        /// <summary>
+        /// A blank or whitespace-only SOLROTIAPath resolves to the process working directory, which
+        /// makes the result depend on where the console was started from. Any other value is
+        /// expanded to a full path.
+        /// </summary>
         public string GetSolrotiaFullPath()
         {
             if (!string.IsNullOrWhiteSpace(this.SOLROTIAPath))

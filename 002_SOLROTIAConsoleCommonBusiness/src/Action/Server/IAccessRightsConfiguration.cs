@@ -1,32 +1,31 @@
 using System.ServiceProcess;
 using Microsoft.Web.Administration;
 
-namespace SOLROTIA.Console.Common.Business.Action.Server
+namespace SOLROTIA.Console.Common.Business.Action.Server;
+
+/// <summary>
+/// Accounts that run the web application and the scheduler, which are given rights on the
+/// installation's files.
+/// </summary>
+public interface IAccessRightsConfiguration : IActionConfiguration
 {
-    /// <summary>
-    /// Accounts that run the web application and the scheduler, which are given rights on the
-    /// installation's files.
-    /// </summary>
-    public interface IAccessRightsConfiguration : IActionConfiguration
-    {
-        ProcessModelIdentityType AppPoolIdentityType { get; }
+    ProcessModelIdentityType AppPoolIdentityType { get; }
 
-        string AppPoolName { get; }
+    string AppPoolName { get; }
 
-        string AppPoolUsername { get; }
+    string AppPoolUsername { get; }
 
-        string InstallationPath { get; }
+    string InstallationPath { get; }
 
-        bool IsKestrelInstallation { get; }
+    bool IsKestrelInstallation { get; }
 
-        ServiceAccount KestrelServiceAccount { get; }
+    ServiceAccount KestrelServiceAccount { get; }
 
-        string KestrelServiceAccountUsername { get; }
+    string KestrelServiceAccountUsername { get; }
 
-        ServiceAccount SchedulerServiceAccount { get; }
+    ServiceAccount SchedulerServiceAccount { get; }
 
-        string SchedulerServiceUsername { get; }
+    string SchedulerServiceUsername { get; }
 
-        bool ShouldAddSchedulerRights { get; }
-    }
+    bool ShouldAddSchedulerRights { get; }
 }

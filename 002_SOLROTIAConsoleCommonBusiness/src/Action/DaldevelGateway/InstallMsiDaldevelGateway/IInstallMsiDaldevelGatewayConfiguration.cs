@@ -1,18 +1,17 @@
-namespace SOLROTIA.Console.Common.Business.Action.DaldevelGateway.InstallMsiDaldevelGateway
+namespace SOLROTIA.Console.Common.Business.Action.DaldevelGateway.InstallMsiDaldevelGateway;
+
+/// <summary>
+/// The gateway installer package and the folder it is run from.
+/// </summary>
+public interface IInstallMsiDaldevelGatewayConfiguration : IActionConfiguration
 {
     /// <summary>
-    /// The gateway installer package and the folder it is run from.
+    /// The newest gateway package of the chosen release channel, downloaded when no package
+    /// is given.
     /// </summary>
-    public interface IInstallMsiDaldevelGatewayConfiguration : IActionConfiguration
-    {
-        /// <summary>
-        /// The newest gateway package of the chosen release channel, downloaded when no package
-        /// is given.
-        /// </summary>
-        GatewayProductVersion GatewayLatestVersion { get; }
+    GatewayProductVersion GatewayLatestVersion { get; }
 
-        string MsiInstallerPath { get; }
+    string MsiInstallerPath { get; }
 
-        string TempFolder { get; }
-    }
+    string TempFolder { get; }
 }

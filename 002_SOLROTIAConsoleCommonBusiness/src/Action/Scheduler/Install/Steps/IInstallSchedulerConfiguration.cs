@@ -1,25 +1,24 @@
 using System.ServiceProcess;
 
-namespace SOLROTIA.Console.Common.Business.Action.Scheduler.Install.Steps
+namespace SOLROTIA.Console.Common.Business.Action.Scheduler.Install.Steps;
+
+/// <summary>
+/// Account, connection string and configuration encryption of a scheduler service being
+/// installed.
+/// </summary>
+public interface IInstallSchedulerConfiguration : ISchedulerConfiguration
 {
-    /// <summary>
-    /// Account, connection string and configuration encryption of a scheduler service being
-    /// installed.
-    /// </summary>
-    public interface IInstallSchedulerConfiguration : ISchedulerConfiguration
-    {
-        bool DecryptConfigFile { get; }
+    bool DecryptConfigFile { get; }
 
-        bool EncryptConfigFile { get; }
+    bool EncryptConfigFile { get; }
 
-        string SchedulerConnectionString { get; }
+    string SchedulerConnectionString { get; }
 
-        ServiceAccount ServiceAccount { get; }
+    ServiceAccount ServiceAccount { get; }
 
-        string ServicePassword { get; }
+    string ServicePassword { get; }
 
-        string ServiceUserName { get; }
+    string ServiceUserName { get; }
 
-        void ChangeConfigEncryption(bool encryptConfig);
-    }
+    void ChangeConfigEncryption(bool encryptConfig);
 }

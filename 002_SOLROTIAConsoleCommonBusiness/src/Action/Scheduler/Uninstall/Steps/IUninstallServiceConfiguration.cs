@@ -1,16 +1,15 @@
 using SOLROTIA.Console.Common.Business.Database;
 
-namespace SOLROTIA.Console.Common.Business.Action.Scheduler.Uninstall.Steps
+namespace SOLROTIA.Console.Common.Business.Action.Scheduler.Uninstall.Steps;
+
+/// <summary>
+/// The scheduler service to remove, and the database that records it.
+/// </summary>
+public interface IUninstallServiceConfiguration
 {
-    /// <summary>
-    /// The scheduler service to remove, and the database that records it.
-    /// </summary>
-    public interface IUninstallServiceConfiguration
-    {
-        string CurrentInstanceName { get; }
+    string CurrentInstanceName { get; }
 
-        IDatabaseAdapter DatabaseAdapter { get; }
+    IDatabaseAdapter DatabaseAdapter { get; }
 
-        SchedulerServiceManager ServiceManager { get; }
-    }
+    SchedulerServiceManager ServiceManager { get; }
 }

@@ -1,24 +1,23 @@
 using SOLROTIA.Console.Common.Business.Database;
 
-namespace SOLROTIA.Console.Common.Business.Action.Server.Database.LeastPermissions
+namespace SOLROTIA.Console.Common.Business.Action.Server.Database.LeastPermissions;
+
+/// <summary>
+/// Database and scripts used to give a database user only the permissions it needs.
+/// </summary>
+public interface ILeastPermissionsConfiguration : IActionConfiguration
 {
-    /// <summary>
-    /// Database and scripts used to give a database user only the permissions it needs.
-    /// </summary>
-    public interface ILeastPermissionsConfiguration : IActionConfiguration
-    {
-        bool Contained { get; }
+    bool Contained { get; }
 
-        IDatabaseAdapter DatabaseAdapter { get; }
+    IDatabaseAdapter DatabaseAdapter { get; }
 
-        string DatabaseScriptsPath { get; }
+    string DatabaseScriptsPath { get; }
 
-        bool UseWindowsUser { get; }
+    bool UseWindowsUser { get; }
 
-        bool CanAlterLoginUsers();
+    bool CanAlterLoginUsers();
 
-        bool IsDbOwner();
+    bool IsDbOwner();
 
-        bool LoginExists(string userName);
-    }
+    bool LoginExists(string userName);
 }

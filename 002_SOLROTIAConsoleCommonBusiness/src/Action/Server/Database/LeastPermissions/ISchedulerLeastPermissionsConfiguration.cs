@@ -1,10 +1,9 @@
-namespace SOLROTIA.Console.Common.Business.Action.Server.Database.LeastPermissions
+namespace SOLROTIA.Console.Common.Business.Action.Server.Database.LeastPermissions;
+
+/// <summary>
+/// Least permissions of the database user the scheduler runs as.
+/// </summary>
+public interface ISchedulerLeastPermissionsConfiguration : ILeastPermissionsConfiguration
 {
-    /// <summary>
-    /// Least permissions of the database user the scheduler runs as.
-    /// </summary>
-    public interface ISchedulerLeastPermissionsConfiguration : ILeastPermissionsConfiguration
-    {
-        string SchedulerDBUser { get; }
-    }
+    string SchedulerDBUser { get; }
 }

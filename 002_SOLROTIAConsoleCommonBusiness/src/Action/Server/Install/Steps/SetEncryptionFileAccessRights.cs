@@ -1,5 +1,5 @@
-namespace SOLROTIA.Console.Common.Business.Action.Server.Install.Steps
-{
+namespace SOLROTIA.Console.Common.Business.Action.Server.Install.Steps;
+
   /// <summary>
   /// Sets the rights of a freshly generated encryption file: it gets the protected access list of
   /// ProtectEncryptionFileAccessRights directly (read for the service identities, nothing
@@ -7,8 +7,7 @@ namespace SOLROTIA.Console.Common.Business.Action.Server.Install.Steps
   /// </summary>
   internal class SetEncryptionFileAccessRights : ProtectEncryptionFileAccessRights
   {
-    public SetEncryptionFileAccessRights(IAccessRightsConfiguration configuration) : base(configuration)
-    {
-    }
-  }
+public SetEncryptionFileAccessRights(IAccessRightsConfiguration configuration) : base(configuration)
+{
 }
+  }
