@@ -1,14 +1,15 @@
 using System.Drawing;
 using SOLROTIA.Console.Common.Business.Argument;
 
-namespace SOLROTIA.Console.UI.UserControls;
-
-/// <summary>
-/// A wizard page that any wizard can show, whatever its arguments.
-/// </summary>
-public class UCBaseUniversalWizardPage : UCBaseWizardPage<SOLROTIACommandArguments>
+namespace SOLROTIA.Console.UI.UserControls
 {
-    public UCBaseUniversalWizardPage(string id, string description, Image image) : base(id, description, image)
+    /// <summary>
+    /// A wizard page that any wizard can show, whatever its arguments.
+    /// </summary>
+    public class UCBaseUniversalWizardPage : UCBaseWizardPage<SOLROTIACommandArguments>
     {
+        public UCBaseUniversalWizardPage(string id, string description, Image image) : base(id, description, image)
+        {
+        }
     }
 }

@@ -1,14 +1,15 @@
 using System.Drawing;
 using SOLROTIA.Console.Common.Business.Argument;
 
-namespace SOLROTIA.Console.UI.UserControls;
-
-/// <summary>
-/// A wizard page that edits the arguments of a server install.
-/// </summary>
-public class UCServerInstallPage : UCBaseWizardPage<InstallArguments>
+namespace SOLROTIA.Console.UI.UserControls
 {
-    public UCServerInstallPage(string id, string description, Image image) : base(id, description, image)
+    /// <summary>
+    /// A wizard page that edits the arguments of a server install.
+    /// </summary>
+    public class UCServerInstallPage : UCBaseWizardPage<InstallArguments>
     {
+        public UCServerInstallPage(string id, string description, Image image) : base(id, description, image)
+        {
+        }
     }
 }

@@ -8,68 +8,67 @@ using SOLROTIA.Console.UI.UserControls;
 using SOLROTIA.Console.UI.UserControls.DaldevelGateway;
 using Daldevel.RemoteDesktopManager.Properties;
 
-namespace SOLROTIA.Console.UI.Form.DaldevelGateway
+namespace SOLROTIA.Console.UI.Form.DaldevelGateway;
+
+/// <summary>
+/// Updates the installed gateway from a downloaded release or a local MSI file: the source,
+/// the summary, then the DaldevelGatewayUpdate command.
+/// </summary>
+public partial class FrmDaldevelGatewayUpdate : FrmSimpleWizard
 {
-    /// <summary>
-    /// Updates the installed gateway from a downloaded release or a local MSI file: the source,
-    /// the summary, then the DaldevelGatewayUpdate command.
-    /// </summary>
-    public partial class FrmDaldevelGatewayUpdate : FrmSimpleWizard
+    private readonly InstallMsiDaldevelGatewayArguments parameters;
+
+    public FrmDaldevelGatewayUpdate(InstallMsiDaldevelGatewayArguments arguments)
     {
-        private readonly InstallMsiDaldevelGatewayArguments parameters;
+        this.parameters = arguments ?? new InstallMsiDaldevelGatewayArguments();
+        MoveToFirstPage();
+    }
 
-        public FrmDaldevelGatewayUpdate(InstallMsiDaldevelGatewayArguments arguments)
+    protected override bool IsUpdate => true;
+
+    protected override IConsoleCommand GetConsoleCommand()
+    {
+        return new DaldevelGatewayUpdateCommand(parameters);
+    }
+
+    protected override string GetOkButtonCaption()
+    {
+        return UIResources.lblUpdate;
+    }
+
+    protected override void OnInitializingComponent()
+    {
+        base.OnInitializingComponent();
+        InitializeComponent();
+
+        InitPages(new IWizardPage[]
         {
-            this.parameters = arguments ?? new InstallMsiDaldevelGatewayArguments();
-            MoveToFirstPage();
+            this.ucInstallerSourceGatewayInstall,
+            new UCConfirmation()
+        });
+    }
+
+    /// <summary>
+    /// Both pages edit the same arguments. The summary reads the latest version when the
+    /// installer is to be downloaded; a failure there is shown and the page stays.
+    /// </summary>
+    protected override void PageChanged(IWizardPage page)
+    {
+        base.PageChanged(page);
+
+        if (page == null)
+        {
+            return;
         }
 
-        protected override bool IsUpdate => true;
-
-        protected override IConsoleCommand GetConsoleCommand()
+        try
         {
-            return new DaldevelGatewayUpdateCommand(parameters);
+            page.Parameters = parameters;
         }
-
-        protected override string GetOkButtonCaption()
+        catch (Exception ex)
         {
-            return UIResources.lblUpdate;
-        }
-
-        protected override void OnInitializingComponent()
-        {
-            base.OnInitializingComponent();
-            InitializeComponent();
-
-            InitPages(new IWizardPage[]
-            {
-                this.ucInstallerSourceGatewayInstall,
-                new UCConfirmation()
-            });
-        }
-
-        /// <summary>
-        /// Both pages edit the same arguments. The summary reads the latest version when the
-        /// installer is to be downloaded; a failure there is shown and the page stays.
-        /// </summary>
-        protected override void PageChanged(IWizardPage page)
-        {
-            base.PageChanged(page);
-
-            if (page == null)
-            {
-                return;
-            }
-
-            try
-            {
-                page.Parameters = parameters;
-            }
-            catch (Exception ex)
-            {
-                LogManager.GetLogger().LogError(ex);
-                MessageHelper.Error(this, ex.Message, false);
-            }
+            LogManager.GetLogger().LogError(ex);
+            MessageHelper.Error(this, ex.Message, false);
         }
     }
 }
