@@ -4,6 +4,7 @@ using SOLROTIA.Console.Common.Business.Action.Server.Upgrade;
 using SOLROTIA.Console.Common.Business.Argument;
 using SOLROTIA.Console.Common.Business.Database;
 using SOLROTIA.Console.Common.Business.Instance;
+using SOLROTIA.Console.Common.Business.Instance.Enums;
 using SOLROTIA.Console.Common.Business.PreInstallCheck;
 using Xunit;
 
@@ -33,7 +34,7 @@ public class InstallJobsTests : IDisposable
     public void KestrelInstall_IsFoundAfterwards_WithItsDatabaseAtTheSchemaVersion()
     {
         var arguments = package.Arguments<KestrelAdvancedInstallArguments>();
-        arguments.InstanceType = SOLROTIA.Console.Common.Business.Instance.Enums.InstanceType.Kestrel;
+        arguments.InstanceType = InstanceType.Kestrel;
         arguments.KestrelHttpListenerUri = "http://localhost:5000";
 
         Assert.True(package.Install(arguments), string.Join("; ", package.Log.Errors));

@@ -8,7 +8,6 @@ using SOLROTIA.Console.Common.Business;
 using SOLROTIA.Console.Common.Business.Action.Server.Install;
 using SOLROTIA.Console.Common.Business.Argument;
 using SOLROTIA.Console.Common.Business.Helper;
-using SOLROTIA.Console.Common.Business.Instance.Enums;
 using SOLROTIA.Console.Common.Business.Manager;
 using SOLROTIA.Console.Common.Business.PreInstallCheck;
 using SOLROTIA.Console.Windows;
