@@ -200,6 +200,25 @@ namespace DevExpress.XtraEditors
 
         public Size CalcBestSize() => GetPreferredSize(Size.Empty);
 
+        private bool hideCaption;
+
+        /// <summary>Empty while Mono paints a button whose caption the stand-in draws itself (see OnPaint).</summary>
+        public override string Text { get => hideCaption ? string.Empty : base.Text; set => base.Text = value; }
+
+        /// <summary>
+        /// As DevExpress does, the caption is centred in the button less its 2 px border, clipped there; Mono's button
+        /// keeps 4 px on each side and draws no caption taller than what is left (a 19 px button in the program's font).
+        /// </summary>
+        protected override void OnPaint(PaintEventArgs pevent)
+        {
+            var own = Image == null && TextRenderer.MeasureText(Text, Font).Height > Height - 8;
+            hideCaption = own;
+            try { base.OnPaint(pevent); }
+            finally { hideCaption = false; }
+            if (own) TextRenderer.DrawText(pevent.Graphics, Text, Font, Rectangle.Inflate(ClientRectangle, -2, -2), Enabled ? ForeColor : SystemColors.GrayText,
+                TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter | TextFormatFlags.SingleLine | TextFormatFlags.EndEllipsis);
+        }
+
         private static readonly System.Reflection.FieldInfo FormResult =
             typeof(Form).GetField("dialog_result", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
 
