@@ -29,6 +29,9 @@ namespace DevExpress.XtraLayout
         public void BeginInit() { }
         public void EndInit() => Changed?.Invoke();
 
+        /// <summary>The height the item takes in its group, which a group changes as it is expanded or collapsed.</summary>
+        internal virtual int Height => Size.Height;
+
         /// <summary>Places the item's content inside bounds given in the layout control's coordinates.</summary>
         internal virtual void Arrange(Control host, Point origin, bool visible) { }
     }
@@ -90,7 +93,10 @@ namespace DevExpress.XtraLayout
 
     public class LayoutControlGroup : BaseLayoutItem
     {
+        private const int HeaderHeight = 30;
         private GroupBox frame;
+        private XtraEditors.SimpleButton expandButton;
+        private bool expanded = true;
 
         public LayoutControlGroup() { Items.Changed = () => Changed?.Invoke(); }
 
@@ -98,39 +104,61 @@ namespace DevExpress.XtraLayout
         public DefaultBoolean EnableIndentsWithoutBorders { get; set; } = DefaultBoolean.Default;
         public bool GroupBordersVisible { get; set; } = true;
         public bool ExpandButtonVisible { get; set; }
-        public bool Expanded { get; set; } = true;
+        public bool Expanded { get => expanded; set { expanded = value; Changed?.Invoke(); } }
         public bool ExpandOnDoubleClick { get; set; }
         public LayoutMode LayoutMode { get; set; }
         public FlowDirection FlowDirection { get; set; }
         public GroupElementLocation HeaderButtonsLocation { get; set; }
         public bool AllowHtmlStringInCaption { get; set; }
 
+        private int Indent => GroupBordersVisible ? 10 : EnableIndentsWithoutBorders == DefaultBoolean.False ? 10 : 0;
+        private int ContentTop => Indent + (GroupBordersVisible && TextVisible ? 15 : 0);
+
+        /// <summary>As in DevExpress, a collapsed group is its header; an expanded one grows to hold its items.</summary>
+        internal override int Height => GroupBordersVisible && !Expanded ? HeaderHeight
+            : Math.Max(Size.Height, ContentTop + Indent + Items.Select(i => i.Location.Y + Shift(i) + i.Height).DefaultIfEmpty(0).Max());
+
+        /// <summary>How far an item moves down as the items above it have grown (or up as they have shrunk).</summary>
+        private int Shift(BaseLayoutItem item) => Items.Where(above => above.Location.Y + above.Size.Height <= item.Location.Y
+                && above.Location.X < item.Location.X + item.Size.Width && item.Location.X < above.Location.X + above.Size.Width)
+            .Sum(above => above.Height - above.Size.Height);
+
         internal override void Arrange(Control host, Point origin, bool visible)
         {
             visible &= Visibility != LayoutVisibility.Never;
             var at = new Point(origin.X + Location.X, origin.Y + Location.Y);
-            int indent = GroupBordersVisible ? 10 : EnableIndentsWithoutBorders == DefaultBoolean.False ? 10 : 0;
-            int top = indent;
             if (GroupBordersVisible)
             {
                 if (frame == null) { frame = new GroupBox(); host.Controls.Add(frame); frame.SendToBack(); }
                 frame.Text = TextVisible ? Text : string.Empty;
-                frame.Bounds = LayoutControl.Place(host, new Rectangle(at, Size));
+                frame.Bounds = LayoutControl.Place(host, new Rectangle(at, new Size(Size.Width, Height)));
                 frame.Visible = visible;
-                top += TextVisible ? 15 : 0;
+                if (ExpandButtonVisible)
+                {
+                    // The header's expand button, after the caption.
+                    if (expandButton == null) { expandButton = new XtraEditors.SimpleButton(); expandButton.Click += (s, e) => Expanded = !Expanded; host.Controls.Add(expandButton); }
+                    expandButton.Text = Expanded ? "-" : "+";
+                    expandButton.Bounds = new Rectangle(frame.Left + 16 + TextRenderer.MeasureText(frame.Text, frame.Font).Width, frame.Top, 18, 18);
+                    expandButton.Visible = visible;
+                    expandButton.BringToFront();
+                }
             }
-            foreach (var item in Items) item.Arrange(host, new Point(at.X + indent, at.Y + top), visible && Expanded);
+            foreach (var item in Items) item.Arrange(host, new Point(at.X + Indent, at.Y + ContentTop + Shift(item)), visible && Expanded);
         }
     }
 
     /// <summary>
     /// A panel that puts each item's control at the item's place in the Root group; as in DevExpress,
-    /// the Root group fills the panel, so the designed places grow in proportion with it.
+    /// the Root group fills the panel, so the designed places grow in proportion with it, and the panel
+    /// scrolls over a Root group that its expanded groups make taller than the panel.
     /// </summary>
     public class LayoutControl : Panel, ISupportInitialize, XtraEditors.IStyleController
     {
         private LayoutControlGroup root;
         private bool initializing;
+        private int height;
+
+        public LayoutControl() { AutoScroll = true; }
 
         public OptionsCustomizationForm OptionsCustomizationForm { get; } = new OptionsCustomizationForm();
 
@@ -145,20 +173,22 @@ namespace DevExpress.XtraLayout
 
         protected override void OnResize(EventArgs e) { base.OnResize(e); Arrange(); }
 
-        /// <summary>Designed bounds in the Root group, stretched as the panel is larger than the group.</summary>
+        /// <summary>Designed bounds in the Root group, stretched as the panel is larger than the group, at the scrolled place.</summary>
         internal static Rectangle Place(Control host, Rectangle designed)
         {
             if (host is not LayoutControl { root: { Size: { Width: > 0, Height: > 0 } size } } layout) return designed;
-            float sx = Math.Max(1f, layout.ClientSize.Width / (float)size.Width), sy = Math.Max(1f, layout.ClientSize.Height / (float)size.Height);
-            return Rectangle.FromLTRB((int)(designed.Left * sx), (int)(designed.Top * sy), (int)(designed.Right * sx), (int)(designed.Bottom * sy));
+            float sx = Math.Max(1f, layout.ClientSize.Width / (float)size.Width), sy = Math.Max(1f, layout.ClientSize.Height / (float)layout.height);
+            var scrolled = layout.AutoScrollPosition;
+            return Rectangle.FromLTRB((int)(designed.Left * sx) + scrolled.X, (int)(designed.Top * sy) + scrolled.Y, (int)(designed.Right * sx) + scrolled.X, (int)(designed.Bottom * sy) + scrolled.Y);
         }
 
         internal void Arrange()
         {
             if (initializing || root == null) return;
+            height = root.Height;
             SuspendLayout();
             root.Arrange(this, Point.Empty, true);
-            ResumeLayout(false);
+            ResumeLayout();
         }
     }
 }

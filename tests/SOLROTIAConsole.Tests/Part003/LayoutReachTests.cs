@@ -1,6 +1,10 @@
 using DevExpress.XtraEditors;
+using SOLROTIA.Console.Common.Business;
+using SOLROTIA.Console.Common.Business.Argument;
 using SOLROTIA.Console.UI.Business.Managers;
+using SOLROTIA.Console.UI.Form;
 using SOLROTIA.Console.UI.Form.ServerInstall;
+using SOLROTIA.Console.UI.Interfaces;
 using SOLROTIA.Console.Windows;
 using SOLROTIAConsole.Tests.Part002;
 using System.Drawing;
@@ -16,6 +20,33 @@ namespace SOLROTIAConsole.Tests.Part003;
 [Collection(HostStandInCollection.Name)]
 public class LayoutReachTests
 {
+    [Fact]
+    public void BasicInstallPage_CertificateAndModulesExpanded_ShowTheirSettingsAndKeepTheDatabaseWithinReach()
+    {
+        BrarovanConsoleServiceRegistry.Register();
+        using var wizard = new FrmBasicServerInstall();
+        wizard.Show();
+        var page = wizard.Controls.Find("UCBasicInstall", true).Single();
+        // As where a SQL Server is found: the database group is shown, below the collapsed groups.
+        ((IWizardPage)page).Parameters = new BasicInstallArguments { DatabaseType = DatabaseEngine.SqlServer };
+        var layout = (ScrollableControl)page.Controls.Find("dataLayoutControl1", true).Single();
+        var certificate = page.Controls.Find("ucBasicCertificate1", true).Single();
+        var modules = page.Controls.Find("ucBasicModules1", true).Single();
+        var database = page.Controls.Find("ucBasicInstallDatabase1", true).Single();
+
+        // The header buttons of the certificate group, then of the modules group below it.
+        foreach (var expand in layout.Controls.OfType<SimpleButton>().Where(b => b.Text == "+").OrderBy(b => b.Top).ToList())
+        {
+            expand.PerformClick();
+            Application.DoEvents();
+        }
+
+        Assert.True(Reachable(certificate), "the certificate settings are hidden");
+        Assert.False(certificate.Bounds.IntersectsWith(modules.Bounds) || modules.Bounds.IntersectsWith(database.Bounds), "the groups below did not move down");
+        layout.ScrollControlIntoView(database);
+        Assert.True(Reachable(database), "the database settings are out of reach");
+    }
+
     [Fact]
     public void DatabasePage_ButtonsOneLineHigh_ShowTheirCaptionInTheProgramsFont()
     {
@@ -37,6 +68,19 @@ public class LayoutReachTests
         {
             WindowsFormsSettings.DefaultFont = font;
         }
+    }
+
+    /// <summary>Shown inside each parent's visible area, and the topmost control at its centre.</summary>
+    private static bool Reachable(Control control)
+    {
+        var area = control.RectangleToScreen(control.ClientRectangle);
+        var centre = control.Parent.PointToClient(new Point(area.X + area.Width / 2, area.Y + area.Height / 2));
+        for (var parent = control.Parent; parent != null; parent = parent.Parent)
+        {
+            if (!parent.RectangleToScreen(parent.ClientRectangle).Contains(area)) return false;
+        }
+
+        return control.Visible && control.Parent.GetChildAtPoint(centre) == control;
     }
 
     /// <summary>The dark pixels inside the button's border, as it paints itself.</summary>
