@@ -423,7 +423,7 @@ namespace DevExpress.XtraEditors
             base.ApplyProperties();
             var p = Properties;
             ReadOnly = p.ReadOnly || p.TextEditStyle != TextEditStyles.Standard;
-            // Taken out of the parent first: a disposed button left there breaks the next show.
+            // Taken out of the editor first: a disposed button left there breaks the next show.
             foreach (var old in buttons) { old.Parent?.Controls.Remove(old); old.Dispose(); }
             buttons.Clear();
             foreach (var editorButton in p.Buttons)
@@ -440,22 +440,19 @@ namespace DevExpress.XtraEditors
 
         private void PlaceButtons()
         {
-            int x = Right - 2;
+            // Inside the editor, as in DevExpress: a parent's layout (a table's cells) sees the editor alone.
+            int x = ClientSize.Width;
             foreach (var b in buttons)
             {
-                if (b.Parent != Parent) { b.Parent?.Controls.Remove(b); Parent?.Controls.Add(b); }
+                if (b.Parent != this) { b.Parent?.Controls.Remove(b); Controls.Add(b); }
                 x -= b.Width;
-                b.Bounds = new Rectangle(x, Top + 1, b.Width, Math.Max(1, Height - 2));
-                b.Visible = Visible;
+                b.Bounds = new Rectangle(x, 0, b.Width, Math.Max(1, ClientSize.Height));
                 b.Enabled = Enabled;
                 b.BringToFront();
             }
         }
 
-        protected override void OnLocationChanged(EventArgs e) { base.OnLocationChanged(e); PlaceButtons(); }
         protected override void OnSizeChanged(EventArgs e) { base.OnSizeChanged(e); PlaceButtons(); }
-        protected override void OnParentChanged(EventArgs e) { base.OnParentChanged(e); PlaceButtons(); }
-        protected override void OnVisibleChanged(EventArgs e) { base.OnVisibleChanged(e); PlaceButtons(); }
         protected override void OnEnabledChanged(EventArgs e) { base.OnEnabledChanged(e); PlaceButtons(); }
 
         protected override void Dispose(bool disposing)

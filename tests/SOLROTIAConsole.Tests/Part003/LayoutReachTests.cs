@@ -42,6 +42,8 @@ public class LayoutReachTests
         }
 
         Assert.True(Reachable(certificate), "the certificate settings are hidden");
+        // Its last row, below the file box and its "..." button.
+        Assert.True(Reachable(certificate.Controls.Find("txtCertificatePassword", true).Single()), "the certificate password is cut off");
         Assert.False(certificate.Bounds.IntersectsWith(modules.Bounds) || modules.Bounds.IntersectsWith(database.Bounds), "the groups below did not move down");
         layout.ScrollControlIntoView(database);
         Assert.True(Reachable(database), "the database settings are out of reach");
