@@ -3,6 +3,7 @@ using SOLROTIA.Cli.Parser;
 using SOLROTIA.Console.CLI.Command.Config;
 using SOLROTIA.Console.CLI.Command.DaldevelGateway;
 using SOLROTIA.Console.CLI.Command.Scheduler;
+using SOLROTIA.Console.CLI.Command.SecurityProvider;
 using SOLROTIA.Console.CLI.Command.Server;
 using SOLROTIA.Console.Common.Business.Instance.Enums;
 
@@ -16,6 +17,7 @@ namespace SOLROTIA.Console.CLI.Command
             Add(new SchedulerCommandSet());
             Add(new ConfigCommandSet());
             Add(new DaldevelGatewayCommandSet());
+            Add(new SecurityProviderCommandSet());
             Add(new VersionCommand());
             // Registering the JSON source lets "@file" tokens be expanded before commands are
             // matched.
