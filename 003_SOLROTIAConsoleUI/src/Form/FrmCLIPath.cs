@@ -1,13 +1,12 @@
 using System;
 using System.Windows.Forms;
-using SOLROTIA.Console.UI.Properties;
 
 namespace SOLROTIA.Console.UI.Form
 {
 	public partial class FrmCLIPath : Base.FrmBaseOkDialog
 	{
 		/// <summary>
-		/// Null until OK is clicked, which also keeps it as the CLI path setting.
+		/// Null until OK is clicked.
 		/// </summary>
 		public string Filename;
 
@@ -22,8 +21,6 @@ namespace SOLROTIA.Console.UI.Form
 		void SetSelectedPath(object sender, EventArgs e)
 		{
 			Filename = textEditPath.Text;
-			Settings.Default.CLIPath = Filename;
-			Settings.Default.Save();
 			// Detached after its first run, so the path is captured only once per dialog.
 			OkClick -= SetSelectedPath;
 		}

@@ -3,7 +3,7 @@ namespace SOLROTIA.Console.UI.Properties {
     
     /// <summary>
     ///   The program's user settings: the path of the command-line program that the CLI wrapper
-    ///   starts, chosen in FrmCLIPath.
+    ///   starts.
     /// </summary>
     internal sealed class Settings : global::System.Configuration.ApplicationSettingsBase {
         

@@ -1,5 +1,6 @@
 using System;
 using System.Windows.Forms;
+using SOLROTIA.Console.Common.Business.Action.RecordingServer;
 using SOLROTIA.Console.Common.Business.Argument;
 using SOLROTIA.Console.UI.Helper;
 using Daldevel.RemoteDesktopManager.Managers;
@@ -13,11 +14,6 @@ namespace SOLROTIA.Console.UI.UserControls
 	/// </summary>
 	public class UCServerDetailsRecordingInstall : UCBaseWizardPage<InstallRecordingServerArguments>
 	{
-		/// <summary>
-		/// The port the install command takes when none is given.
-		/// </summary>
-		private const int DefaultPort = 50505;
-
 		private TableLayoutPanel tableLayoutPanel;
 		private DevExpress.XtraEditors.TextEdit txtHostName;
 		private DevExpress.XtraEditors.TextEdit txtPort;
@@ -35,7 +31,7 @@ namespace SOLROTIA.Console.UI.UserControls
 			base.SetParameters(parameters);
 
 			this.txtHostName.Text = this.parameters?.HostName;
-			this.txtPort.Text = (this.parameters?.Port > 0 ? this.parameters.Port : DefaultPort).ToString();
+			this.txtPort.Text = (this.parameters?.Port > 0 ? this.parameters.Port : CollectorServiceInfo.DefaultPort).ToString();
 			this.txtInstallationPath.Text = this.parameters?.InstallationPath;
 			this.txtOutputFolder.Text = this.parameters?.OutputFolder;
 

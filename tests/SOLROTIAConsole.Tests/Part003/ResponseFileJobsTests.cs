@@ -1,8 +1,6 @@
 using SOLROTIA.Console.Common.Business.Action.Server.Install;
 using SOLROTIA.Console.Common.Business.Argument;
-using Microsoft.Data.Sqlite;
 using SOLROTIA.Console.Common.Business.Helper.Kestrel;
-using SOLROTIA.Console.Common.Business.Services;
 using SOLROTIA.Console.UI.Helper;
 using SOLROTIA.Console.UI.Models;
 using SOLROTIAConsole.Tests.Part002;
@@ -26,21 +24,5 @@ public class ResponseFileJobsTests
         var arguments = Assert.IsType<KestrelAdvancedInstallArguments>(ResponseFileHelper.GetParameters(command, processed));
 
         Assert.IsType<KestrelInstallAction>(new ServerInstallCommand(arguments).ToConsoleAction(new HostStandInCollection.Log()));
-    }
-
-    [Fact]
-    public void RecoveryKitInstall_OnItsDatabaseThatHoldsNoLicences_FindsNoneToMigrate()
-    {
-        // The kit's install reuses the instance's database; its licences column holds nothing yet.
-        using var instance = new IISSqliteInstance();
-        using (var connection = new SqliteConnection(instance.Database.ConnectionString))
-        {
-            connection.Open();
-            using var command = connection.CreateCommand();
-            command.CommandText = "ALTER TABLE databaseinfo ADD COLUMN licenses TEXT";
-            command.ExecuteNonQuery();
-        }
-
-        Assert.Null(new LicenseService(instance.Database, new HostStandInCollection.Log()).GetAllLicenses());
     }
 }

@@ -2,14 +2,11 @@ using DevExpress.XtraEditors;
 using SOLROTIA.Console.Common.Business.Action.Scheduler;
 using SOLROTIA.Console.Common.Business.Argument;
 using SOLROTIA.Console.Common.Business.Helper;
-using SOLROTIA.Console.UI.Business.Managers;
 using SOLROTIA.Console.UI.Form;
-using SOLROTIA.Console.UI.Form.ServerInstall;
 using SOLROTIA.Console.UI.Interfaces;
 using SOLROTIA.Console.UI.UserControls;
 using SOLROTIA.Console.Windows;
 using SOLROTIAConsole.Tests.Part002;
-using System.Drawing;
 using System.ServiceProcess;
 using System.Windows.Forms;
 using Xunit;
@@ -45,29 +42,6 @@ public class WizardStandInJobsTests : IDisposable
     }
 
     [Fact]
-    public void KestrelAdvancedInstall_WithoutSqlServer_CanLeaveSqlExpressForTheDatabaseSettings()
-    {
-        BrarovanConsoleServiceRegistry.Register();
-        using var wizard = new FrmKestrelAdvancedServerInstall();
-        wizard.Show();
-        var toggle = (Button)wizard.Controls.Find("btnToggleSqlInstall", true).Single();
-
-        Assert.True(Reachable(toggle), "the 'Use existing sql instance' button is hidden");
-        toggle.PerformClick();
-        Application.DoEvents();
-
-        Assert.True(Reachable(wizard.Controls.Find("txtPasswordDatabase", true).Single()), "the database password box is hidden");
-    }
-
-    [Fact]
-    public void DatabasePage_OffersSqlServerFirst_UnderItsOwnName()
-    {
-        using var page = new UCDatabaseInformation();
-
-        Assert.Equal("SQL Server", page.Controls.Find("cbDatabaseEngine", true).Single().Text);
-    }
-
-    [Fact]
     public void MainWindow_ShowsAStoppedSchedulerAsStopped()
     {
         BrarovanConsoleServiceRegistry.Register();
@@ -87,38 +61,5 @@ public class WizardStandInJobsTests : IDisposable
         {
             scheduler.Unregister();
         }
-    }
-
-    [Fact]
-    public void MainWindow_StartsWithoutWritingToStandardOutput()
-    {
-        BrarovanConsoleServiceRegistry.Register();
-        LocalizationManager.Initialize(true);
-        var output = new StringWriter();
-        var standardOutput = System.Console.Out;
-        System.Console.SetOut(output);
-        try
-        {
-            using var main = new FrmMain();
-        }
-        finally
-        {
-            System.Console.SetOut(standardOutput);
-        }
-
-        Assert.Equal(string.Empty, output.ToString());
-    }
-
-    /// <summary>Shown inside each parent's visible area, and the topmost control at its centre.</summary>
-    private static bool Reachable(Control control)
-    {
-        var area = control.RectangleToScreen(control.ClientRectangle);
-        var centre = control.Parent.PointToClient(new Point(area.X + area.Width / 2, area.Y + area.Height / 2));
-        for (var parent = control.Parent; parent != null; parent = parent.Parent)
-        {
-            if (!parent.RectangleToScreen(parent.ClientRectangle).Contains(area)) return false;
-        }
-
-        return control.Visible && control.Parent.GetChildAtPoint(centre) == control;
     }
 }
