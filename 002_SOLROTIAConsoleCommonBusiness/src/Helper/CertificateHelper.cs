@@ -170,12 +170,12 @@ namespace SOLROTIA.Console.Common.Business.Helper
             return Certificates.Select(c => (c.name, c.certificate)).FirstOrDefault(c => predicate.Invoke(c));
         }
 
-        private (StoreLocation location, string name) InstallCertificate(X509Certificate2 certificate, string password)
+        internal (StoreLocation location, string name) InstallCertificate(X509Certificate2 certificate, string password)
         {
             return InstallCertificate(certificate, StoreName.My, StoreLocation.LocalMachine, password);
         }
 
-        private (StoreLocation location, string name) InstallCertificate(X509Certificate2 certificate, StoreName storeName = StoreName.My, StoreLocation storeLocation = StoreLocation.LocalMachine, string password = null)
+        internal (StoreLocation location, string name) InstallCertificate(X509Certificate2 certificate, StoreName storeName = StoreName.My, StoreLocation storeLocation = StoreLocation.LocalMachine, string password = null)
         {
             if (certificate == null)
             {
@@ -202,7 +202,7 @@ namespace SOLROTIA.Console.Common.Business.Helper
         /// Lazy iterator: each store stays open only while its certificates are being enumerated;
         /// the constructor materialises everything with ToArray.
         /// </summary>
-        private IEnumerable<(StoreLocation location, string name, X509Certificate2 certificate)> LoadCertificates((string name, StoreLocation location)[] stores)
+        internal IEnumerable<(StoreLocation location, string name, X509Certificate2 certificate)> LoadCertificates((string name, StoreLocation location)[] stores)
         {
             foreach (var store in stores)
             {
@@ -220,7 +220,7 @@ namespace SOLROTIA.Console.Common.Business.Helper
             }
         }
 
-        private void UninstallCertificate(X509Certificate2 target, string storeName = "My", StoreLocation location = StoreLocation.LocalMachine)
+        internal void UninstallCertificate(X509Certificate2 target, string storeName = "My", StoreLocation location = StoreLocation.LocalMachine)
         {
             using (var store = new X509Store(storeName, location))
             {

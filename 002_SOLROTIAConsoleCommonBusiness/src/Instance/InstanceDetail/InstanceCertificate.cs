@@ -21,7 +21,7 @@ namespace SOLROTIA.Console.Common.Business.Instance.InstanceDetail
         {
             // Stores are read once, on the first lookup, and reused for later lookups.
             this.certificates = new Lazy<(string storeName, X509Certificate2 cert)[]>(
-                    () => new CertificateHelper().LoadCertificates(STORES).ToArray());
+                    () => new CertificateHelper().LoadCertificates(STORES).Select(c => (c.name, c.certificate)).ToArray());
         }
 
         private (string storeName, X509Certificate2 cert)[] Certificates => this.certificates.Value;

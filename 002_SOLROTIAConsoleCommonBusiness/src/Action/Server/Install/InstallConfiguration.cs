@@ -134,6 +134,8 @@ namespace SOLROTIA.Console.Common.Business.Action.Server.Install
 
         public bool ExistingDatabaseHasVersionNumber { get; set; }
 
+        public bool ExistingDatabaseIsSolrotia { get; set; }
+
         public string GatewayCertificateFilePath => null;
 
         public string GatewayCertificatePassword => null;
