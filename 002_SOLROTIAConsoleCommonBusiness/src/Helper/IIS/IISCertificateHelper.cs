@@ -112,7 +112,7 @@ namespace SOLROTIA.Console.Common.Business.Helper.IIS
         /// Drops the location and returns (store name, certificate), or (null, null) when nothing
         /// matches.
         /// </summary>
-        private (string StoreName, X509Certificate2 Certificate) Find(Predicate<(string Name, X509Certificate2 Certificate)> predicate)
+        private (string Name, X509Certificate2 Certificate) Find(Predicate<(string Name, X509Certificate2 Certificate)> predicate)
         {
             return this.Certificates.Select(c => (c.Item2, c.Item3)).FirstOrDefault(c => predicate(c));
         }
