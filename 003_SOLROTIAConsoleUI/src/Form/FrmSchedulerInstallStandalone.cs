@@ -1,3 +1,4 @@
+using System.Linq;
 using SOLROTIA.Console.Common.Business.Argument;
 using SOLROTIA.Console.UI.Enums;
 using SOLROTIA.Console.UI.Interfaces;
@@ -11,7 +12,8 @@ namespace SOLROTIA.Console.UI.Form
     /// <summary>
     /// Installs the scheduler service on a machine without an instance: the installation file, its
     /// database and the encryption keys backup, then the summary and the SchedulerInstallStandalone
-    /// command.
+    /// command. An update (<see cref="FrmSchedulerUpdateStandalone"/>) has no keys page and runs
+    /// SchedulerUpdateStandalone.
     /// </summary>
     public class FrmSchedulerInstallStandalone : FrmSimpleWizard
     {
@@ -31,12 +33,12 @@ namespace SOLROTIA.Console.UI.Form
 
         protected override IConsoleCommand GetConsoleCommand()
         {
-            return ConsoleCommandFactory.Get(CLICommand.SchedulerInstallStandalone, parameters);
+            return ConsoleCommandFactory.Get(IsUpdate ? CLICommand.SchedulerUpdateStandalone : CLICommand.SchedulerInstallStandalone, parameters);
         }
 
         protected override string GetOkButtonCaption()
         {
-            return UIResources.lblInstall;
+            return IsUpdate ? UIResources.lblUpdate : UIResources.lblInstall;
         }
 
         protected override void OnInitializingComponent()
@@ -50,13 +52,13 @@ namespace SOLROTIA.Console.UI.Form
             {
                 new UCSchedulerInstallationFileStandalone(),
                 new UCSchedulerDatabaseInfoStandalone(),
-                new UCSchedulerImportKeysStandalone(),
+                IsUpdate ? null : new UCSchedulerImportKeysStandalone(),
                 new UCConfirmation()
-            });
+            }.Where(page => page != null));
 
             Translating += (sender, args) =>
             {
-                this.Text = UIResources.lblInstallScheduler;
+                this.Text = IsUpdate ? UIResources.lblUpdate : UIResources.lblInstallScheduler;
             };
         }
 
