@@ -168,6 +168,11 @@ SELECT @VERSION
             {
                 using (var dbConn = GetOpenedSqlConnection())
                 {
+                    if (dbConn == null)
+                    {
+                        return false;
+                    }
+
                     // Replaces the $DATABASENAME$ placeholder with the current database name,
                     // doubling any backticks in it.
                     var dbCommand = script.Replace("$DATABASENAME$", dbConn.Database.Replace("`", "``")).Trim();
