@@ -54,8 +54,7 @@ namespace SOLROTIA.Console.CLI.Business.Helper
         }
 
         /// <summary>
-        /// Returns false only for an empty name or runtime. IIS errors are logged and still return
-        /// true.
+        /// Returns false for an empty name or runtime. IIS errors are logged and return false.
         /// </summary>
         public bool CreateEditApplicationPool(string applicationPoolName, string runtimeVersion, ManagedPipelineMode pipelineMode)
         {
@@ -101,6 +100,7 @@ namespace SOLROTIA.Console.CLI.Business.Helper
             catch (Exception exception)
             {
                 OnLogMessage(exception.ToString());
+                return false;
             }
 
             return true;
