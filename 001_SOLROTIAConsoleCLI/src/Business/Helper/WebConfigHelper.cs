@@ -122,7 +122,8 @@ namespace SOLROTIA.Console.CLI.Business.Helper
             try
             {
                 Configuration configuration = WebConfigurationManager.OpenWebConfiguration(applicationName, webSiteName);
-                int index = configuration.ConnectionStrings.ConnectionStrings.IndexOf(connectionStringSettings);
+                ConnectionStringSettings existingSettings = configuration.ConnectionStrings.ConnectionStrings[name];
+                int index = existingSettings != null ? configuration.ConnectionStrings.ConnectionStrings.IndexOf(existingSettings) : -1;
 
                 // Replaces the matching entry in place, otherwise appends a new one.
                 if (index >= 0)
