@@ -30,8 +30,9 @@ namespace SOLROTIA.Console.CLI.Business.Install.Validation
             }
 
             // Only files are counted, so a folder holding only subfolders passes; a folder that
-            // does not exist makes EnumerateFiles throw rather than return false.
-            if (Directory.EnumerateFiles(this.Arguments.GetSolrotiaFullPath()).Any())
+            // does not exist yet also passes.
+            string solrotiaFullPath = this.Arguments.GetSolrotiaFullPath();
+            if (Directory.Exists(solrotiaFullPath) && Directory.EnumerateFiles(solrotiaFullPath).Any())
             {
                 this.Logger.LogError("Another SOLROTIA is already using this folder.");
                 return false;
