@@ -12,7 +12,7 @@ namespace SOLROTIA.Console.CLI.Business.RecordingServer.InstallRecordingServer.S
 
         protected override bool Run()
         {
-            if (!string.IsNullOrWhiteSpace(Configuration.Arguments.SOLROTIAApplicationKey) && Configuration.Arguments.SOLROTIAApplicationSecret.Length > 0)
+            if (!string.IsNullOrWhiteSpace(Configuration.Arguments.SOLROTIAApplicationKey) && Configuration.Arguments.SOLROTIAApplicationSecret?.Length > 0)
             {
                 return true;
             }
