@@ -49,9 +49,39 @@ namespace SOLROTIA.Console.CLI.Business.RecordingServer.InstallRecordingServer.S
         protected System.Security.SecureString SensitiveQueryUser(string query)
         {
             System.Console.WriteLine(query);
-            // The password is typed in plain text and echoed to the console; it only becomes a
-            // SecureString after being read.
-            return Daldevel.Utils.StringUtils.ToSecureString(System.Console.ReadLine());
+            // The password is read key by key without echo; redirected input is still read as a line.
+            if (System.Console.IsInputRedirected)
+            {
+                return Daldevel.Utils.StringUtils.ToSecureString(System.Console.ReadLine());
+            }
+            return ReadHiddenLine();
+        }
+
+        private static System.Security.SecureString ReadHiddenLine()
+        {
+            var secure = new System.Security.SecureString();
+            while (true)
+            {
+                var key = System.Console.ReadKey(true);
+                if (key.Key == ConsoleKey.Enter)
+                {
+                    break;
+                }
+                if (key.Key == ConsoleKey.Backspace)
+                {
+                    if (secure.Length > 0)
+                    {
+                        secure.RemoveAt(secure.Length - 1);
+                    }
+                    continue;
+                }
+                if (key.KeyChar != '\0')
+                {
+                    secure.AppendChar(key.KeyChar);
+                }
+            }
+            System.Console.WriteLine();
+            return secure;
         }
 
         protected void ShowMessage(string message)
