@@ -74,7 +74,15 @@ namespace SOLROTIA.Console.CLI.Business.RecordingServer.UninstallRecordingServer
         {
             // Goes two levels up from the executable, to the folder holding both service folders.
             // It is removed only if it is empty, and a failure is only logged.
-            DirectoryInfo path = Directory.GetParent(Configuration.CollectorServicePath).Parent;
+            var servicePath = string.IsNullOrWhiteSpace(Configuration.CollectorServicePath)
+                ? Configuration.ProcessorServicePath
+                : Configuration.CollectorServicePath;
+            if (string.IsNullOrWhiteSpace(servicePath))
+            {
+                return true;
+            }
+
+            DirectoryInfo path = Directory.GetParent(servicePath)?.Parent;
 
             LogInfo("Deleting services folder...");
             if (path != null && !Directory.EnumerateFileSystemEntries(path.FullName).Any() && !DeleteDirectory(path.FullName, true, false, false, false))
