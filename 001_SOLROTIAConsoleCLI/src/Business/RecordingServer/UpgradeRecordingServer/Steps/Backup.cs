@@ -10,14 +10,16 @@ namespace SOLROTIA.Console.CLI.Business.RecordingServer.UpgradeRecordingServer.S
         }
 
         /// <summary>
-        /// Moves rather than copies, so the service paths are empty afterwards. Both service paths
-        /// must be set, and the backup targets must not exist yet, or Move throws.
+        /// Moves rather than copies, so the service paths are empty afterwards. A service path that
+        /// is not set is skipped; the backup targets must not exist yet, or Move throws.
         /// </summary>
         protected override bool Run()
         {
             LogInfo("Backuping current installation...");
-            Directory.Move(Configuration.CollectorServicePath, Configuration.CollectorBackupPath);
-            Directory.Move(Configuration.ProcessorServicePath, Configuration.ProcessorBackupPath);
+            if (!string.IsNullOrEmpty(Configuration.CollectorServicePath))
+                Directory.Move(Configuration.CollectorServicePath, Configuration.CollectorBackupPath);
+            if (!string.IsNullOrEmpty(Configuration.ProcessorServicePath))
+                Directory.Move(Configuration.ProcessorServicePath, Configuration.ProcessorBackupPath);
             LogDone();
             return true;
         }
