@@ -55,7 +55,8 @@ namespace SOLROTIA.Console.CLI.Command.Server
 
             string upgradeMessage;
             UpgradeAction upgradeAction = new UpgradeAction(configuration);
-            if (upgradeAction.Execute())
+            bool upgraded = upgradeAction.Execute();
+            if (upgraded)
             {
                 // Refresh instance information
                 configuration.RefreshCurrentInstanceinformation();
@@ -80,9 +81,8 @@ namespace SOLROTIA.Console.CLI.Command.Server
             configuration.Logger.LogInfo(string.Empty);
             configuration.Logger.LogInfo(upgradeMessage);
             configuration.Logger.LogInfo(string.Empty);
-            // This returns 0 even when the upgrade failed, so callers have to read the logged
-            // message to tell the two apart.
-            return 0;
+            // This returns 0 when the upgrade succeeded and a non-zero code when it failed.
+            return upgraded ? 0 : 1;
         }
 
         private bool ConfirmUpgrade(UpgradeConfiguration configuration)
