@@ -5,17 +5,23 @@ namespace SOLROTIA.Console.Common.Business.Action.DaldevelGateway.InstallMsiDald
 
 internal class InstallMsiStep : TaskChainStep<IInstallMsiDaldevelGatewayConfiguration>
 {
+    private bool _installSucceeded;
+
     public InstallMsiStep(IInstallMsiDaldevelGatewayConfiguration config) : base(config)
     {
     }
 
     /// <summary>
-    /// Always reports success; the msiexec exit code is not read.
+    /// Reports success only when msiexec exits with a success code.
     /// </summary>
     protected override bool Run()
     {
         LogInfo("Installing Daldevel Gateway...");
         InstallMsi(Configuration.MsiInstallerPath);
+        if (!_installSucceeded)
+        {
+            return false;
+        }
         LogDone();
 
         return true;
@@ -33,5 +39,7 @@ internal class InstallMsiStep : TaskChainStep<IInstallMsiDaldevelGatewayConfigur
         process.Start();
         // Blocks with no timeout until msiexec exits.
         process.WaitForExit();
+        // 0 = success, 3010 = success with reboot required, 1641 = success with reboot initiated.
+        _installSucceeded = process.ExitCode == 0 || process.ExitCode == 3010 || process.ExitCode == 1641;
     }
 }
