@@ -78,11 +78,10 @@ namespace SOLROTIA.Console.Common.Business.Action.RecordingServer.InstallRecordi
 
         protected override bool HaveAnswer()
         {
-            // Operator precedence: && binds tighter than ||, so a key and secret alone count as an
-            // answer even with no URL.
+            // A URL is always required, together with either an admin login or a key and secret.
             return (!string.IsNullOrWhiteSpace(Arguments.SOLROTIAUrl) &&
-                    (!string.IsNullOrWhiteSpace(Arguments.SOLROTIAUserName) && !Arguments.SOLROTIAPassword.IsNullOrEmpty()) ||
-                    (!string.IsNullOrWhiteSpace(Arguments.SOLROTIAApplicationKey) && !Arguments.SOLROTIAApplicationSecret.IsNullOrEmpty()));
+                    ((!string.IsNullOrWhiteSpace(Arguments.SOLROTIAUserName) && !Arguments.SOLROTIAPassword.IsNullOrEmpty()) ||
+                    (!string.IsNullOrWhiteSpace(Arguments.SOLROTIAApplicationKey) && !Arguments.SOLROTIAApplicationSecret.IsNullOrEmpty())));
         }
 
         private bool TestCredentials()
