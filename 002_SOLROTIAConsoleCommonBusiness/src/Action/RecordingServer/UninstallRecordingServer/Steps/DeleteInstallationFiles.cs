@@ -81,7 +81,7 @@ namespace SOLROTIA.Console.Common.Business.Action.RecordingServer.UninstallRecor
 
             // Deleted only when already empty, so anything else left inside is kept; failure only
             // logs and never fails the step.
-            if (directory != null && !Directory.EnumerateFileSystemEntries(directory.FullName).Any() && !FileUtils.DeleteDirectory(directory.FullName, true, false, false,
+            if (directory != null && directory.Exists && !Directory.EnumerateFileSystemEntries(directory.FullName).Any() && !FileUtils.DeleteDirectory(directory.FullName, true, false, false,
                 false, null, null))
             {
                 LogInfo("Unable to delete service output folder");
