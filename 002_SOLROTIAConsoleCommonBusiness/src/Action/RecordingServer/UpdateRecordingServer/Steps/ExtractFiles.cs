@@ -19,7 +19,7 @@ namespace SOLROTIA.Console.Common.Business.Action.RecordingServer.UpdateRecordin
 
 
         /// <summary>
-        /// Validation runs after extraction, so a package lacking either service fails this step
+        /// Validation runs after extraction, so a package lacking either configured service fails this step
         /// and its rollback step runs.
         /// </summary>
         protected override bool Run()
@@ -52,13 +52,13 @@ namespace SOLROTIA.Console.Common.Business.Action.RecordingServer.UpdateRecordin
             {
                 string name = entry.Name;
                 // The Contains checks are case-sensitive, while the folder prefix check is not.
-                if (name.Contains("collector") && name.EndsWith(".zip", System.StringComparison.Ordinal))
+                if (name.Contains("collector") && name.EndsWith(".zip", System.StringComparison.Ordinal) && !string.IsNullOrEmpty(Configuration.CollectorServicePath))
                 {
                     FileUtils.EnsureDirectoryExists(Configuration.CollectorServicePath);
                     // ExtractToDirectory throws if a file already exists in the target folder.
                     new ZipArchive(entry.Open(), ZipArchiveMode.Read).ExtractToDirectory(Configuration.CollectorServicePath);
                 }
-                else if (name.Contains("processor") && name.EndsWith(".zip", System.StringComparison.Ordinal))
+                else if (name.Contains("processor") && name.EndsWith(".zip", System.StringComparison.Ordinal) && !string.IsNullOrEmpty(Configuration.ProcessorServicePath))
                 {
                     FileUtils.EnsureDirectoryExists(Configuration.ProcessorServicePath);
                     new ZipArchive(entry.Open(), ZipArchiveMode.Read).ExtractToDirectory(Configuration.ProcessorServicePath);
@@ -71,14 +71,16 @@ namespace SOLROTIA.Console.Common.Business.Action.RecordingServer.UpdateRecordin
         /// </summary>
         private void ValidateExtractedFiles()
         {
-            if (!Directory.Exists(Configuration.CollectorServicePath) ||
-                !Directory.EnumerateFileSystemEntries(Configuration.CollectorServicePath).Any())
+            if (!string.IsNullOrEmpty(Configuration.CollectorServicePath) &&
+                (!Directory.Exists(Configuration.CollectorServicePath) ||
+                 !Directory.EnumerateFileSystemEntries(Configuration.CollectorServicePath).Any()))
             {
                 throw new ZipMissingFileException("Zip file doesn't contain files for the collector service");
             }
 
-            if (!Directory.Exists(Configuration.ProcessorServicePath) ||
-                !Directory.EnumerateFileSystemEntries(Configuration.ProcessorServicePath).Any())
+            if (!string.IsNullOrEmpty(Configuration.ProcessorServicePath) &&
+                (!Directory.Exists(Configuration.ProcessorServicePath) ||
+                 !Directory.EnumerateFileSystemEntries(Configuration.ProcessorServicePath).Any()))
             {
                 throw new ZipMissingFileException("Zip file doesn't contain files for the processor service");
             }
