@@ -24,7 +24,8 @@ namespace SOLROTIA.Console.Common.Business.Action.RecordingServer.UpgradeRecordi
         protected override bool Run()
         {
             // Download only if no file is specified
-            if (string.IsNullOrWhiteSpace(Configuration.ZipFilePath) || !File.Exists(Configuration.ZipFilePath))
+            if (string.IsNullOrWhiteSpace(Configuration.ZipFilePath) || !File.Exists(Configuration.ZipFilePath)
+                || string.Equals(Configuration.ZipFilePath, Configuration.DownloadedInstallFile, StringComparison.OrdinalIgnoreCase))
             {
                 LogInfo("Downloading recording server file...");
                 var repository = new SOLROTIAVersionRepository();
