@@ -29,8 +29,10 @@ namespace SOLROTIA.Console.Common.Business.Action.RecordingServer.UpgradeRecordi
 
             // The collector is moved before the processor; if the second move throws, the
             // collector is already restored and the processor still sits in its backup.
-            Directory.Move(Configuration.CollectorBackupPath, Configuration.CollectorServicePath);
-            Directory.Move(Configuration.ProcessorBackupPath, Configuration.ProcessorServicePath);
+            if (Configuration.CollectorBackupPath != null && Configuration.CollectorServicePath != null)
+                Directory.Move(Configuration.CollectorBackupPath, Configuration.CollectorServicePath);
+            if (Configuration.ProcessorBackupPath != null && Configuration.ProcessorServicePath != null)
+                Directory.Move(Configuration.ProcessorBackupPath, Configuration.ProcessorServicePath);
 
             LogDone();
 
