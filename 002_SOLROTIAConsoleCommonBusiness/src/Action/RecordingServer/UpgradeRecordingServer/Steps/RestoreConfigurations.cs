@@ -28,9 +28,15 @@ namespace SOLROTIA.Console.Common.Business.Action.RecordingServer.UpgradeRecordi
 
             // Order matters only in that all copies overwrite (overwrite true), so files shipped
             // in the package lose to the backed-up ones.
-            RestoreCollectorConfiguration();
-            RestoreCollectorCertificate();
-            RestoreProcessorConfiguration();
+            if (Configuration.CollectorBackupPath != null && Configuration.CollectorServicePath != null)
+            {
+                RestoreCollectorConfiguration();
+                RestoreCollectorCertificate();
+            }
+            if (Configuration.ProcessorBackupPath != null && Configuration.ProcessorServicePath != null)
+            {
+                RestoreProcessorConfiguration();
+            }
 
             LogDone();
 
