@@ -116,8 +116,8 @@ internal class ConfigureKestrelServiceUserCertsRight : InstallStep
 	}
 
 	/// <summary>
-	/// Looks in the machine key store first, then in each subfolder of the current user's RSA key
-	/// folder. It throws when neither holds the key.
+	/// Looks in the machine RSA and CNG key stores first, then in the current user's CNG key folder,
+	/// then in each subfolder of the current user's RSA key folder. It throws when none holds the key.
 	/// </summary>
 	private string FindKeyLocation(string uniqueKeyContainerName)
 	{
@@ -126,6 +126,18 @@ internal class ConfigureKestrelServiceUserCertsRight : InstallStep
 		if (Directory.GetFiles(path, uniqueKeyContainerName).Length > 0)
 		{
 			return path;
+		}
+
+		var cngPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Microsoft\\Crypto\\Keys");
+		if (Directory.Exists(cngPath) && Directory.GetFiles(cngPath, uniqueKeyContainerName).Length > 0)
+		{
+			return cngPath;
+		}
+
+		cngPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "Microsoft\\Crypto\\Keys");
+		if (Directory.Exists(cngPath) && Directory.GetFiles(cngPath, uniqueKeyContainerName).Length > 0)
+		{
+			return cngPath;
 		}
 
 		path = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "Microsoft\\Crypto\\RSA");
