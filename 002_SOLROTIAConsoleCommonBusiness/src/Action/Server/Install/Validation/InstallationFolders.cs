@@ -50,8 +50,8 @@ namespace SOLROTIA.Console.Common.Business.Action.Server.Install.Validation
             }
 
             // Only files at the top level of the folder count; a folder holding only subfolders
-            // passes. The folder must exist, or enumeration throws.
-            if (Directory.EnumerateFiles(Arguments.GetSolrotiaFullPath()).Any())
+            // passes. A folder that does not exist yet also passes.
+            if (Directory.Exists(Arguments.GetSolrotiaFullPath()) && Directory.EnumerateFiles(Arguments.GetSolrotiaFullPath()).Any())
             {
                 Logger.LogError("Another SOLROTIA is already using this folder.");
                 return false;
