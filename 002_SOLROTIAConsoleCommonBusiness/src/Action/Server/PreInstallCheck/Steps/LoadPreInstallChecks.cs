@@ -4,6 +4,8 @@ using SOLROTIA.Console.Common.Business.PreInstallCheck;
 using Daldevel.RemoteDesktopManager.Properties;
 using Daldevel.Utils;
 using Newtonsoft.Json;
+using Newtonsoft.Json.Serialization;
+using System;
 using System.IO;
 using System.Net;
 
@@ -45,8 +47,23 @@ public class LoadPreInstallChecks : TaskChainStep<IPreInstallConfiguration>
             ? new PreInstallInformation()
             : JsonConvert.DeserializeObject<PreInstallInformation>(preInstallFile, new JsonSerializerSettings
             {
-                TypeNameHandling = TypeNameHandling.Auto
+                TypeNameHandling = TypeNameHandling.Auto,
+                SerializationBinder = new PreInstallTypeBinder()
             });
+    }
+
+    private sealed class PreInstallTypeBinder : DefaultSerializationBinder
+    {
+        public override Type BindToType(string assemblyName, string typeName)
+        {
+            var type = base.BindToType(assemblyName, typeName);
+            if (type.Assembly != typeof(PreInstallInformation).Assembly)
+            {
+                throw new JsonSerializationException($"Type '{typeName}' is not allowed in pre install information.");
+            }
+
+            return type;
+        }
     }
 
     private string DownloadPreInstallInformation()
