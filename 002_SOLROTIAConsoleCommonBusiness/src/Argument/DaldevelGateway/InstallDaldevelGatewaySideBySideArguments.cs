@@ -77,9 +77,9 @@ namespace SOLROTIA.Console.Common.Business.Argument.DaldevelGateway
                     releaseType = ReleaseType.Current;
                 }
 
-                // GetLatestVersion returns null when no version is published, and dereferencing
-                // Version would then throw here.
-                message.AppendLine($"    {UIResources.lblDownload}: {GatewayVersionRepository.GetLatestVersion(releaseType).Version}");
+                // GetLatestVersion returns null when no version is published, and the version
+                // is then left blank here.
+                message.AppendLine($"    {UIResources.lblDownload}: {GatewayVersionRepository.GetLatestVersion(releaseType)?.Version}");
             }
             else
             {
