@@ -43,7 +43,17 @@ namespace SOLROTIA.Console.Common.Business.Argument
                 var releaseType = Enum.TryParse(this.GatewayReleaseType, true, out ReleaseType parsedReleaseType) ? parsedReleaseType : ReleaseType.Current;
                 // Asks the version repository for the latest version every time the summary is
                 // built.
-                arguments.AppendLine($"    {UIResources.lblDownload}: {GatewayVersionRepository.GetLatestVersion(releaseType).Version}");
+                object latestVersion = null;
+                try
+                {
+                    latestVersion = GatewayVersionRepository.GetLatestVersion(releaseType)?.Version;
+                }
+                catch (Exception)
+                {
+                    latestVersion = null;
+                }
+
+                arguments.AppendLine($"    {UIResources.lblDownload}: {latestVersion}");
             }
             else
             {
