@@ -87,10 +87,11 @@ namespace SOLROTIA.Console.Common.Business.Argument
         public InstanceArgument<string> KestrelInternalUrl { get; } = new InstanceArgument<string>();
         public InstanceArgument<string> KestrelServiceAccount { get; } = new InstanceArgument<string>();
         /// <summary>
-        /// Unlike the SQL passwords below, this password wrapper carries no SensitiveInformation
+        /// Like the SQL passwords below, this password wrapper carries the SensitiveInformation
         /// flag.
         /// </summary>
-        public InstanceArgument<string> KestrelServicePassword { get; } = new InstanceArgument<string>();
+        [SensitiveInformation]
+        public InstanceArgument<string> KestrelServicePassword { get; private set; } = new InstanceArgument<string>();
         public InstanceArgument<string> KestrelServiceUsername { get; } = new InstanceArgument<string>();
         public InstanceArgument<string> Name { get; } = new InstanceArgument<string>();
         public InstanceArgument<string> ReleaseType { get; } = new InstanceArgument<string>();

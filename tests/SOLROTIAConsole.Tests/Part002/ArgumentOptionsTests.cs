@@ -3,7 +3,7 @@ using Xunit;
 
 namespace SOLROTIAConsole.Tests.Part002;
 
-// What the install command's response file keeps.
+// What the install and instance commands' response files keep.
 public class ArgumentOptionsTests
 {
     [Fact]
@@ -19,5 +19,15 @@ public class ArgumentOptionsTests
         Assert.DoesNotContain("SERIAL-VALUE", json);
         Assert.Equal("Db#Secret", arguments.DatabasePassword);
         Assert.Contains("Console#Secret", arguments.ToJson(serializeSensitiveInformation: true));
+    }
+
+    [Fact]
+    public void InstanceResponseFile_LeavesOutTheKestrelServicePassword()
+    {
+        var arguments = new InstanceArguments();
+        arguments.KestrelServicePassword.ImportArg(true, "Service#Secret");
+
+        Assert.DoesNotContain("Service#Secret", arguments.ToJson());
+        Assert.Equal("Service#Secret", arguments.KestrelServicePassword.Value);
     }
 }
