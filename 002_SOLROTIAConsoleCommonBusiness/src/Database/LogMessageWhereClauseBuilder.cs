@@ -37,9 +37,8 @@ namespace SOLROTIA.Console.Common.Business.Database
             // an open-ended bound.
             Add(filter.FromDate, filter.ToDate);
 			(List<string> where, List<SqlParameter> parameters) = Build();
-            // Aggregate throws on an empty sequence, so a non-null filter with no criteria set
-            // will fail here.
-            string whereClause = where.Aggregate((current, next) => current + " AND " + next);
+            // A non-null filter with no criteria set yields an empty where clause.
+            string whereClause = string.Join(" AND ", where);
             return (whereClause, parameters.ToArray());
         }
         
