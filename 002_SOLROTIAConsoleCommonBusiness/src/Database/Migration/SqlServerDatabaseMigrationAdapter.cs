@@ -24,6 +24,7 @@ namespace SOLROTIA.Console.Common.Business.Database.Migration
 
         private SqlConnection connection;
         private SqlTransaction transaction;
+        private readonly List<KeyValuePair<string, string>> referencingForeignKeys = new List<KeyValuePair<string, string>>();
 
         public SqlServerDatabaseMigrationAdapter(string connectionString, ILogger logger, string databaseScriptsPath)
             : base(connectionString, logger, databaseScriptsPath)
@@ -54,6 +55,7 @@ namespace SOLROTIA.Console.Common.Business.Database.Migration
             // not fire side effects or fail foreign keys before the referenced rows exist.
             ExecuteNonQuery("DISABLE TRIGGER ALL ON " + GetFullName(table.Name));
             ExecuteNonQuery("ALTER TABLE " + GetFullName(table.Name) + " NOCHECK CONSTRAINT ALL");
+            DisableReferencingForeignKeys(table);
             // The target table is emptied so that the copy replaces its contents instead of
             // merging into them. This runs inside the transaction, so a rollback restores the old
             // rows.
@@ -72,6 +74,15 @@ namespace SOLROTIA.Console.Common.Business.Database.Migration
             // mark them trusted again. Rows that break a constraint make this statement fail.
             ExecuteNonQuery("ALTER TABLE " + GetFullName(table.Name) + " WITH CHECK CHECK CONSTRAINT ALL");
             ExecuteNonQuery("ENABLE TRIGGER ALL ON " + GetFullName(table.Name));
+
+            // Foreign keys of other tables that point here are enabled again without checking,
+            // since those tables may still hold rows that are replaced by their own import.
+            foreach (KeyValuePair<string, string> foreignKey in referencingForeignKeys)
+            {
+                ExecuteNonQuery("ALTER TABLE " + foreignKey.Key + " CHECK CONSTRAINT " + foreignKey.Value);
+            }
+
+            referencingForeignKeys.Clear();
 
             transaction.Commit();
             transaction.Dispose();
@@ -373,6 +384,38 @@ WHERE parent_schema.name = N'dbo'
                         table.DependsOn.Add(referencedTable.ToLowerInvariant());
                     }
                 }
+            }
+        }
+
+        private void DisableReferencingForeignKeys(DatabaseMigrationTable table)
+        {
+            referencingForeignKeys.Clear();
+
+            const string sql = @"
+SELECT QUOTENAME(s.name) + N'.' + QUOTENAME(t.name) AS ParentTable, QUOTENAME(fk.name) AS ForeignKeyName
+FROM sys.foreign_keys fk
+INNER JOIN sys.tables t ON t.object_id = fk.parent_object_id
+INNER JOIN sys.schemas s ON s.schema_id = t.schema_id
+WHERE fk.referenced_object_id = OBJECT_ID(@TableName)
+    AND fk.parent_object_id <> fk.referenced_object_id
+    AND fk.is_disabled = 0";
+
+            using (SqlCommand command = new SqlCommand(sql, connection, transaction))
+            {
+                command.Parameters.Add(new SqlParameter("@TableName", GetFullName(table.Name)));
+
+                using (SqlDataReader reader = command.ExecuteReader())
+                {
+                    while (reader.Read())
+                    {
+                        referencingForeignKeys.Add(new KeyValuePair<string, string>(reader.GetString(0), reader.GetString(1)));
+                    }
+                }
+            }
+
+            foreach (KeyValuePair<string, string> foreignKey in referencingForeignKeys)
+            {
+                ExecuteNonQuery("ALTER TABLE " + foreignKey.Key + " NOCHECK CONSTRAINT " + foreignKey.Value);
             }
         }
 
