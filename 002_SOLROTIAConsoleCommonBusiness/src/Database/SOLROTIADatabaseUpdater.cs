@@ -65,10 +65,10 @@ namespace SOLROTIA.Console.Common.Business.Database
         }
 
         /// <summary>
-        /// Reported as MSAccess even though every connection and command built here is SqlClient;
-        /// the engine's branching on this value follows that reported type, not the real server.
+        /// Reported as SQL Server, matching the SqlClient connections and commands built here;
+        /// the engine's branching on this value follows that reported type.
         /// </summary>
-        public ServerType ServerType => ServerType.MSAccess;
+        public ServerType ServerType => ServerType.SQLServer;
 
         public bool SilentUpdate => true;
 
