@@ -1157,8 +1157,12 @@ INSERT INTO dbo.DaldevelGateway
             catch (Exception ex)
             {
                 OnLogError(ex);
-                // Rollback runs after the using block has disposed the connection.
-                transaction?.Rollback();
+                // Disposing the connection rolls back an open transaction, so Rollback only runs
+                // while the transaction still has its connection.
+                if (transaction?.Connection != null)
+                {
+                    transaction.Rollback();
+                }
                 return false;
             }
         }
@@ -1279,7 +1283,10 @@ INSERT INTO dbo.DaldevelGateway
             catch (Exception ex)
             {
                 OnLogError(ex);
-                tran?.Rollback();
+                if (tran?.Connection != null)
+                {
+                    tran.Rollback();
+                }
 
                 return false;
             }
@@ -1292,7 +1299,7 @@ UPDATE
     dbo.UserAccount 
 SET
     ConnectionOverrides = @Override,
-    ConnectionOverridesCacheID = ?,
+    ConnectionOverridesCacheID = @ConnectionOverridesHash,
     ModifiedDate = @ModifiedDate, 
     ModifiedUserName = @ModifiedUsername, 
     ModifiedLoggedUserName = @ModifiedLoggedUserName
@@ -1307,8 +1314,8 @@ WHERE
                 var sqlParameters = new[]
                 {
                     new SqlParameter { ParameterName = "@ID", Value = userId },
-                    new SqlParameter { ParameterName = "@Override", Value = connectionOverride.Data },
-                    new SqlParameter { ParameterName = "@ConnectionOverridesHash", Value = connectionOverridesHash },
+                    new SqlParameter { ParameterName = "@Override", Value = (object)connectionOverride.Data ?? DBNull.Value },
+                    new SqlParameter { ParameterName = "@ConnectionOverridesHash", Value = (object)connectionOverridesHash ?? DBNull.Value },
                     new SqlParameter { ParameterName = "@ModifiedDate", Value = DateTime.UtcNow },
                     new SqlParameter { ParameterName = "@ModifiedUsername", Value = EnvironnementHelper.GetEnvironementUserName() },
                     new SqlParameter { ParameterName = "@ModifiedLoggedUserName", Value = EnvironnementHelper.GetEnvironementUserName() },
