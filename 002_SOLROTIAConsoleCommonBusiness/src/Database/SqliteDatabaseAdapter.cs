@@ -465,7 +465,8 @@ namespace SOLROTIA.Console.Common.Business.Database
             {
                 // COALESCE turns a NULL version into 0. A missing row also gives 0 through the
                 // default value.
-                return this.GetScalarOrDefault<int>("SELECT COALESCE(databaseversion, 0) FROM databaseinfo LIMIT 1");
+                using var connection = this.GetOpenedConnection();
+                return this.ExecuteScalar<int>("SELECT COALESCE(databaseversion, 0) FROM databaseinfo LIMIT 1", connection, null);
             }
             catch
             {
