@@ -59,8 +59,9 @@ namespace SOLROTIA.Console.Common.Business.Database
         
         public WhereClauseBuilder Add<T>(T? value, string whereStatement, string parameterName) where T : struct
         {
-            // Every nullable struct is sent as SqlDbType.Int, whatever T is.
-            return Add(value.HasValue, whereStatement, parameterName, SqlDbType.Int, value);
+            // The SqlDbType is inferred by SqlClient from the value's CLR type.
+            var sqlDbType = value.HasValue ? new SqlParameter { Value = value.Value }.SqlDbType : SqlDbType.Int;
+            return Add(value.HasValue, whereStatement, parameterName, sqlDbType, value);
         }
 
         /// <summary>
