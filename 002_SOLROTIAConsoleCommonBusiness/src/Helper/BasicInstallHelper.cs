@@ -123,7 +123,7 @@ namespace SOLROTIA.Console.Common.Business.Helper
                 DisableHttps = false,
                 PasswordsFilePath = Environment.GetFolderPath(Environment.SpecialFolder.Desktop),
                 AdministratorUsername = "brarovan-admin",
-                AdministratorPassword = "brarovan-admin",
+                AdministratorPassword = GeneratedPassword(),
                 AdministratorEmail = string.Empty,
                 SOLROTIAPath = GetInstallationFolder()
             };
