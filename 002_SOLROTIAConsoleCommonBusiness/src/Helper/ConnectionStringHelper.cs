@@ -73,19 +73,20 @@ public class ConnectionStringHelper
             .ToList();
 
         addedCustomProperties ??= [];
+        var addedBuilder = new SqlConnectionStringBuilder();
 
         foreach (var prop in addedCustomProperties) // Replace / Add new properties
         {
             connectionStringBuilder[prop.Split('=')[0]] = prop.Split('=')[1];
+            addedBuilder[prop.Split('=')[0]] = prop.Split('=')[1];
         }
 
         // Keep only existing custom properties that still exist in the settings (remove others)
         foreach (var existingName in existingCustomPrefixedNames)
         {
-            // A name is kept only if some added entry has exactly the same name, ordinal and
-            // case-sensitive.
-            if (string.IsNullOrEmpty(addedCustomProperties
-                .FirstOrDefault(prop => string.Equals(prop.Split('=')[0], existingName))))
+            // A name is kept only if some added entry sets the same keyword, in any casing or
+            // through an alias.
+            if (!addedBuilder.ShouldSerialize(existingName))
             {
                 connectionStringBuilder.Remove(existingName);
             }
