@@ -50,6 +50,7 @@ namespace SOLROTIA.Console.Common.Business.Helper.ConnectionStrings
             catch (Exception exception)
             {
                 logger.LogError(exception.ToString());
+                throw;
             }
         }
 
