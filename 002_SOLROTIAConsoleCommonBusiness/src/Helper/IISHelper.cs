@@ -424,9 +424,9 @@ namespace SOLROTIA.Console.Common.Business.Helper.IIS
         {
             using (var serverManager = new ServerManager(FullIISConfigPath))
             {
-                // The leading slash is trimmed so an application path such as "/solrotia" finds the
+                // The name is cleaned as at creation so an application path such as "/solrotia" finds the
                 // pool named "solrotia".
-                var appPools = serverManager.ApplicationPools.Where(p => string.Compare(p.Name, applicationName.TrimStart('/'), StringComparison.OrdinalIgnoreCase) == 0);
+                var appPools = serverManager.ApplicationPools.Where(p => string.Compare(p.Name, CleanApplicationPoolName(applicationName), StringComparison.OrdinalIgnoreCase) == 0);
 
                 // Zero or several matches both count as not found.
                 if (appPools.Count() != 1)
