@@ -192,8 +192,8 @@ public class KestrelHelper
     }
 
     /// <summary>
-    /// Searches the machine key store first, then each per-user subfolder of the roaming RSA store;
-    /// throws when the file is in neither.
+    /// Searches the machine RSA and CNG key stores first, then the roaming CNG key store, then each
+    /// per-user subfolder of the roaming RSA store; throws when the file is in none of them.
     /// </summary>
     private string FindKeyLocation( string uniqueKeyContainerName )
     {
@@ -204,6 +204,20 @@ public class KestrelHelper
         if ( Directory.GetFiles( machineKeysLocation, uniqueKeyContainerName ).Length > 0 )
         {
             return machineKeysLocation;
+        }
+
+        string cngMachineKeysLocation = Path.Combine( Environment.GetFolderPath( Environment.SpecialFolder.CommonApplicationData ), "Microsoft", "Crypto", "Keys" );
+
+        if ( Directory.Exists( cngMachineKeysLocation ) && Directory.GetFiles( cngMachineKeysLocation, uniqueKeyContainerName ).Length > 0 )
+        {
+            return cngMachineKeysLocation;
+        }
+
+        string cngUserKeysLocation = Path.Combine( Environment.GetFolderPath( Environment.SpecialFolder.ApplicationData ), "Microsoft", "Crypto", "Keys" );
+
+        if ( Directory.Exists( cngUserKeysLocation ) && Directory.GetFiles( cngUserKeysLocation, uniqueKeyContainerName ).Length > 0 )
+        {
+            return cngUserKeysLocation;
         }
 
         string userKeysLocation = Path.Combine( Environment.GetFolderPath( Environment.SpecialFolder.ApplicationData ), "Microsoft", "Crypto", "RSA" );
