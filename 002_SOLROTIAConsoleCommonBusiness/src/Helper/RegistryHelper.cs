@@ -25,12 +25,11 @@ public class RegistryHelper
 
     public static string GetDaldevelGatewayInstallDir()
     {
-        // OpenSubKey returns null when the key is absent, and the following GetValue would then
-        // throw.
+        // OpenSubKey returns null when the key is absent, and null is then returned.
         using var localKey = RegistryKey.OpenBaseKey(RegistryHive.LocalMachine, RegistryView.Registry64)
             .OpenSubKey("SOFTWARE\\Daldevel\\Gateway");
 
-        return localKey.GetValue("InstallDir") as string;
+        return localKey?.GetValue("InstallDir") as string;
     }
 
     /// <summary>
