@@ -39,8 +39,8 @@ namespace SOLROTIA.Console.Common.Business.Update
         {
             string destinationPath = BuildDownloadDestinationPath(productVersion.Version);
 
-            // A file already downloaded for this version is reused, even when an earlier download
-            // stopped partway.
+            // A file already downloaded for this version is reused; the download is written to a
+            // temporary file first, so only a finished download takes the final name.
             if (File.Exists(destinationPath))
             {
                 return destinationPath;
@@ -54,7 +54,11 @@ namespace SOLROTIA.Console.Common.Business.Update
             }
 
             var versionHelper = new VersionRepositoryHelper();
-            await versionHelper.DownloadFileAsync(productVersion.InstallerUrl, destinationPath, progress, cancellationToken);
+            string partialPath = destinationPath + ".part";
+            File.Delete(partialPath);
+            await versionHelper.DownloadFileAsync(productVersion.InstallerUrl, partialPath, progress, cancellationToken);
+            cancellationToken.ThrowIfCancellationRequested();
+            File.Move(partialPath, destinationPath);
            
             return destinationPath;
         }
