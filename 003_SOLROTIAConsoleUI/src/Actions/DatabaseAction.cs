@@ -125,10 +125,12 @@ namespace SOLROTIA.Console.UI.Actions
             }
 
             var newConnectionStringParameter = credentialsDatabaseForm.ConnectionStringParameters;
-            // The credentials form supplies only the login, so the database and host are copied
-            // back from the caller's parameters.
+            // The credentials form supplies only the login, so the database, host, engine and port
+            // are copied back from the caller's parameters.
             newConnectionStringParameter.Database = parameters.Database;
             newConnectionStringParameter.Host = parameters.Host;
+            newConnectionStringParameter.Engine = parameters.Engine;
+            newConnectionStringParameter.Port = parameters.Port;
             return this.ChooseDatabase(newConnectionStringParameter);
         }
 
@@ -240,7 +242,13 @@ namespace SOLROTIA.Console.UI.Actions
                 RetryInterval = parameters.RetryInterval,
                 Timeout = parameters.Timeout,
                 TrustServerCertificate = parameters.TrustServerCertificate,
-                EncryptedConnection = parameters.EncryptedConnection
+                EncryptedConnection = parameters.EncryptedConnection,
+                Engine = parameters.Engine,
+                FilePath = parameters.FilePath,
+                Port = parameters.Port,
+                PostgreSqlSslMode = parameters.PostgreSqlSslMode,
+                SqlServerEncryption = parameters.SqlServerEncryption,
+                CustomSqlProperties = parameters.CustomSqlProperties.ToList()
             };
         }
 
