@@ -26,9 +26,9 @@ namespace SOLROTIA.Console.UI.Business.Managers.Localization.DevExpress
                 case DialogsStringId.DateModified: return Properties.UIResources.lblDateModified;
                 case DialogsStringId.FileName: return Properties.UIResources.lblFileName;
                 case DialogsStringId.NewFolderName: return Properties.UIResources.lblNewFolder;
-                // The save button text and its tooltip both use the "Open" caption.
+                // The save button text and its tooltip both use the "Save" caption.
                 case DialogsStringId.FileSaveButtonText:
-                case DialogsStringId.FileSaveButtonToolTip: return Properties.UIResources.lblOpen;
+                case DialogsStringId.FileSaveButtonToolTip: return Properties.UIResources.lblSave;
                 case DialogsStringId.CancelButtonText: return Properties.UIResources.lblCancel;
 
                 // The icon-size view modes reuse the "items" captions from the application
@@ -68,7 +68,7 @@ namespace SOLROTIA.Console.UI.Business.Managers.Localization.DevExpress
                 case DialogsStringId.CancelButtonToolTip:
                 case DialogsStringId.FrozenColumnsOptionsButtonToolTip:
                 case DialogsStringId.ListLabel: return base.GetLocalizedString(id);
-                // Only the formatted tooltip text of the save button uses the "Save" caption.
+                // The formatted tooltip text of the save button also uses the "Save" caption.
                 case DialogsStringId.FileSaveButtonToolTipTextFormat:  return Properties.UIResources.lblSave;
                 default: return base.GetLocalizedString(id);
             }
