@@ -27,10 +27,10 @@ namespace SOLROTIA.Console.UI.Business.Managers.Localization.DevExpress
                 case StringId.LookUpEditCloseTip: return Properties.UIResources.lblClose;
                 case StringId.LookUpEditFilterCaption: return Properties.UIResources.lblEnterTextToSearch;
                 case StringId.PleaseWait: return Properties.UIResources.lblPleaseWait;
-                case StringId.FolderBrowseDlgRoot:
-                // The folder browse root and its new-button text both show the loading caption
+                // The folder browse root shows the loading caption
                 // followed by three dots, for example "Loading..." in English.
-                case StringId.FolderBrowseDlgNewButtonText: return Properties.UIResources.lblLoading + "...";
+                case StringId.FolderBrowseDlgRoot: return Properties.UIResources.lblLoading + "...";
+                case StringId.FolderBrowseDlgNewButtonText: return Properties.UIResources.lblNewFolder;
 
                 case StringId.ContextButtonUndo: return Properties.UIResources.lblContextUndo;
                 case StringId.ContextButtonCopy: return Properties.UIResources.lblContextCopy;
