@@ -69,7 +69,8 @@ namespace SOLROTIA.Console.UI.CLIWrapper
             process.Exited += (sender, args) =>
             {
                 // This is set from the Exited event, so the task stays pending forever if Start
-                // throws.
+                // throws. It waits until the output and error streams have been fully drained.
+                process.WaitForExit();
                 tcs.SetResult(process.ExitCode);
                 process.Dispose();
             };
@@ -216,6 +217,8 @@ namespace SOLROTIA.Console.UI.CLIWrapper
         private void Process_Exited(object sender, EventArgs e)
         {
             var process = sender as Process;
+            // Waits until the asynchronously read output and error streams have been fully drained.
+            process?.WaitForExit();
 
             // The sender is null rather than this wrapper.
             CommandLineExited?.Invoke(null, new CLIExitedEventArgs()
