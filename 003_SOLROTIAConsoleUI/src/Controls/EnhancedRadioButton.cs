@@ -9,7 +9,7 @@ namespace SOLROTIA.Console.UI.Controls
         {
             // Sharing RadioGroupIndex 0 makes all these controls on one parent behave as a single
             // mutually exclusive group.
-            Properties.CheckStyle = CheckStyles.Default;
+            Properties.CheckStyle = CheckStyles.Radio;
             Properties.RadioGroupIndex = 0;
         }
     }
