@@ -439,9 +439,9 @@ namespace Daldevel.RemoteDesktopManager.Localizations
                 return;
             }
 
-            // The tooltip component keeps its controls in a non-public "tools" field, read here by
+            // The tooltip component keeps its controls in a non-public "tools" or "_tools" field, read here by
             // reflection; if the field is absent nothing is translated.
-            Hashtable tools = ReadFieldValue(toolTip, "tools", true) as Hashtable;
+            IDictionary tools = (ReadFieldValue(toolTip, "tools", true) ?? ReadFieldValue(toolTip, "_tools", true)) as IDictionary;
 
             if (tools == null)
             {
