@@ -203,9 +203,10 @@ public partial class FrmMain : FrmBaseRibbon
 				{
 					// Both redirected streams are read to the end before WaitForExit, so the
 					// script's output is fully logged once it finishes.
+					var errorTask = process.StandardError.ReadToEndAsync();
 					logger.LogInfo(process.StandardOutput.ReadToEnd());
 
-					var error = process.StandardError.ReadToEnd();
+					var error = errorTask.Result;
 					if (!string.IsNullOrWhiteSpace(error))
 					{
 						logger.LogError(error);
