@@ -289,7 +289,14 @@ namespace SOLROTIA.Console.UI.Form
                 LogManager.GetLogger().LogError(exception);
             }
 
-            await UpdateManager.CheckForUpdate(this, true);
+            try
+            {
+                await UpdateManager.CheckForUpdate(this, true);
+            }
+            catch (Exception exception)
+            {
+                LogManager.GetLogger().LogError(exception);
+            }
         }
 
         /// <summary>
