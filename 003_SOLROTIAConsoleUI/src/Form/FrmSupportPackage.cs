@@ -185,6 +185,7 @@ namespace SOLROTIA.Console.UI.Form
                     {
                         dialog.ShowDialog(this);
                     }
+                    _isGenerating = false;
                     DialogResult = DialogResult.OK;
                     Close();
                 }
