@@ -307,7 +307,7 @@ public partial class FrmWizard : FrmBaseDialog
         // enabled.
         this.butNext.Enabled = hasPage && !isLastPage && isValid;
         this.butNext.Visible = hasPage && !isLastPage;
-        this.butOk.Visible = hasPage && isLastPage;
+        this.butOk.Visible = hasPage && isLastPage && !this.BuildResponseFile;
         this.butOk.Enabled = hasPage && isLastPage && isValid;
         // Save follows OK, so a response file can only be saved where OK could run.
         this.butSave.Enabled = this.butOk.Enabled;
