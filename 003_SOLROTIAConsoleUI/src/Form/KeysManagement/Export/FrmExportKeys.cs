@@ -74,6 +74,7 @@ namespace SOLROTIA.Console.UI.Form.KeysManagement.Export
 
         private void chkAsClearText_CheckedChanged(object sender, EventArgs e)
         {
+            this.textEditExportFilePath.Text = FixFileName(this.textEditExportFilePath.Text, this.chkExportKeysToAnUnencryptedFile.Checked);
             this.UpdateControlState();
         }
 
@@ -160,9 +161,8 @@ namespace SOLROTIA.Console.UI.Form.KeysManagement.Export
             }
 
             string fileName = this.saveFileDialogExportPath.FileName;
-            // A name picked with another extension is rewritten by FixFileName through
-            // EditValueChanged.
-            this.textEditExportFilePath.Text = fileName;
+            // A name picked with another extension is rewritten by FixFileName.
+            this.textEditExportFilePath.Text = FixFileName(fileName, this.chkExportKeysToAnUnencryptedFile.Checked);
         }
 
         private ExportKeysArguments ToExportEncryptionKeyArguments()
@@ -186,9 +186,6 @@ namespace SOLROTIA.Console.UI.Form.KeysManagement.Export
         {
             this.textEditPassword.Enabled = !this.chkExportKeysToAnUnencryptedFile.Checked;
             this.textEditCnfPassword.Enabled = !this.chkExportKeysToAnUnencryptedFile.Checked;
-            // Setting Text raises EditValueChanged, which re-enters this method. The second pass
-            // ends because the extension now matches.
-            this.textEditExportFilePath.Text = FixFileName(this.textEditExportFilePath.Text, chkExportKeysToAnUnencryptedFile.Checked);
             this.butOk.Enabled = CanDoAction();
         }
 
