@@ -65,7 +65,7 @@ namespace SOLROTIA.Console.UI.Form.LoadResponseFile
                 try
                 {
                     // The path text is set only after both steps succeed, so a rejected file keeps
-                    // the previous path; CommandType and Parameters may already be overwritten.
+                    // the previous path; CommandType and Parameters also keep the accepted file's.
                     ValidateCommandType();
                     GetInstance();
                     
@@ -84,17 +84,20 @@ namespace SOLROTIA.Console.UI.Form.LoadResponseFile
         {
             string text = File.ReadAllText(openFileDialogImportFilePath.FileName);
             
-            CommandType = ResponseFileHelper.GetCommandType(text, out string processedFile);
-            // The out local shadows the field, hence the explicit this.
-            this.processedFile = processedFile;
+            CLICommand commandType = ResponseFileHelper.GetCommandType(text, out string processedFile);
             
-            Parameters = ResponseFileHelper.GetParameters(CommandType, processedFile);
+            SOLROTIACommandArguments parameters = ResponseFileHelper.GetParameters(commandType, processedFile);
             // A null result means the command is unsupported; throwing lets the caller show the
             // message.
-            if (Parameters == null)
+            if (parameters == null)
             {
                 throw new Exception(MsgResources.CommandInResponseFileNotSupported);
             }
+
+            CommandType = commandType;
+            // The out local shadows the field, hence the explicit this.
+            this.processedFile = processedFile;
+            Parameters = parameters;
 
             lblCommandTypeValue.Text = TranslationHelper.GetEnumText(CommandType); 
         }
