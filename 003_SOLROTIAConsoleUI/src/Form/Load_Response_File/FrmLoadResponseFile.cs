@@ -141,12 +141,26 @@ namespace SOLROTIA.Console.UI.Form.Load_Response_File
 
         private void ValidateCommandType()
         {
-            CommandType = GetCommandType();
-            Parameters = GetParameters();
+            var previousFile = processedFile;
+            var previousCommandType = CommandType;
+            var previousParameters = Parameters;
 
-            if (Parameters is null)
+            try
             {
-                throw new Exception(MsgResources.CommandInResponseFileNotSupported);
+                CommandType = GetCommandType();
+                Parameters = GetParameters();
+
+                if (Parameters is null)
+                {
+                    throw new Exception(MsgResources.CommandInResponseFileNotSupported);
+                }
+            }
+            catch
+            {
+                processedFile = previousFile;
+                CommandType = previousCommandType;
+                Parameters = previousParameters;
+                throw;
             }
 
             // Reached only for supported commands, so the label never names a rejected one.
