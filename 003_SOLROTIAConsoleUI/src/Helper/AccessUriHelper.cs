@@ -97,7 +97,7 @@ public static class AccessUriHelper
         }
 
         // If appName was not specified in the Access URI then inform user to add AppName to the Access URI
-        if (!uri.AbsolutePath.Equals(appName))
+        if (!uri.AbsolutePath.Trim('/').Equals(appName.Trim('/')))
         {
             // Builds the suggested URI with the app name as its path, keeping scheme, host and
             // port.
