@@ -22,7 +22,7 @@ public class MessageHelper
 	}
 
 	/// <summary>
-	/// HTML is off, so the message shows as plain text while hyperlinks in it still open through
+	/// HTML is on, so hyperlinks in the message are rendered and open through
 	/// the click handler.
 	/// </summary>
 	public static DialogResult ConfirmationWithHyperlink( IWin32Window? owner, string message, MessageBoxIcon icon )
@@ -34,7 +34,7 @@ public class MessageHelper
 			Caption = "Confirmation",
 			Buttons = [ DialogResult.Yes, DialogResult.No ],
 			Icon = MessageBoxIconToIcon( icon ),
-			AllowHtmlText = DefaultBoolean.False
+			AllowHtmlText = DefaultBoolean.True
 		};
 
 		args.HyperlinkClick += ( _, e ) =>
@@ -66,7 +66,7 @@ public class MessageHelper
 			Caption = "Error",
 			Buttons = [ DialogResult.OK ],
 			Icon = MessageBoxIconToIcon( MessageBoxIcon.Error ),
-			AllowHtmlText = DefaultBoolean.False
+			AllowHtmlText = DefaultBoolean.True
 		};
 
 		args.HyperlinkClick += ( _, e ) =>
@@ -106,7 +106,7 @@ public class MessageHelper
 			Caption = "Warning",
 			Buttons = [ DialogResult.OK ],
 			Icon = MessageBoxIconToIcon( MessageBoxIcon.Warning ),
-			AllowHtmlText = DefaultBoolean.False
+			AllowHtmlText = DefaultBoolean.True
 		};
 
 		args.HyperlinkClick += ( _, e ) =>
