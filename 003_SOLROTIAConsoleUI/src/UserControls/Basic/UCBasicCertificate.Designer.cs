@@ -119,6 +119,7 @@ namespace SOLROTIA.Console.UI.UserControls.Basic
             this.txtAccessUri.Name = "txtAccessUri";
             this.txtAccessUri.Size = new System.Drawing.Size(250, 20);
             this.txtAccessUri.TabIndex = 153;
+            this.txtAccessUri.EditValueChanged += new System.EventHandler(this.value_EditValueChanged);
             // 
             // cbxCertificateOptions
             // 
@@ -151,6 +152,7 @@ namespace SOLROTIA.Console.UI.UserControls.Basic
             this.txtImportFilePath.Size = new System.Drawing.Size(250, 20);
             this.txtImportFilePath.TabIndex = 148;
             this.txtImportFilePath.ButtonClick += new DevExpress.XtraEditors.Controls.ButtonPressedEventHandler(this.TxtImportFilePathButtonClick);
+            this.txtImportFilePath.EditValueChanged += new System.EventHandler(this.value_EditValueChanged);
             // 
             // openFileDialog
             // 
