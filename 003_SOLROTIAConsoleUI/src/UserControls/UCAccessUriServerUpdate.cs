@@ -117,9 +117,8 @@ public partial class UCAccessUriServerUpdate : UCServerUpgradePage
 
     private bool ValidateAccessUri()
     {
-        // The scheme comes from ForceHttps, not from the protocol box: https when forced,
-        // otherwise http whatever is selected.
-        return Helper.AccessUriHelper.ValidateAccessUri(ParentForm, AccessUriProtocol,
+        // The scheme comes from the protocol box, which only offers https when forced.
+        return Helper.AccessUriHelper.ValidateAccessUri(ParentForm, cbxAccessUriProtocol.Text,
             textEditAccessUri.Text, WebApplicationName, (uriResult) => parameters.AccessUri = uriResult);
     }
 }
