@@ -84,7 +84,7 @@ namespace SOLROTIA.Console.UI.UserControls
 
 		private bool CheckLoginOrKey()
 		{
-			return !CheckEmptyTextValues(txtAdministratorUsername) || !CheckEmptyTextValues(txtApplicationKey);
+			return !CheckEmptyTextValues(txtAdministratorUsername) || (chkUseExistingApplicationCredentials.Checked && !CheckEmptyTextValues(txtApplicationKey));
 		}
 
 		private bool CheckLoginValues()
