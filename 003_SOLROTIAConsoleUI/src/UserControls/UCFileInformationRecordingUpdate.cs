@@ -32,9 +32,9 @@ namespace SOLROTIA.Console.UI.UserControls
 
 		public override bool CanMoveNext()
 		{
-			// Always succeeds: the deprecation warning is shown on every Next attempt but never
-			// blocks, and the base check is not consulted.
-			return this.ShowRecordingServerInstallWarning();
+			// The base check decides; the deprecation warning is shown once it passes but never
+			// blocks.
+			return base.CanMoveNext() && this.ShowRecordingServerInstallWarning();
 		}
 
 		protected override void SetParameters(UpdateRecordingServerArguments parameters)
