@@ -91,7 +91,7 @@ public partial class UCIISSettings : UCBaseWizardPage<InstallArguments>
             cbxWebsite.SelectedItem = websiteName;
         }
 
-        SetCreateNewWebsiteFlag(new IISHelper().WebsiteExists(websiteName));
+        SetCreateNewWebsiteFlag(!string.IsNullOrWhiteSpace(websiteName) && !new IISHelper().WebsiteExists(websiteName));
         txtWebApplicationName.Text = parameters?.WebApplicationName;
         txtInstallationFolder.Text = !string.IsNullOrWhiteSpace(parameters?.SOLROTIAPath) ? parameters.SOLROTIAPath : GetDefaultWebAppPhysicalPath();
         cbxApplicationPool.Text = !string.IsNullOrWhiteSpace(parameters?.AppPoolName) ? parameters.AppPoolName : GetDefaultAppPoolName();
