@@ -202,7 +202,7 @@ namespace SOLROTIA.Console.UI.UserControls
 			Host = parameters?.DatabaseHost;
 			IntegratedSecurity = parameters != null && parameters.DatabaseIntegratedSecurity;
 			Database = parameters?.DatabaseName;
-			EncryptDataAtRest = parameters.EncryptDataAtRest;
+			EncryptDataAtRest = parameters?.EncryptDataAtRest ?? EncryptDataAtRest;
 			Username = parameters?.DatabaseUserName;
 			Password = parameters?.DatabasePassword;
 			// This falls back to the console credentials when the database user name is blank or
