@@ -209,7 +209,7 @@ namespace Daldevel.Utils
                 return null;
             }
 
-            var md5Hash = EncryptionUtils.MD5.ComputeHash(Encoding.UTF8.GetBytes(text));
+            var md5Hash = LockedComputeHash(EncryptionUtils.MD5, Encoding.UTF8.GetBytes(text));
             return Convert.ToBase64String(md5Hash);
         }
 
@@ -239,7 +239,7 @@ namespace Daldevel.Utils
             var hasher = MD5;
 
             var data = Encoding.ASCII.GetBytes(text);
-            var hash = hasher.ComputeHash(data);
+            var hash = LockedComputeHash(hasher, data);
 
             var hashStr = new StringBuilder();
             foreach (var b in hash)
@@ -260,7 +260,7 @@ namespace Daldevel.Utils
             var hasher = SHA1;
 
             var data = Encoding.Default.GetBytes(text);
-            var hash = hasher.ComputeHash(data);
+            var hash = LockedComputeHash(hasher, data);
 
             var hashStr = string.Empty;
             foreach (var b in hash)
@@ -281,7 +281,7 @@ namespace Daldevel.Utils
             var hasher = SHA512;
 
             var data = Encoding.UTF8.GetBytes(text);
-            var hash = hasher.ComputeHash(data);
+            var hash = LockedComputeHash(hasher, data);
 
             var hashStr = string.Empty;
             foreach (var b in hash)
@@ -302,7 +302,7 @@ namespace Daldevel.Utils
             var hasher = SHA512;
 
             var data = Encoding.UTF8.GetBytes(text);
-            var hash = hasher.ComputeHash(data);
+            var hash = LockedComputeHash(hasher, data);
 
             return hash;
         }
@@ -347,7 +347,11 @@ namespace Daldevel.Utils
             {
                 try
                 {
-                    decryptedBytes = EncryptionUtils.GetDecryptorTransform(key).TransformFinalBlock(data, 0, data.Length);
+                    var decryptor = EncryptionUtils.GetDecryptorTransform(key);
+                    lock (decryptor)
+                    {
+                        decryptedBytes = decryptor.TransformFinalBlock(data, 0, data.Length);
+                    }
                     break;
                 }
                 catch
@@ -400,7 +404,10 @@ namespace Daldevel.Utils
             }
 
             var ct = EncryptionUtils.GetEncryptorTransform(key);
-            return ct.TransformFinalBlock(bytes, 0, bytes.Length);
+            lock (ct)
+            {
+                return ct.TransformFinalBlock(bytes, 0, bytes.Length);
+            }
         }
 
         public static string GenerateSalt()
@@ -420,7 +427,7 @@ namespace Daldevel.Utils
 	            }
 	
 	            var m = new TripleDESCryptoServiceProvider();
-                var h = EncryptionUtils.MD5CryptoServiceProvider.ComputeHash(Encoding.ASCII.GetBytes(key));
+                var h = LockedComputeHash(EncryptionUtils.MD5CryptoServiceProvider, Encoding.ASCII.GetBytes(key));
 
                 m.Key = h;
                 m.Mode = CipherMode.ECB;
@@ -442,7 +449,7 @@ namespace Daldevel.Utils
 	            }
 	
 	            var m = new TripleDESCryptoServiceProvider();
-	            var h = EncryptionUtils.MD5CryptoServiceProvider.ComputeHash(Encoding.ASCII.GetBytes(key));
+	            var h = LockedComputeHash(EncryptionUtils.MD5CryptoServiceProvider, Encoding.ASCII.GetBytes(key));
 
 	            m.Key = h;
 	            m.Mode = CipherMode.ECB;
@@ -601,19 +608,19 @@ namespace Daldevel.Utils
             Buffer.BlockCopy(passwordBytes, 0, prependHash, 0, passwordBytes.Length);
             Buffer.BlockCopy(salt, 0, prependHash, passwordBytes.Length, salt.Length);
 
-            var result = EncryptionUtils.MD5.ComputeHash(prependHash);
+            var result = LockedComputeHash(EncryptionUtils.MD5, prependHash);
 
             var prependedValue = result.Length + prependHashLength;
             var toBeHashTwo = new byte[prependedValue];
 
             Buffer.BlockCopy(result, 0, toBeHashTwo, 0, result.Length);
             Buffer.BlockCopy(prependHash, 0, toBeHashTwo, result.Length, prependHash.Length);
-            var ivHash = EncryptionUtils.MD5.ComputeHash(toBeHashTwo);
+            var ivHash = LockedComputeHash(EncryptionUtils.MD5, toBeHashTwo);
 
             var hashKeyBytes = new byte[prependedValue];
             Buffer.BlockCopy(ivHash, 0, hashKeyBytes, 0, ivHash.Length);
             Buffer.BlockCopy(prependHash, 0, hashKeyBytes, ivHash.Length, prependHash.Length);
-            var lastHash = EncryptionUtils.MD5.ComputeHash(hashKeyBytes);
+            var lastHash = LockedComputeHash(EncryptionUtils.MD5, hashKeyBytes);
 
             var fullHashBytes = new byte[result.Length + ivHash.Length + lastHash.Length];
             Buffer.BlockCopy(result, 0, fullHashBytes, 0, result.Length);
@@ -626,6 +633,14 @@ namespace Daldevel.Utils
             Buffer.BlockCopy(fullHashBytes, key.Length, iv, 0, iv.Length);
 
             return key.Length * 8;
+        }
+
+        private static byte[] LockedComputeHash(System.Security.Cryptography.HashAlgorithm hasher, byte[] data)
+        {
+            lock (hasher)
+            {
+                return hasher.ComputeHash(data);
+            }
         }
 
         private static byte[] GetGibberishAesSalt()
