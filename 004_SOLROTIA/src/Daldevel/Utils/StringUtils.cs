@@ -130,7 +130,7 @@ namespace Daldevel.Utils
                 return str;
             }
 
-            var index = str.IndexOf("<", 0, 7, StringComparison.Ordinal);
+            var index = str.IndexOf("<", 0, Math.Min(7, str.Length), StringComparison.Ordinal);
 
             if (index <= 0)
             {
