@@ -95,7 +95,7 @@ public class ActiveDirectoryUser : ActiveDirectorySamAccountObject
                 this.Disabled = Convert.ToBoolean((int)user.Properties["userAccountControl"].Value & 2);
             }
 
-            this.Email = user.Properties["email"].Value == null ? string.Empty : user.Properties["email"].Value.ToString();
+            this.Email = user.Properties["mail"].Value == null ? string.Empty : user.Properties["mail"].Value.ToString();
             this.DisplayName = user.Properties["displayname"].Value == null ? string.Empty : user.Properties["displayname"].Value.ToString();
             this.SAMAccountName = user.Properties["SAMAccountName"].Value == null ? string.Empty : user.Properties["SAMAccountName"].Value.ToString();
             this.IsLocked = ActiveDirectoryManager.IsLocked(user);
