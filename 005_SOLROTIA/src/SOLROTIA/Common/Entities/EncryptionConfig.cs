@@ -187,6 +187,7 @@ namespace Daldevel.Server.EncryptionConfiguration.Models
 			}
 			set
 			{
+				this.securityProviderConfiguration = null;
 				if (value == null)
 				{
 					this.SafeServerSecurityProviderConfiguration = null;
