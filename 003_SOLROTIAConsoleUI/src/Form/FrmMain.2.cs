@@ -291,7 +291,14 @@ public partial class FrmMain
 
         // This runs after the first list load, so the grid is filled before the update check
         // awaits.
-        await UpdateManager.CheckForUpdate(this, true);
+        try
+        {
+            await UpdateManager.CheckForUpdate(this, true);
+        }
+        catch (Exception ex)
+        {
+            LogManager.GetLogger().LogError(ex);
+        }
     }
 
     private IInstanceSummary? GetInstanceModel(int rowIndex)
