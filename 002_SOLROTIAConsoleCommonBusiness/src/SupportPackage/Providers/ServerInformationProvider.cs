@@ -198,8 +198,9 @@ namespace SOLROTIA.Console.Common.Business.SupportPackage.Providers
             if (process == null)
                 return null;
 
-            // Stdout is drained before waiting for exit so a full pipe buffer cannot block the
-            // child. Stderr is redirected but never read.
+            // Both streams are drained before waiting for exit so a full pipe buffer cannot block
+            // the child. Stderr is read but not used.
+            _ = process.StandardError.ReadToEndAsync();
             var output = await process.StandardOutput.ReadToEndAsync(cancellationToken);
             await process.WaitForExitAsync(cancellationToken);
 
