@@ -227,8 +227,9 @@ namespace SOLROTIA.Console.Common.Business.Helper.ConnectionStrings
             ProviderName = "System.Data.SqlClient"
          };
 
-         // Replace the entry if an equal setting is already in the collection, otherwise add it.
-         var index = openWebConfiguration.ConnectionStrings.ConnectionStrings.IndexOf(connectionStringSettings);
+         // Replace the entry of the same name if the collection holds one, otherwise add it.
+         var existingSettings = openWebConfiguration.ConnectionStrings.ConnectionStrings[connectionStringSettings.Name];
+         var index = existingSettings != null ? openWebConfiguration.ConnectionStrings.ConnectionStrings.IndexOf(existingSettings) : -1;
 
          if (index >= 0)
          {
