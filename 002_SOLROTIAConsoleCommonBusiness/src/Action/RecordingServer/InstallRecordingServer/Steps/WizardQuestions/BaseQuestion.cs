@@ -84,9 +84,39 @@ namespace SOLROTIA.Console.Common.Business.Action.RecordingServer.InstallRecordi
         protected SecureString SensitiveQueryUser(string query)
         {
             System.Console.WriteLine(query);
-            // Input is echoed as plain text while typing; only the stored value becomes a
-            // SecureString.
-            return System.Console.ReadLine().ToSecureString();
+            // The password is read key by key without echo; redirected input is still read as a line.
+            if (System.Console.IsInputRedirected)
+            {
+                return System.Console.ReadLine().ToSecureString();
+            }
+            return ReadHiddenLine();
+        }
+
+        private static SecureString ReadHiddenLine()
+        {
+            var secure = new SecureString();
+            while (true)
+            {
+                var key = System.Console.ReadKey(true);
+                if (key.Key == ConsoleKey.Enter)
+                {
+                    break;
+                }
+                if (key.Key == ConsoleKey.Backspace)
+                {
+                    if (secure.Length > 0)
+                    {
+                        secure.RemoveAt(secure.Length - 1);
+                    }
+                    continue;
+                }
+                if (key.KeyChar != '\0')
+                {
+                    secure.AppendChar(key.KeyChar);
+                }
+            }
+            System.Console.WriteLine();
+            return secure;
         }
 
         protected void ShowMessage(string message)
