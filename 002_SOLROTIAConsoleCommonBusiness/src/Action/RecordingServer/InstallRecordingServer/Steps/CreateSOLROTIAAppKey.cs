@@ -18,7 +18,7 @@ namespace SOLROTIA.Console.Common.Business.Action.RecordingServer.InstallRecordi
         protected override bool Run()
         {
             // The secret is read with Length, so a null secret with a non-blank key throws here.
-            if (!string.IsNullOrWhiteSpace(Configuration.Arguments.SOLROTIAApplicationKey) && Configuration.Arguments.SOLROTIAApplicationSecret.Length > 0)
+            if (!string.IsNullOrWhiteSpace(Configuration.Arguments.SOLROTIAApplicationKey) && Configuration.Arguments.SOLROTIAApplicationSecret?.Length > 0)
             {
                 return true; // Skip API key creation if application key is provided
             }
