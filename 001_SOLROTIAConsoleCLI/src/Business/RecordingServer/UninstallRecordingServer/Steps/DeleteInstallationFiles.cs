@@ -85,7 +85,7 @@ namespace SOLROTIA.Console.CLI.Business.RecordingServer.UninstallRecordingServer
             DirectoryInfo path = Directory.GetParent(servicePath)?.Parent;
 
             LogInfo("Deleting services folder...");
-            if (path != null && !Directory.EnumerateFileSystemEntries(path.FullName).Any() && !DeleteDirectory(path.FullName, true, false, false, false))
+            if (path != null && path.Exists && !Directory.EnumerateFileSystemEntries(path.FullName).Any() && !DeleteDirectory(path.FullName, true, false, false, false))
             {
                 LogInfo("Unable to delete service output folder");
             }
