@@ -16,9 +16,9 @@ namespace SOLROTIA.Console.Common.Business.Action.RecordingServer.UpdateRecordin
 
         protected override bool Run()
         {
-            // Also true when the downloaded file from an earlier run still sits in the temp
-            // folder, so that file is reused rather than fetched again.
-            if (!string.IsNullOrWhiteSpace(Configuration.ZipFilePath) && File.Exists(Configuration.ZipFilePath))
+            // A file downloaded by an earlier run is fetched again rather than reused.
+            if (!string.IsNullOrWhiteSpace(Configuration.ZipFilePath) && File.Exists(Configuration.ZipFilePath)
+                && !string.Equals(Configuration.ZipFilePath, Configuration.DownloadedInstallFile, System.StringComparison.OrdinalIgnoreCase))
             {
                 return true;
             }
