@@ -20,9 +20,12 @@ namespace SOLROTIA.Console.Common.Business.Action.RecordingServer.UpdateRecordin
         protected override bool Run()
         {
             LogInfo("Backuping current installation...");
-            // Directory.Move fails if the backup folder already exists.
-            Directory.Move(Configuration.CollectorServicePath, Configuration.CollectorBackupPath);
-            Directory.Move(Configuration.ProcessorServicePath, Configuration.ProcessorBackupPath);
+            // Directory.Move fails if the backup folder already exists. A service that is not
+            // registered has no path and is skipped.
+            if (!string.IsNullOrEmpty(Configuration.CollectorServicePath))
+                Directory.Move(Configuration.CollectorServicePath, Configuration.CollectorBackupPath);
+            if (!string.IsNullOrEmpty(Configuration.ProcessorServicePath))
+                Directory.Move(Configuration.ProcessorServicePath, Configuration.ProcessorBackupPath);
             LogDone();
 
             return true;

@@ -16,8 +16,10 @@ namespace SOLROTIA.Console.Common.Business.Action.RecordingServer.UpdateRecordin
         protected override bool Run()
         {
             LogInfo("Cleaning up previous installation");
-            FileUtils.DeleteDirectory(Configuration.CollectorBackupPath, true, true, true, true);
-            FileUtils.DeleteDirectory(Configuration.ProcessorBackupPath, true, true, true, true);
+            if (!string.IsNullOrEmpty(Configuration.CollectorServicePath))
+                FileUtils.DeleteDirectory(Configuration.CollectorBackupPath, true, true, true, true);
+            if (!string.IsNullOrEmpty(Configuration.ProcessorServicePath))
+                FileUtils.DeleteDirectory(Configuration.ProcessorBackupPath, true, true, true, true);
             LogDone();
             
             return true;

@@ -18,8 +18,10 @@ namespace SOLROTIA.Console.Common.Business.Action.RecordingServer.UpdateRecordin
 
             // Directory.Move fails if the destination already exists, so the service folders must
             // be gone before this runs.
-            Directory.Move(Configuration.CollectorBackupPath, Configuration.CollectorServicePath);
-            Directory.Move(Configuration.ProcessorBackupPath, Configuration.ProcessorServicePath);
+            if (!string.IsNullOrEmpty(Configuration.CollectorServicePath))
+                Directory.Move(Configuration.CollectorBackupPath, Configuration.CollectorServicePath);
+            if (!string.IsNullOrEmpty(Configuration.ProcessorServicePath))
+                Directory.Move(Configuration.ProcessorBackupPath, Configuration.ProcessorServicePath);
 
             LogDone();
             return true;

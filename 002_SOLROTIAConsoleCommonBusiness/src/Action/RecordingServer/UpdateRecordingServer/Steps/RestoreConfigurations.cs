@@ -17,9 +17,15 @@ namespace SOLROTIA.Console.Common.Business.Action.RecordingServer.UpdateRecordin
         protected override bool Run()
         {
             LogInfo("Restoring configuration files");
-            RestoreCollectorConfiguration();
-            RestoreCollectorCertificate();
-            RestoreProcessorConfiguration();
+            if (!string.IsNullOrEmpty(Configuration.CollectorServicePath))
+            {
+                RestoreCollectorConfiguration();
+                RestoreCollectorCertificate();
+            }
+            if (!string.IsNullOrEmpty(Configuration.ProcessorServicePath))
+            {
+                RestoreProcessorConfiguration();
+            }
             LogDone();
             return true;
         }
