@@ -15,8 +15,10 @@ namespace SOLROTIA.Console.CLI.Business.RecordingServer.UpgradeRecordingServer.S
         protected override bool Run()
         {
             LogInfo("Cleaning up previous installation");
-            DeleteDirectory(Configuration.CollectorBackupPath, true, true, true, true);
-            DeleteDirectory(Configuration.ProcessorBackupPath, true, true, true, true);
+            if (!string.IsNullOrEmpty(Configuration.CollectorServicePath))
+                DeleteDirectory(Configuration.CollectorBackupPath, true, true, true, true);
+            if (!string.IsNullOrEmpty(Configuration.ProcessorServicePath))
+                DeleteDirectory(Configuration.ProcessorBackupPath, true, true, true, true);
             LogDone();
             return true;
         }

@@ -51,7 +51,7 @@ namespace SOLROTIA.Console.CLI.Business.RecordingServer.UpgradeRecordingServer.S
 
                 // The "collector" and "processor" checks are case-sensitive substring matches; a
                 // name holding both goes to the collector path.
-                if (fileName.Contains("collector") && fileName.EndsWith(".zip", Ordinal))
+                if (fileName.Contains("collector") && fileName.EndsWith(".zip", Ordinal) && !string.IsNullOrEmpty(Configuration.CollectorServicePath))
                 {
                     EnsureDirectoryExists(Configuration.CollectorServicePath);
                     // Each entry is itself a zip and is unpacked into the service path.
@@ -60,7 +60,7 @@ namespace SOLROTIA.Console.CLI.Business.RecordingServer.UpgradeRecordingServer.S
                         new ZipArchive(entry.Open(), ZipArchiveMode.Read),
                         Configuration.CollectorServicePath);
                 }
-                else if (fileName.Contains("processor") && fileName.EndsWith(".zip", Ordinal))
+                else if (fileName.Contains("processor") && fileName.EndsWith(".zip", Ordinal) && !string.IsNullOrEmpty(Configuration.ProcessorServicePath))
                 {
                     EnsureDirectoryExists(Configuration.ProcessorServicePath);
                     ZipFileExtensions.ExtractToDirectory(
@@ -74,14 +74,16 @@ namespace SOLROTIA.Console.CLI.Business.RecordingServer.UpgradeRecordingServer.S
         {
             // Fails if either service has no extracted content, which triggers rollback through
             // DeleteExtractedFiles and Restore.
-            if (!Directory.Exists(Configuration.CollectorServicePath) ||
-                !Directory.EnumerateFileSystemEntries(Configuration.CollectorServicePath).Any())
+            if (!string.IsNullOrEmpty(Configuration.CollectorServicePath) &&
+                (!Directory.Exists(Configuration.CollectorServicePath) ||
+                 !Directory.EnumerateFileSystemEntries(Configuration.CollectorServicePath).Any()))
             {
                 throw new ZipMissingFileException("Zip file doesn't contain files for the collector service");
             }
 
-            if (!Directory.Exists(Configuration.ProcessorServicePath) ||
-                !Directory.EnumerateFileSystemEntries(Configuration.ProcessorServicePath).Any())
+            if (!string.IsNullOrEmpty(Configuration.ProcessorServicePath) &&
+                (!Directory.Exists(Configuration.ProcessorServicePath) ||
+                 !Directory.EnumerateFileSystemEntries(Configuration.ProcessorServicePath).Any()))
             {
                 throw new ZipMissingFileException("Zip file doesn't contain files for the processor service");
             }

@@ -15,8 +15,10 @@ namespace SOLROTIA.Console.CLI.Business.RecordingServer.UpgradeRecordingServer.S
         protected override bool Run()
         {
             LogInfo("Restoring backuped installation...");
-            Directory.Move(Configuration.CollectorBackupPath, Configuration.CollectorServicePath);
-            Directory.Move(Configuration.ProcessorBackupPath, Configuration.ProcessorServicePath);
+            if (!string.IsNullOrEmpty(Configuration.CollectorServicePath))
+                Directory.Move(Configuration.CollectorBackupPath, Configuration.CollectorServicePath);
+            if (!string.IsNullOrEmpty(Configuration.ProcessorServicePath))
+                Directory.Move(Configuration.ProcessorBackupPath, Configuration.ProcessorServicePath);
             LogDone();
             return true;
         }

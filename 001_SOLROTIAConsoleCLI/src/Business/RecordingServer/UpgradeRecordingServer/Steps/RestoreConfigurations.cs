@@ -16,9 +16,15 @@ namespace SOLROTIA.Console.CLI.Business.RecordingServer.UpgradeRecordingServer.S
         protected override bool Run()
         {
             LogInfo("Restoring configuration files");
-            RestoreCollectorConfiguration();
-            RestoreCollectorCertificate();
-            RestoreProcessorConfiguration();
+            if (!string.IsNullOrEmpty(Configuration.CollectorServicePath))
+            {
+                RestoreCollectorConfiguration();
+                RestoreCollectorCertificate();
+            }
+            if (!string.IsNullOrEmpty(Configuration.ProcessorServicePath))
+            {
+                RestoreProcessorConfiguration();
+            }
             LogDone();
 
             return true;

@@ -23,8 +23,10 @@ namespace SOLROTIA.Console.Common.Business.Action.RecordingServer.UpgradeRecordi
 
             // If the processor move fails after this one succeeded, the collector is already in
             // its backup; the rollback step must handle that half-done state.
-            Directory.Move(Configuration.CollectorServicePath, Configuration.CollectorBackupPath);
-            Directory.Move(Configuration.ProcessorServicePath, Configuration.ProcessorBackupPath);
+            if (!string.IsNullOrEmpty(Configuration.CollectorServicePath))
+                Directory.Move(Configuration.CollectorServicePath, Configuration.CollectorBackupPath);
+            if (!string.IsNullOrEmpty(Configuration.ProcessorServicePath))
+                Directory.Move(Configuration.ProcessorServicePath, Configuration.ProcessorBackupPath);
 
             LogDone();
             return true;

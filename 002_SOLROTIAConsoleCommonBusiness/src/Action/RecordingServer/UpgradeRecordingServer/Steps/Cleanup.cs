@@ -28,8 +28,10 @@ namespace SOLROTIA.Console.Common.Business.Action.RecordingServer.UpgradeRecordi
             // Removes the "Backup" sibling folders made by Backup; after this a rollback has
             // nothing to restore.
             LogInfo("Cleaning up previous installation");
-            FileUtils.DeleteDirectory(Configuration.CollectorBackupPath);
-            FileUtils.DeleteDirectory(Configuration.ProcessorBackupPath);
+            if (!string.IsNullOrEmpty(Configuration.CollectorServicePath))
+                FileUtils.DeleteDirectory(Configuration.CollectorBackupPath);
+            if (!string.IsNullOrEmpty(Configuration.ProcessorServicePath))
+                FileUtils.DeleteDirectory(Configuration.ProcessorBackupPath);
             LogDone();
 
             return true;

@@ -63,7 +63,7 @@ namespace SOLROTIA.Console.Common.Business.Action.RecordingServer.UpgradeRecordi
 
                 // Matching uses the entry file name: "collector" is case-sensitive and must end in
                 // ".zip". A name containing both words goes to the collector only.
-                if (name.Contains("collector") && name.EndsWith(".zip", StringComparison.Ordinal))
+                if (name.Contains("collector") && name.EndsWith(".zip", StringComparison.Ordinal) && !string.IsNullOrEmpty(Configuration.CollectorServicePath))
                 {
                     FileUtils.EnsureDirectoryExists(Configuration.CollectorServicePath);
                     var collectorZipArchive = new ZipArchive(zipArchiveEntry.Open(), ZipArchiveMode.Read);
@@ -72,7 +72,7 @@ namespace SOLROTIA.Console.Common.Business.Action.RecordingServer.UpgradeRecordi
                     collectorZipArchive.ExtractToDirectory(Configuration.CollectorServicePath);
                     continue;
                 }
-                if (name.Contains("processor") && name.EndsWith(".zip", StringComparison.Ordinal))
+                if (name.Contains("processor") && name.EndsWith(".zip", StringComparison.Ordinal) && !string.IsNullOrEmpty(Configuration.ProcessorServicePath))
                 {
                     FileUtils.EnsureDirectoryExists(Configuration.ProcessorServicePath);
                     var processorZipArchive = new ZipArchive(zipArchiveEntry.Open(), ZipArchiveMode.Read);
@@ -86,12 +86,12 @@ namespace SOLROTIA.Console.Common.Business.Action.RecordingServer.UpgradeRecordi
         {
             // A missing or empty folder means the package held no matching inner archive for that
             // service.
-            if (!Directory.Exists(Configuration.CollectorServicePath) || !Directory.EnumerateFileSystemEntries(Configuration.CollectorServicePath).Any())
+            if (!string.IsNullOrEmpty(Configuration.CollectorServicePath) && (!Directory.Exists(Configuration.CollectorServicePath) || !Directory.EnumerateFileSystemEntries(Configuration.CollectorServicePath).Any()))
             {
                 throw new ZipMissingFileException("Zip file doesn't contain files for the collector service");
             }
 
-            if (!Directory.Exists(Configuration.ProcessorServicePath) || !Directory.EnumerateFileSystemEntries(Configuration.ProcessorServicePath).Any())
+            if (!string.IsNullOrEmpty(Configuration.ProcessorServicePath) && (!Directory.Exists(Configuration.ProcessorServicePath) || !Directory.EnumerateFileSystemEntries(Configuration.ProcessorServicePath).Any()))
             {
                 throw new ZipMissingFileException("Zip file doesn't contain files for the processor service");
             }
