@@ -923,7 +923,8 @@ WHERE r.rolname = current_user AND d.datname = current_database()", dbConnection
         public bool SaveAppSettings(IEnumerable<AppSetting> appSettings, EncryptionConfig config)
         {
             // The transaction is declared outside the using block so the catch can roll it back.
-            // By then the connection has already been disposed.
+            // Disposing the connection rolls back an open transaction, so Rollback only runs
+            // while the transaction still has its connection.
             NpgsqlTransaction transaction = null;
             try
             {
@@ -943,7 +944,10 @@ WHERE r.rolname = current_user AND d.datname = current_database()", dbConnection
             catch (Exception ex)
             {
                 OnLogError(ex);
-                transaction?.Rollback();
+                if (transaction?.Connection != null)
+                {
+                    transaction.Rollback();
+                }
             }
 
             return false;
@@ -1054,7 +1058,10 @@ WHERE r.rolname = current_user AND d.datname = current_database()", dbConnection
             catch (Exception x)
             {
                 OnLogError(x);
-                transaction?.Rollback();
+                if (transaction?.Connection != null)
+                {
+                    transaction.Rollback();
+                }
             }
 
             return false;
@@ -1064,7 +1071,7 @@ WHERE r.rolname = current_user AND d.datname = current_database()", dbConnection
         {
             using (NpgsqlConnection dbConnection = GetOpenedConnection())
             {
-                const string query = "\r\nUPDATE \r\n    dbo.UserAccount \r\nSET\r\n    ConnectionOverrides = @Override,\r\n    ConnectionOverridesCacheID = ?,\r\n    ModifiedDate = @ModifiedDate, \r\n    ModifiedUserName = @ModifiedUsername, \r\n    ModifiedLoggedUserName = @ModifiedLoggedUserName\r\nWHERE \r\n    ID = @ID;";
+                const string query = "\r\nUPDATE \r\n    dbo.UserAccount \r\nSET\r\n    ConnectionOverrides = @Override,\r\n    ConnectionOverridesCacheID = @ConnectionOverridesHash,\r\n    ModifiedDate = @ModifiedDate, \r\n    ModifiedUserName = @ModifiedUsername, \r\n    ModifiedLoggedUserName = @ModifiedLoggedUserName\r\nWHERE \r\n    ID = @ID;";
 
                 string hashCode = connectionOverride.Data == null ? null : StringUtils.GetHashCode32(connectionOverride.Data).ToString();
 
