@@ -833,7 +833,7 @@ namespace SOLROTIA.Console.Common.Business.Argument
                 if (string.IsNullOrWhiteSpace(this.GatewayMsiFilePath))
                 {
                     SOLROTIA.Console.Common.Business.ReleaseType releaseType = Enum.TryParse(GatewayReleaseType, true, out SOLROTIA.Console.Common.Business.ReleaseType result) ? result : SOLROTIA.Console.Common.Business.ReleaseType.Current;
-                    stringBuilder.AppendLine($"    {Daldevel.RemoteDesktopManager.Properties.UIResources.lblDownload}: {GatewayVersionRepository.GetLatestVersion(releaseType).Version}");
+                    stringBuilder.AppendLine($"    {Daldevel.RemoteDesktopManager.Properties.UIResources.lblDownload}: {GatewayVersionRepository.GetLatestVersion(releaseType)?.Version}");
                 }
                 else
                 {
