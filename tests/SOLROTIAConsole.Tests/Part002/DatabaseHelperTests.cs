@@ -6,7 +6,7 @@ using Xunit;
 
 namespace SOLROTIAConsole.Tests.Part002;
 
-// 002's SQLite adapter's reads, on a real SQLite file.
+// 002's database adapters' reads: the SQLite adapter's on a real SQLite file, and the log filter the SQL Server and PostgreSQL adapters share.
 public class DatabaseHelperTests : IDisposable
 {
     private readonly string root = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "solrotia-tests-" + Guid.NewGuid().ToString("N"))).FullName;
@@ -35,6 +35,22 @@ public class DatabaseHelperTests : IDisposable
         Assert.Equal(("Upgrade", "Database upgraded", LogMessageType.Warning), (log.Title, log.Message, log.MessageType));
         Assert.NotEqual(Guid.Empty, log.Id);
         Assert.InRange(log.CreationDate.ToUniversalTime(), DateTime.UtcNow.AddMinutes(-5), DateTime.UtcNow.AddMinutes(5));
+    }
+
+    [Fact]
+    public void AFileWithoutTheInfoTable_HasNoVersionNumber()
+    {
+        Assert.False(new SqliteDatabaseAdapter($"Data Source={Path.Combine(root, "empty.db")};Mode=ReadWriteCreate", null).HasVersionNumber());
+        Assert.True(new SqliteDatabaseAdapter(connectionString, null).HasVersionNumber());
+    }
+
+    [Fact]
+    public void ALogFilterWithoutCriteria_GivesNoWhereClause_ForTheSqlServerAndPostgreSqlLogs()
+    {
+        var (where, parameters) = new LogMessageWhereClauseBuilder().Build(new LogFilter());
+
+        Assert.Equal(string.Empty, where);
+        Assert.Empty(parameters);
     }
 
     private sealed class Logger : SOLROTIA.Console.Common.Business.Helper.Log.ILogger
