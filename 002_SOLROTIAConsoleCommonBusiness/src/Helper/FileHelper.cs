@@ -18,7 +18,7 @@ public class FileHelper
     /// <summary>
     /// True when the paths are the same or one holds the other. Empty input gives false.
     /// </summary>
-    public static bool AreDirectoriesIsolated(string path1, string path2)
+    public static bool AreDirectoriesOverlapping(string path1, string path2)
     {
         if (string.IsNullOrEmpty(path1) || string.IsNullOrEmpty(path2))
         {

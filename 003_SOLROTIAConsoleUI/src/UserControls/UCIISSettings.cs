@@ -470,7 +470,7 @@ public partial class UCIISSettings : UCBaseWizardPage<InstallArguments>
 
     private bool ValidatePathDoesntIncludeConsole(string fullPath)
     {
-        if (FileHelper.AreDirectoriesIsolated(AssemblyHelper.ParentFolder, fullPath))
+        if (FileHelper.AreDirectoriesOverlapping(AssemblyHelper.ParentFolder, fullPath))
         {
             MessageHelper.Error(ParentForm, string.Format(MsgResources.YouCannotInstallTheServerOverTheServerConsoleX, AssemblyHelper.ParentFolder));
             return false;

@@ -593,7 +593,7 @@ namespace SOLROTIA.Console.UI.UserControls
         /// </summary>
         private bool ValidatePathDoesntIncludeConsole(string fullPath)
         {
-            if (FileHelper.AreDirectoriesIsolated(AssemblyHelper.ParentFolder, fullPath))
+            if (FileHelper.AreDirectoriesOverlapping(AssemblyHelper.ParentFolder, fullPath))
             {
                 MessageHelper.Error(ParentForm,
                                     string.Format(MsgResources.YouCannotInstallTheServerOverTheServerConsoleX, AssemblyHelper.ParentFolder));

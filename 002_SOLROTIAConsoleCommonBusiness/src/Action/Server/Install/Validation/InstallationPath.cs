@@ -32,7 +32,7 @@ namespace SOLROTIA.Console.Common.Business.Action.Server.Install.Validation
 
 		private bool ValidatePathDoesntIncludeConsole(string fullPath)
 		{
-			if (FileHelper.AreDirectoriesIsolated(AssemblyHelper.ParentFolder, fullPath)) {
+			if (FileHelper.AreDirectoriesOverlapping(AssemblyHelper.ParentFolder, fullPath)) {
 				LogError(string.Format(MsgResources.YouCannotInstallTheServerOverTheServerConsoleX, AssemblyHelper.ParentFolder));
 				return false;
 			}
