@@ -12,7 +12,7 @@ namespace Daldevel.Utils
         private const int SALT_SIZE_IN_BYTES = 16;
 
         private static MD5 md5;
-        private static MD5CryptoServiceProvider mdfiveCryptoServiceProvider;
+        private static MD5CryptoServiceProvider md5CryptoServiceProvider;
         private static RNGCryptoServiceProvider rngCryptoServiceProvider;
         private static SHA1CryptoServiceProvider sha1;
         private static SHA512CryptoServiceProvider sha512;
@@ -33,11 +33,11 @@ namespace Daldevel.Utils
         {
             get
             {
-                if (mdfiveCryptoServiceProvider == null)
+                if (md5CryptoServiceProvider == null)
                 {
-                    mdfiveCryptoServiceProvider = new MD5CryptoServiceProvider();
+                    md5CryptoServiceProvider = new MD5CryptoServiceProvider();
                 }
-                return mdfiveCryptoServiceProvider;
+                return md5CryptoServiceProvider;
             }
         }
 
