@@ -643,8 +643,7 @@ WHERE ID = @ID";
 
                 // A NULL ConsoleInfo makes the hex conversion fail, which lands in the general
                 // catch and returns null.
-                var loadObjectFromBytes = SerializationUtils.LoadObjectFromBytes<ConsolePassword>(UnsafeAdvancedEncryptionManager.AdvancedDecrypt(consoleInfo.HexStringToByteArray(), config.PasswordStorageKey), true);
-                return loadObjectFromBytes;
+                return SerializationUtils.LoadObjectFromBytes<ConsolePassword>(UnsafeAdvancedEncryptionManager.AdvancedDecrypt(consoleInfo.HexStringToByteArray(), config.PasswordStorageKey), true);
             }
             catch (SqlException e) when (e.Number == 207)
             {

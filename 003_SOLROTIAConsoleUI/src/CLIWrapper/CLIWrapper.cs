@@ -146,8 +146,7 @@ namespace SOLROTIA.Console.UI.CLIWrapper
                 // ended.
                 var data = process.StandardOutput.ReadToEnd();
                 
-                var resultAsString = errorTask.Result + data;
-                return resultAsString;
+                return errorTask.Result + data;
             }
             catch (Exception exception)
             {

@@ -175,7 +175,7 @@ namespace SOLROTIA.Console.UI.UserControls
 
 		public ConnectionStringParameters GetConnectionStringParameters()
 		{
-			var connectionStringParams = new ConnectionStringParameters
+			return new ConnectionStringParameters
 			{
 				Host = txtHost.Text,
 				UserId = txtUsernameDatabase.Text,
@@ -192,7 +192,6 @@ namespace SOLROTIA.Console.UI.UserControls
 				EncryptedConnection = AdvancedSettings.UseEncryptedConnection,
 				CustomSqlProperties = AdvancedSettings.CustomSqlProperties
 			};
-			return connectionStringParams;
 		}
 
 		protected sealed override void SetParameters(InstallArguments installParameters)

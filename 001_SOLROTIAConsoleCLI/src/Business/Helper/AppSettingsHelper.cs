@@ -42,8 +42,7 @@ namespace SOLROTIA.Console.CLI.Business.Helper
         {
             var databaseAdapter = DatabaseAdapterFactory.GetDatabaseAdapter(connectionString);
             databaseAdapter.LogError += OnLogError;
-            var dataSourceSettings = databaseAdapter.GetAppSettingsDataTable();
-            return dataSourceSettings;
+            return databaseAdapter.GetAppSettingsDataTable();
         }
 
         private void LoadAppSettings()

@@ -154,8 +154,7 @@ namespace SOLROTIA.Console.Common.Business.Database.Schema
 				throw new ArgumentException("Path must contain a dll", nameof(path));
 			}
 
-			var dbUpdater = DynamicDatabaseUpdater.LoadFromFile(assemblyPath);
-			return dbUpdater;
+			return DynamicDatabaseUpdater.LoadFromFile(assemblyPath);
 		}
 
 		private static string GetSchemaFromDeployedDll(ILogger logger, IDatabaseUpdater context, string databaseScriptsPath, bool isSqlAzure)
