@@ -111,7 +111,7 @@ namespace SOLROTIA.Console.Common.Business.Database.Schema
 
         public IDbConnection CreateDbConnection(int? connectTimeout = null)
         {
-            var builder = new SqliteConnectionStringBuilder(((DbConnectionStringBuilder)connectionString).ConnectionString)
+            var builder = new SqliteConnectionStringBuilder(connectionString.ConnectionString)
             {
                 // SQLite leaves foreign key enforcement off per connection by default, so it is
                 // turned on for every connection this host opens.
@@ -126,7 +126,7 @@ namespace SOLROTIA.Console.Common.Business.Database.Schema
                 builder.DefaultTimeout = connectTimeout.Value;
             }
 
-            return new SqliteConnection(((DbConnectionStringBuilder)builder).ConnectionString);
+            return new SqliteConnection(builder.ConnectionString);
         }
 
         public IDbDataParameter CreateParameter(string name, object value)

@@ -53,13 +53,13 @@ namespace SOLROTIA.Console.UI.Form.ServerInstall
 
         private void ButOk_Click(object sender, System.EventArgs e)
         {
-            WebsiteName = ((Control)this.txtSiteName).Text;
+            WebsiteName = this.txtSiteName.Text;
             this.Protocol = this.cbxProtocol.EditValue?.ToString();
             // Uses EditValue when it holds a string, otherwise the selected item's value.
             this.IpAddress = this.cbxIpAddress.EditValue as string ?? this.cbxIpAddress.GetValue<string>();
             // The spin editor is limited to 1–65535, so the cast to int cannot overflow.
             this.Port = (int)this.txtPort.Value;
-            this.HostName = ((Control)this.txtHostName).Text;
+            this.HostName = this.txtHostName.Text;
             this.CertificateThumbprint = this.cbxCertificate.GetValue<string>();
 
             // The entered values are still copied out above, so callers get them even when every
@@ -115,18 +115,18 @@ namespace SOLROTIA.Console.UI.Form.ServerInstall
         /// </summary>
         private void FrmCreateWebsite_Shown(object sender, System.EventArgs e)
         {
-            ((Control)this.txtSiteName).Text = WebsiteName ?? "BRAROVAN";
+            this.txtSiteName.Text = WebsiteName ?? "BRAROVAN";
             this.cbxProtocol.EditValue = Protocol;
             this.cbxIpAddress.SetValue(IpAddress);
             this.txtPort.EditValue = Port;
-            ((Control)this.txtHostName).Text = HostName;
+            this.txtHostName.Text = HostName;
             this.cbxCertificate.SetValue(CertificateThumbprint);
             SetControlState();
         }
 
         private void SetControlState()
         {
-            ((Control)this.butOk).Enabled = !string.IsNullOrWhiteSpace(((Control)this.txtSiteName).Text) && (SkipValidation || (!string.IsNullOrWhiteSpace(((Control)this.cbxIpAddress).Text)));
+            this.butOk.Enabled = !string.IsNullOrWhiteSpace(this.txtSiteName.Text) && (SkipValidation || (!string.IsNullOrWhiteSpace(this.cbxIpAddress.Text)));
 
             var isSecured = this.cbxProtocol.EditValue?.ToString() == "https"; 
 
