@@ -1,5 +1,6 @@
 using SOLROTIA.Console.Common.Attributes;
 using SOLROTIA.Console.Common.Business.Action;
+using SOLROTIA.Console.Common.Business.Action.DaldevelGateway;
 using SOLROTIA.Console.Common.Business.Database;
 using SOLROTIA.Console.Common.Business.Helper;
 using SOLROTIA.Console.Common.Extensions;
@@ -122,7 +123,7 @@ namespace SOLROTIA.Console.Common.Business.Argument
         [Description("Daldevel Gateway server http listener port")]
         [Argument("gateway-http-port")]
         [JsonProperty(PropertyName = "gateway-http-port")]
-        public int GatewayHttpListenerPort { get; set; } = 7171;
+        public int GatewayHttpListenerPort { get; set; } = DaldevelGatewayServiceInfo.DefaultHttpListenerPort;
 
         [Description("Daldevel Gateway server description")]
         [Argument("gateway-server-description")]
@@ -137,7 +138,7 @@ namespace SOLROTIA.Console.Common.Business.Argument
         [Description("Daldevel Gateway server tcp listener port")]
         [Argument("gateway-tcp-port")]
         [JsonProperty(PropertyName = "gateway-tcp-port")]
-        public int GatewayTcpListenerPort { get; set; } = 8181;
+        public int GatewayTcpListenerPort { get; set; } = DaldevelGatewayServiceInfo.DefaultTcpListenerPort;
 
         /// <summary>
         /// This is true by default, so a boolean switch alone cannot turn the scheduler off from

@@ -4,6 +4,7 @@ using System.Windows.Forms;
 using DevExpress.Utils;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
+using SOLROTIA.Console.Common.Business.Action.DaldevelGateway;
 using SOLROTIA.Console.Common.Business.Argument.DaldevelGateway;
 using SOLROTIA.Console.Common.Business.Helper;
 using Daldevel.RemoteDesktopManager.Managers;
@@ -39,8 +40,8 @@ namespace SOLROTIA.Console.UI.UserControls
 
             imgInformation.Image = ImageResources.SectionInformationLarge;
 
-            seHttpListenerPort.EditValue = 7171;
-            seTcpListenerPort.EditValue = 8181;
+            seHttpListenerPort.EditValue = DaldevelGatewayServiceInfo.DefaultHttpListenerPort;
+            seTcpListenerPort.EditValue = DaldevelGatewayServiceInfo.DefaultTcpListenerPort;
 
             UpdateExternalUrlPort();
             UpdateControlsState();

@@ -22,10 +22,10 @@ namespace SOLROTIA.Console.CLI.Command.DaldevelGateway
             // An unparsable port falls back to 7171 rather than failing, so a typo silently
             // selects the default.
             options.Add(a => a.GatewayHttpListenerPort,
-                a => Arguments.GatewayHttpListenerPort = int.TryParse(a, out int port) ? port : 7171);
+                a => Arguments.GatewayHttpListenerPort = int.TryParse(a, out int port) ? port : DaldevelGatewayServiceInfo.DefaultHttpListenerPort);
             // An unparsable TCP port likewise falls back to 8181.
             options.Add(a => a.GatewayTcpListenerPort,
-                a => Arguments.GatewayTcpListenerPort = int.TryParse(a, out int port) ? port : 8181);
+                a => Arguments.GatewayTcpListenerPort = int.TryParse(a, out int port) ? port : DaldevelGatewayServiceInfo.DefaultTcpListenerPort);
             // Any non-blank value enables HTTPS on the listener.
             options.Add(a => a.GatewayListenerEnableHttps, a => Arguments.GatewayListenerEnableHttps = !String.IsNullOrWhiteSpace(a));
             options.Add(a => a.GatewayRecordingPath, a => Arguments.GatewayRecordingPath = a);

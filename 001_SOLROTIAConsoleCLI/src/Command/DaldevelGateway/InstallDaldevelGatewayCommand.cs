@@ -17,9 +17,9 @@ internal class InstallDaldevelGatewayCommand : SOLROTIACommand<InstallDaldevelGa
         options.Add(x => x.GatewayExternalUrl, a => Arguments.GatewayExternalUrl = a);
         // A value that is not a valid integer falls back to 7171 rather than failing, so a typo
         // silently installs on the default HTTP port.
-        options.Add(x => x.GatewayHttpListenerPort, a => Arguments.GatewayHttpListenerPort = int.TryParse(a, out int port) ? port : 7171);
+        options.Add(x => x.GatewayHttpListenerPort, a => Arguments.GatewayHttpListenerPort = int.TryParse(a, out int port) ? port : DaldevelGatewayServiceInfo.DefaultHttpListenerPort);
         // An unparsable value falls back to 8181, the TCP listener default.
-        options.Add(x => x.GatewayTcpListenerPort, a => Arguments.GatewayTcpListenerPort = int.TryParse(a, out int port) ? port : 8181);
+        options.Add(x => x.GatewayTcpListenerPort, a => Arguments.GatewayTcpListenerPort = int.TryParse(a, out int port) ? port : DaldevelGatewayServiceInfo.DefaultTcpListenerPort);
         // Any non-blank value turns HTTPS on, so a value of "false" also enables it.
         options.Add(x => x.GatewayListenerEnableHttps, a => Arguments.GatewayListenerEnableHttps = !string.IsNullOrWhiteSpace(a));
         options.Add(x => x.GatewayRecordingPath, a => Arguments.GatewayRecordingPath = a);

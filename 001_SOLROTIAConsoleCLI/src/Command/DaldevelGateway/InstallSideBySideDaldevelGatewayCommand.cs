@@ -22,10 +22,10 @@ internal class InstallSideBySideDaldevelGatewayCommand : SOLROTIACommand<Install
         options.Add(x => x.GatewayServerDescription, a => Arguments.GatewayServerDescription = a);
         // Input that does not parse as an integer falls back to 7171 instead of being rejected.
         options.Add(x => x.GatewayHttpListenerPort,
-            a => Arguments.GatewayHttpListenerPort = int.TryParse(a, out int port) ? port : 7171);
+            a => Arguments.GatewayHttpListenerPort = int.TryParse(a, out int port) ? port : DaldevelGatewayServiceInfo.DefaultHttpListenerPort);
         // Input that does not parse as an integer falls back to 8181.
         options.Add(x => x.GatewayTcpListenerPort,
-            a => Arguments.GatewayTcpListenerPort = int.TryParse(a, out int port) ? port : 8181);
+            a => Arguments.GatewayTcpListenerPort = int.TryParse(a, out int port) ? port : DaldevelGatewayServiceInfo.DefaultTcpListenerPort);
         options.Add(x => x.GatewayRecordingPath, a => Arguments.GatewayRecordingPath = a);
         options.Add(x => x.GatewayMsiFilePath, a => Arguments.GatewayMsiFilePath = a);
         options.Add(x => x.GatewayReleaseType, a => Arguments.GatewayReleaseType = a);

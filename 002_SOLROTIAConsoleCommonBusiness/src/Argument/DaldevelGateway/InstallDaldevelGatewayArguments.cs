@@ -1,5 +1,6 @@
 using System.ComponentModel;
 using SOLROTIA.Console.Common.Attributes;
+using SOLROTIA.Console.Common.Business.Action.DaldevelGateway;
 using Newtonsoft.Json;
 
 namespace SOLROTIA.Console.Common.Business.Argument.DaldevelGateway
@@ -55,7 +56,7 @@ namespace SOLROTIA.Console.Common.Business.Argument.DaldevelGateway
         [Description("Daldevel Gateway server http listener port")]
         [Argument("gateway-http-port")]
         [JsonProperty(PropertyName = "gateway-http-port")]
-        public int GatewayHttpListenerPort { get; set; } = 7171;
+        public int GatewayHttpListenerPort { get; set; } = DaldevelGatewayServiceInfo.DefaultHttpListenerPort;
 
         [Description("Id of the Daldevel Gateway to edit")]
         [Argument("gateway-id")]
@@ -85,6 +86,6 @@ namespace SOLROTIA.Console.Common.Business.Argument.DaldevelGateway
         [Description("Daldevel Gateway server tcp listener port")]
         [Argument("gateway-tcp-port")]
         [JsonProperty(PropertyName = "gateway-tcp-port")]
-        public int GatewayTcpListenerPort { get; set; } = 8181;
+        public int GatewayTcpListenerPort { get; set; } = DaldevelGatewayServiceInfo.DefaultTcpListenerPort;
     }
 }

@@ -3,6 +3,7 @@ using System.ComponentModel;
 using System.Text;
 using SOLROTIA.Console.Common.Attributes;
 using SOLROTIA.Console.Common.Business.Action;
+using SOLROTIA.Console.Common.Business.Action.DaldevelGateway;
 using Daldevel.RemoteDesktopManager.Business;
 using Daldevel.RemoteDesktopManager.Properties;
 using Newtonsoft.Json;
@@ -23,12 +24,12 @@ namespace SOLROTIA.Console.Common.Business.Argument.DaldevelGateway
         [Description("Daldevel Gateway server http listener port")]
         [Argument("gateway-http-port")]
         [JsonProperty(PropertyName = "gateway-http-port")]
-        public int GatewayHttpListenerPort { get; set; } = 7171;
+        public int GatewayHttpListenerPort { get; set; } = DaldevelGatewayServiceInfo.DefaultHttpListenerPort;
 
         [Description("Daldevel Gateway server tcp listener port")]
         [Argument("gateway-tcp-port")]
         [JsonProperty(PropertyName = "gateway-tcp-port")]
-        public int GatewayTcpListenerPort { get; set; } = 8181;
+        public int GatewayTcpListenerPort { get; set; } = DaldevelGatewayServiceInfo.DefaultTcpListenerPort;
 
         [Description("Daldevel Gateway server name")]
         [Argument("gateway-server-name")]

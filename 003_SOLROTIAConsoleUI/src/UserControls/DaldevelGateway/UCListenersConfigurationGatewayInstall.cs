@@ -1,6 +1,7 @@
 using DevExpress.XtraEditors;
 using Daldevel.Images;
 using SOLROTIA.Console.Common.Business;
+using SOLROTIA.Console.Common.Business.Action.DaldevelGateway;
 using SOLROTIA.Console.Common.Business.Argument.DaldevelGateway;
 using SOLROTIA.Console.Common.Business.Helper;
 using SOLROTIA.Console.UI.Business.Managers;
@@ -100,8 +101,8 @@ public class UCListenersConfigurationGatewayInstall : UCBaseInstallDaldevelGatew
         lblDaldevelGatewayDocumentation.Appearance.LinkColor = ThemeManager.ColorBlue;
 
         // These defaults are replaced by the stored ports once SetParameters runs.
-        seHttpListenerPort.EditValue = 7171;
-        seTcpListenerPort.EditValue = 8181;
+        seHttpListenerPort.EditValue = DaldevelGatewayServiceInfo.DefaultHttpListenerPort;
+        seTcpListenerPort.EditValue = DaldevelGatewayServiceInfo.DefaultTcpListenerPort;
         // The external protocol box starts as "https" from the designer, so this seeds its default
         // port. The control state then matches an HTTPS listener.
         UpdateExternalUrlPort();
