@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using SOLROTIA.Cli.Parser;
+using SOLROTIA.Console.Common.Business.Action.RecordingServer;
 using SOLROTIA.Console.Common.Business.Action.RecordingServer.InstallRecordingServer;
 using SOLROTIA.Console.Common.Business.Argument;
 using SOLROTIA.Console.Common.Business.Exceptions;
@@ -31,7 +32,7 @@ namespace SOLROTIA.Console.CLI.Command.RecordingServer
                 { a => a.SOLROTIAApplicationKey, a => Arguments.SOLROTIAApplicationKey = a },
                 { a => a.SOLROTIAApplicationSecret, a => Arguments.SOLROTIAApplicationSecret = a },
                 { a => a.OutputFolder, a => Arguments.OutputFolder = a },
-                { a => a.Port, a => Arguments.Port = int.TryParse(a, out int port) ? port : 50505 },
+                { a => a.Port, a => Arguments.Port = int.TryParse(a, out int port) ? port : CollectorServiceInfo.DefaultPort },
                 { a => a.OutputPublicPath, a => Arguments.OutputPublicPath = a },
                 { a => a.MaxParallelProcess, a => Arguments.MaxParallelProcess = int.TryParse(a, out int process) ? process : 8 },
                 { a => a.HostName, a => Arguments.HostName = a },

@@ -130,7 +130,7 @@ namespace SOLROTIA.Console.CLI.Business.RecordingServer.InstallRecordingServer
             {
                 if (string.IsNullOrWhiteSpace(Arguments.Port) || !int.TryParse(Arguments.Port, out int port))
                 {
-                    return 50505;
+                    return CollectorServiceInfo.DefaultPort;
                 }
 
                 return port;

@@ -45,7 +45,7 @@ namespace SOLROTIA.Console.CLI.Business.RecordingServer.InstallRecordingServer.S
             count += !string.IsNullOrWhiteSpace(Configuration.CollectorOutputFolder) ? 1 : 0;
 
             settings.Port = Configuration.Port.ToString();
-            count += Configuration.Port == 50505 ? 0 : 1;            
+            count += Configuration.Port == CollectorServiceInfo.DefaultPort ? 0 : 1;            
             
             return count == 0 ? null : settings;
         }

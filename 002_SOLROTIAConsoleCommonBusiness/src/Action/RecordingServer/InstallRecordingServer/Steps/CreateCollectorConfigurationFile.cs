@@ -49,7 +49,7 @@ namespace SOLROTIA.Console.Common.Business.Action.RecordingServer.InstallRecordi
 
             settings.Port = Configuration.Port.ToString();
             // Only a port other than 50505 counts as a filled setting.
-            filled |= Configuration.Port != 50505;
+            filled |= Configuration.Port != CollectorServiceInfo.DefaultPort;
 
             return filled ? settings : null;
         }
