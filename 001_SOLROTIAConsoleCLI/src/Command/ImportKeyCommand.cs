@@ -95,6 +95,11 @@ namespace SOLROTIA.Console.CLI.Command
 
         private bool ValidateOptions()
         {
+            if (!ValidateConsolePassword())
+            {
+                return false;
+            }
+
             string solrotiaFullPath = Arguments.GetSolrotiaFullPath();
             if (solrotiaFullPath == null)
             {
