@@ -23,6 +23,7 @@ namespace SOLROTIA.Console.Common.Business.Argument
         [Argument("password", "pw")]
         [Description("Password for your file to import")]
         [JsonProperty(PropertyName = "password")]
+        [SensitiveInformation]
         public string Password { get; set; }
 
         /// <summary>
