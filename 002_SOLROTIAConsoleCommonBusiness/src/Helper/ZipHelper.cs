@@ -92,9 +92,10 @@ public class ZipHelper
 
         using (var archive = ZipFile.OpenRead(zipFile))
         {
-            // Entry paths are resolved against this full path so that the containment check
-            // below compares like with like.
-            string destinationDirectoryFullPath = Directory.CreateDirectory(directory).FullName;
+            // Entry paths are resolved against this full path, ending in a separator, so that the
+            // containment check below compares like with like and a sibling folder whose name
+            // begins with the same text does not pass.
+            string destinationDirectoryFullPath = Directory.CreateDirectory(directory).FullName.TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar;
 
             foreach (var file in archive.Entries)
             {
