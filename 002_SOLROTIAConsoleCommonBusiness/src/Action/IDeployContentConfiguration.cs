@@ -7,6 +7,12 @@ public interface IDeployContentConfiguration : IActionConfiguration
 {
     string InstallationPath { get; }
 
+    /// <summary>
+    /// Whether the installation folder was missing or empty before the content was copied, so the
+    /// rollback may delete it whole.
+    /// </summary>
+    bool InstallationFolderWasEmpty { get; set; }
+
     SOLROTIAProductVersion LatestVersion { get; }
 
     string SourceZipPath { get; }

@@ -1,3 +1,4 @@
+using System.IO.Compression;
 using Newtonsoft.Json.Linq;
 using SOLROTIA.Common.Manager;
 using SOLROTIA.Console.Common.Business.Action.Server.Upgrade;
@@ -42,6 +43,19 @@ public class InstallJobsTests : IDisposable
         var instance = Assert.Single(new KestrelInstanceManager(package.Log).GetInstances());
         Assert.Equal(package.InstallationPath, instance.InstallationPath);
         Assert.Equal(ProductPackage.SchemaVersion, instance.Database.Version);
+    }
+
+    [Fact]
+    public void FailedInstall_IntoAFolderThatHeldFiles_KeepsThem()
+    {
+        // Without appsettings.json the install fails at the connection string, after the content is copied, and rolls back.
+        File.Delete(Path.Combine(package.Root, "package", "appsettings.json"));
+        File.Delete(package.Zip);
+        ZipFile.CreateFromDirectory(Path.Combine(package.Root, "package"), package.Zip);
+        File.WriteAllText(Path.Combine(Directory.CreateDirectory(package.InstallationPath).FullName, "mine.txt"), "kept");
+
+        Assert.False(package.Install(package.Arguments<InstallArguments>()));
+        Assert.Equal("kept", File.ReadAllText(Path.Combine(package.InstallationPath, "mine.txt")));
     }
 
     [Fact]

@@ -160,6 +160,8 @@ public class InstallSchedulerStandaloneConfiguration :
     public string? ServiceUserName => Arguments.ServiceUserName;
     public string? SourceZipPath => Arguments.SourceZipPath;
     public TempFolderConfiguration TempFolder { get; }
+
+    public bool InstallationFolderWasEmpty { get; set; }
     public bool UseWindowsUser => DatabaseAdapter.UseIntegratedSecurity;
     
 

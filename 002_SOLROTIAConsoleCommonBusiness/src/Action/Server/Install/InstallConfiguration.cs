@@ -194,6 +194,8 @@ namespace SOLROTIA.Console.Common.Business.Action.Server.Install
 
         public string InstallationPath => Arguments.GetSolrotiaFullPath();
 
+        public bool InstallationFolderWasEmpty { get; set; }
+
         public bool IsKestrelInstallation => Arguments.KestrelInstallation;
 
         /// <summary>

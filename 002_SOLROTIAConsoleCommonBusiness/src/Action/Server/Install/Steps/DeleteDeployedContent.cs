@@ -4,8 +4,8 @@ using Daldevel.Utils;
 namespace SOLROTIA.Console.Common.Business.Action.Server.Install.Steps;
 
 /// <summary>
-/// Rollback for DeployContent: it removes the downloaded zip, the temporary folders and the
-/// installation folder. Every item is checked first, so a partial deployment is handled.
+/// Rollback for DeployContent: it removes the downloaded zip, the temporary folders and an
+/// installation folder that was empty before. Every item is checked first, so a partial deployment is handled.
 /// </summary>
 internal class DeleteDeployedContent : TaskChainStep<IDeployContentConfiguration>
 {
@@ -34,9 +34,9 @@ internal class DeleteDeployedContent : TaskChainStep<IDeployContentConfiguration
 			FileUtils.DeleteDirectory(Configuration.TempFolder.TempServerDirectory);
 		}
 
-		// The whole installation folder is deleted, including anything that was in it before the
-		// install.
-		if (Directory.Exists(Configuration.InstallationPath))
+		// The installation folder is deleted only when it held nothing before the install, so files
+		// that were already there are kept.
+		if (Configuration.InstallationFolderWasEmpty && Directory.Exists(Configuration.InstallationPath))
 		{
 			FileUtils.DeleteDirectory(Configuration.InstallationPath);
 		}

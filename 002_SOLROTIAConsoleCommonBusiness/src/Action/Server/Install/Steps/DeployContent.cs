@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Net.Http;
 using Daldevel.Server.EncryptionConfiguration;
 using Daldevel.Utils;
@@ -46,6 +47,7 @@ internal class DeployContent : TaskChainStep<IDeployContentConfiguration>
 
 	private void EnsureDirectoryExists()
 	{
+		Configuration.InstallationFolderWasEmpty = !Directory.Exists(Configuration.InstallationPath) || !Directory.EnumerateFileSystemEntries(Configuration.InstallationPath).Any();
 		if (!Directory.Exists(Configuration.InstallationPath))
 		{
 			Directory.CreateDirectory(Configuration.InstallationPath);
