@@ -47,6 +47,8 @@ public class ModifyAction : IConsoleAction
 
         solrotia.WebApp.SetNewConfiguration(this.configuration.Arguments);
 
+        solrotia.Save();
+
         if (this.configuration.Arguments.InstanceType == InstanceType.Kestrel)
         {
             var serviceName = (solrotia as KestrelInstance).InternalServiceName;
@@ -59,8 +61,6 @@ public class ModifyAction : IConsoleAction
             kestrelHelper.UpdateService(this.configuration.Arguments, serviceName);
             serviceHelper.Start();
         }
-
-        solrotia.Save();
 
         return true;
     }
