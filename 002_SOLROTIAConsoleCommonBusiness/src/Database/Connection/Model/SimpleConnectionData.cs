@@ -53,7 +53,7 @@ namespace SOLROTIA.Console.Common.Business.Database.Connection.Model
                 RepositoryID = DataRowHelper.GetStringField(row, "RepositoryID").ToGuid(),
                 Data = DataRowHelper.GetStringField(row, "Data"),
                 ConnectionType = (ConnectionType)DataRowHelper.GetIntField(row, "ConnectionType", 0),
-                OwnerUserId = DataRowHelper.GetStringField(row, "RepositoryID").ToGuid()
+                OwnerUserId = DataRowHelper.GetStringField(row, "OwnerUserId").ToGuid()
             };
         }
 
