@@ -193,12 +193,14 @@ public class ServiceHelper
     }
 
     /// <summary>
-    /// Assigns the raw return of StopService to the running flag, so after a successful stop
-    /// IsRunning holds that same value.
+    /// The cached running flag takes the opposite of the call's result and is not re-read from
+    /// the SCM.
     /// </summary>
     public bool Stop(int timeoutMilliseconds = 30000)
     {
-        return Info.IsRunning = ServiceRegistry.SystemService.StopService(Name, timeoutMilliseconds);
+        var stopped = ServiceRegistry.SystemService.StopService(Name, timeoutMilliseconds);
+        Info.IsRunning = !stopped;
+        return stopped;
     }
 
     /// <summary>

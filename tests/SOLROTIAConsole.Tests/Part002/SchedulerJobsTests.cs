@@ -4,6 +4,7 @@ using SOLROTIA.Console.Common.Business.Action.Scheduler.Start;
 using SOLROTIA.Console.Common.Business.Action.Scheduler.Stop;
 using SOLROTIA.Console.Common.Business.Action.Scheduler.Uninstall;
 using SOLROTIA.Console.Common.Business.Argument;
+using SOLROTIA.Console.Common.Business.Helper;
 using SOLROTIA.Console.Common.Business.Instance;
 using SOLROTIA.Console.Common.Business.Instance.InstanceDetail;
 using SOLROTIA.Console.Common.Business.Manager;
@@ -53,6 +54,10 @@ public class SchedulerJobsTests : IDisposable
 
         Assert.True(new StopSchedulerAction(new SchedulerConfiguration<SOLROTIACommandArguments>(arguments, log)).Execute(), string.Join("; ", log.Errors));
         Assert.False(Scheduler().IsRunning);
+
+        var service = new ServiceHelper(new SchedulerSettings(new IISInstanceManager(log).GetInstance(instance.SiteName)).ServiceName());
+        Assert.True(service.Start() && service.Stop());
+        Assert.False(service.IsRunning);
 
         Assert.True(new UninstallSchedulerAction(new UninstallSchedulerConfiguration(arguments, log)).Execute(), string.Join("; ", log.Errors));
         Assert.False(Scheduler().IsInstalled);
