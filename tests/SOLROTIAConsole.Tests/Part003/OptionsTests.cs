@@ -1,6 +1,9 @@
 using Daldevel.RemoteDesktopManager;
+using Daldevel.RemoteDesktopManager.Properties;
+using DevExpress.XtraTreeList.Localization;
 using SOLROTIA.Console.Common.Business;
 using SOLROTIA.Console.Common.Business.Helper;
+using SOLROTIA.Console.UI.Business.Managers;
 using SOLROTIA.Console.Windows;
 using Xunit;
 
@@ -12,6 +15,15 @@ namespace SOLROTIAConsole.Tests.Part003;
 /// </summary>
 public class OptionsTests
 {
+    [Fact]
+    public void TreeListFilterMenu_HideAndShowItems_TakeTheirOwnTexts()
+    {
+        LocalizationManager.Initialize(false);
+
+        Assert.Equal(UIResources.lblFindFilterHide, TreeListLocalizer.Active.GetLocalizedString(TreeListStringId.MenuFilterHide));
+        Assert.Equal(UIResources.lblFindFilterShow, TreeListLocalizer.Active.GetLocalizedString(TreeListStringId.MenuFilterShow));
+    }
+
     [Fact]
     public async Task Options_SavedAsTheOptionsWindowSavesThem_AreReadBack()
     {

@@ -35,13 +35,11 @@ namespace SOLROTIA.Console.UI.Business.Managers.Localization.DevExpress
                 case TreeListStringId.MenuFooterCustomize:
                     return UIResources.lblClose;
 
-                // MenuFilterHide maps to the "show" label and MenuFilterShow to the "hide" label,
-                // so keep the pairs as they are when editing either resource.
                 case TreeListStringId.MenuFilterHide:
-                    return UIResources.lblFindFilterShow;
+                    return UIResources.lblFindFilterHide;
 
                 case TreeListStringId.MenuFilterShow:
-                    return UIResources.lblFindFilterHide;
+                    return UIResources.lblFindFilterShow;
 
                 case TreeListStringId.MenuFilterAutoFilterRowHide:
                     return UIResources.lblAutoFilterRowHide;
