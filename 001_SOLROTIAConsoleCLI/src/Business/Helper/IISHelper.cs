@@ -145,9 +145,8 @@ namespace SOLROTIA.Console.CLI.Business.Helper
                     if (applicationPool.State == ObjectState.Started)
                     {
                         applicationPool.Recycle();
-                        // Polls every 500 ms with no timeout until the pool reports Started or
-                        // Unknown.
-                        while (applicationPool.State != ObjectState.Started && applicationPool.State != ObjectState.Unknown)
+                        // Polls every 500 ms until the pool reports Started or Stopped.
+                        while (applicationPool.State != ObjectState.Started && applicationPool.State != ObjectState.Stopped)
                         {
                             Thread.Sleep(500);
                         }
