@@ -4,14 +4,14 @@ using Newtonsoft.Json;
 namespace SOLROTIA.Console.Common.Business.Response
 {
     /// <summary>
-    /// Service-account parameters plus the zip source. The constructor fixes Command to "scheduler
+    /// Service-account parameters plus the zip source. The constructor fixes Command to "recording
     /// install".
     /// </summary>
     public class RecordingServerInstall : SOLROTIACommand, IServiceAccountParameters
     {
         public RecordingServerInstall()
         {
-            this.Command = @"scheduler install";
+            this.Command = @"recording install";
         }
 
         [JsonProperty(PropertyName = "serviceAccount")]
